@@ -1,0 +1,49 @@
+using Hypervisor.Core.Enums;
+using Hypervisor.Core.Models;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Hypervisor.Core.LowServices
+{
+    public interface ISystemInfoService
+    {
+        Task<SystemInfo> GetSystemInfoAsync();
+
+        /// <summary>
+        /// The second value names the default function among those returned.
+        /// </summary>
+        Task<(List<SystemFunction> functions, int defaultFunc)> GetFunctionListAsync();
+        Task<List<SystemFunction>> GetAOIFunctionListAsync();
+
+        Task<bool> CheckUserPassword(string name, string pwd);
+
+        Task<TimeInfo> GetSystemTime();
+
+        Task<List<string>> GetTimeZoneList();
+
+        Task<SystemVirtualType> GetSystemVirtualType();
+
+        /// <summary>
+        /// Lists statuses of items that are waiting for a restart.
+        /// </summary>
+        Task<List<WaitRestartStatus>> WaitRestartStatusesAsync();
+
+        /// <summary>
+        /// 获取license信息
+        /// </summary>
+        Task<(bool, int)> SysLicenseVerify();
+
+        /// <summary>
+        /// The boolean reports whether reading the user list succeeded; the list pairs user ids
+        /// with names.
+        /// </summary>
+        Task<(bool, List<(int userId, string userName)>)> GetUserListAsync();
+
+        Task<bool> SosReportAsync();
+        /// <summary>
+        /// The boolean is named loaclSos; callers read it by that name.
+        /// </summary>
+        Task<(SoftVersion, bool loaclSos)> SoftVersion();
+        Task<bool> UpdatePwd(string user, string oldPwd, string newPwd);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Hypervisor.Core.Models
+{
+    public enum FileType
+    {
+        /// <summary>
+        /// Zero is dir, so an unset value reads as a directory.
+        /// </summary>
+        dir = 0,
+        file
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hypervisor.Core.Resources
+{
+    /// <summary>
+    /// 资源类
+    /// </summary>
+    public class SharedResources
+    {
+    }
+}

@@ -1,0 +1,316 @@
+using System.Linq.Expressions;
+using System.Text.Json;
+using AutoMapper;
+using AutoMapper.QueryableExtensions;
+using Hypervisor.Core.Entities;
+using Hypervisor.Core.Enums;
+using Hypervisor.Core.LowServices;
+using Hypervisor.Core.Models;
+using Hypervisor.UserCases.Infrastructure.Request;
+using Hypervisor.UserCases.Infrastructure.Response;
+using Hypervisor.UserCases.Infrastructure.Results;
+using MetaHypervisor.Core;
+using Microsoft.EntityFrameworkCore;
+
+namespace Hypervisor.UserCases.Features.Mes;
+
+public class MesHandler : IMesHandler
+{
+    private IHypervisorDbContext _warningConfigHandler;
+    private IMesWarningService _mesWarningService;
+
+    public MesHandler(IHypervisorDbContext context,
+        IMesWarningService service)
+    {
+        _warningConfigHandler = context;
+        _mesWarningService = service;
+    }
+
+    /// <summary>
+    /// 查询mes列表
+    /// </summary>
+    /// <param name="request"></param>
+    /// <returns></returns>
+    public async Task<ResponseBase<MesPageDto>> GetMesListAsync(GetMesListReqest request)
+    {
+        ArgumentNullException.ThrowIfNull(request);
+        // Page numbers and sizes below 1 are set to page 1 and size 10, so Skip never receives a
+        // negative count.
+        if (request.IndexPage < 1) request.IndexPage = 1;
+        if (request.PageSize < 1) request.PageSize = 10;
+
+        var mesQuery = _warningConfigHandler.MesPushData.AsNoTracking();
+        if (!string.IsNullOrEmpty(request.Title))
+        {
+            mesQuery = mesQuery.Where(s => s.ChTitle.Contains(request.Title) || s.EnTitle.Contains(request.Title));
+        }
+
+        if (request.MesType != null)
+        {
+            mesQuery = mesQuery.Where(s => s.MesType == request.MesType);
+        }
+
+        // Both bounds are inclusive. When only one bound is given, the other side is left open.
+        if (request.StartTime != null && request.EndTime != null)
+        {
+            mesQuery = mesQuery.Where(s => s.DataTime >= request.StartTime && s.DataTime <= request.EndTime);
+        }
+        else if (request.StartTime != null)
+        {
+            mesQuery = mesQuery.Where(s => s.DataTime >= request.StartTime);
+        }
+        else if (request.EndTime != null)
+        {
+            mesQuery = mesQuery.Where(s => s.DataTime <= request.EndTime);
+        }
+
+
+        // ALL applies no read filter. Any other value outside IsRead and IsNotRead throws.
+        if (request.MesListType != MesListType.ALL)
+        {
+            mesQuery = request.MesListType switch
+            {
+                MesListType.IsRead => mesQuery.Where(s => s.IsRead),
+                MesListType.IsNotRead => mesQuery.Where(s => !s.IsRead),
+                _ => throw new ArgumentOutOfRangeException(nameof(request.MesListType))
+            };
+        }
+
+        // The total is counted after every filter but before paging, so it reports all matching
+        // messages, not just the current page.
+        var totalMes = mesQuery.Count();
+        // Newest messages come first. Page 3 with size 10 skips 20 rows and takes the next 10.
+        var mesList = await mesQuery.OrderByDescending(s => s.CreateTime).Skip((request.IndexPage - 1) * request.PageSize)
+            .Take(request.PageSize).Select(s => new MesDto
+            {
+                Id = s.Id,
+                Title = s.ChTitle,
+                EnTitle = s.EnTitle,
+                MesType = s.MesType.ToString(),
+                CreateTime = s.CreateTime,
+                AlarmTime = s.DataTime,
+                IsRead = s.IsRead,
+                MonitorTarget = s.MonitorTarget.ToString(),
+                Data = string.IsNullOrEmpty(s.Data)
+                    ? null
+                    : JsonSerializer.Deserialize<List<object>>(s.Data, new JsonSerializerOptions()),
+                MonitorCycle = new List<object>()
+                {
+                    s.MonitorCycle,
+                    s.MonitorTarget == MonitorTarget.GPU_POWER ? (s.LastMonitorCycleValue / 1000) : s.LastMonitorCycleValue,
+                    Math.Round(s.MonitorTarget == MonitorTarget.GPU_POWER
+                        ? (s.Threshold / 1000)
+                        : s.Threshold, 2)
+                }
+            }).ToListAsync();
+        return new ResponseBase<MesPageDto>
+        {
+            Data = new MesPageDto
+            {
+                MesList = mesList,
+                Total = totalMes
+            }
+        };
+    }
+
+    /// <summary>
+    /// 获取mes推送配置
+    /// </summary>
+    /// <returns></returns>
+    public Task<ResponseBase<List<MesPushConfigDto>>> GetMesPushConfigListAsync()
+    {
+        var dto = new ResponseBase<List<MesPushConfigDto>>()
+        {
+            Data = new List<MesPushConfigDto>()
+        };
+        var configs = _warningConfigHandler.MesPushConfigs.AsNoTracking();
+        // The query is enumerated synchronously even though the method returns a Task.
+        foreach (var config in configs)
+        {
+            dto.Data.Add(new MesPushConfigDto
+            {
+                Cycle = config.Cycle,
+                CreateTime = config.CreateTime,
+                Id = config.Id,
+                IsEmail = config.IsEmail,
+                IsInStation = config.IsInStation,
+                MesType = config.MesType,
+                UpdateTime = config.UpdateTime
+            });
+        }
+
+        return Task.FromResult(dto);
+    }
+
+    /// <summary>
+    /// 标记已读
+    /// </summary>
+    /// <param name="ids"></param>
+    /// <returns></returns>
+    public async Task<ResponseBase<BoolValueObject>> PutReadTag(List<Guid> ids)
+    {
+        var mesPushDatas = await _warningConfigHandler.MesPushData.Where(s => ids.Contains(s.Id))
+            .ToListAsync();
+        // SaveChanges is skipped when none of the ids match. The result is success whether or not
+        // any messages were found.
+        if (mesPushDatas.Any())
+        {
+            mesPushDatas.ForEach(s =>
+            {
+                s.IsRead = true;
+                // The read time uses local server time, not UTC.
+                s.ReadTime = DateTime.Now;
+            });
+            await _warningConfigHandler.SaveChangesAsync();
+        }
+
+        return new ResponseBase<BoolValueObject>
+        {
+            Data = new BoolValueObject()
+            {
+                IsSucceed = true
+            }
+        };
+    }
+
+    /// <summary>
+    /// 删除mes
+    /// </summary>
+    /// <param name="ids"></param>
+    /// <returns></returns>
+    public async Task<ResponseBase<BoolValueObject>> DeleteMes(List<Guid> ids)
+    {
+        // The delete runs as one set-based statement in the database without loading the entities.
+        // Ids that are not found are ignored, and the call still reports success.
+        await _warningConfigHandler.MesPushData.Where(s => ids.Contains(s.Id)).ExecuteDeleteAsync();
+        return new ResponseBase<BoolValueObject>
+        {
+            Data = new BoolValueObject()
+            {
+                IsSucceed = true
+            }
+        };
+    }
+
+    /// <summary>
+    /// 更改消息推送配置
+    /// </summary>
+    /// <returns></returns>
+    public async Task<ResponseBase<BoolValueObject>> UpdateMesPushCinfigAsync(List<UpdateMesPushConfig> configs)
+    {
+        var count = 0;
+        foreach (var item in _warningConfigHandler.MesPushConfigs)
+        {
+            var currentConfig = configs.FirstOrDefault(s => s.Id.Equals(item.Id));
+            // Configs with no matching entry in the request yield null, and "?? true" skips them,
+            // so only configs that are present and differ get updated. Whether they differ depends
+            // on how UpdateMesPushConfig.Equals compares with the entity.
+            if (!(currentConfig?.Equals(item) ?? true))
+            {
+                item.UpdateTime = DateTime.Now;
+                item.IsEmail = currentConfig.IsEmail;
+                item.IsInStation = currentConfig.IsInStation;
+                item.Cycle = currentConfig.Cycle;
+                count++;
+            }
+        }
+
+        // The result only succeeds when the number of rows saved equals the number of configs
+        // changed. When nothing changed, both are 0, which counts as success.
+        var saveCount = await _warningConfigHandler.SaveChangesAsync();
+
+
+        return new ResponseBase<BoolValueObject>
+        {
+            Data = new BoolValueObject()
+            {
+                IsSucceed = count == saveCount
+            }
+        };
+    }
+
+    /// <summary>
+    /// 查询mes预警配置
+    /// </summary>
+    /// <returns></returns>
+    public async Task<ResponseBase<List<WarningConfigDto>>> GetMesWarningConfigAsync()
+    {
+        var result = new ResponseBase<List<WarningConfigDto>>()
+        {
+            Data = new List<WarningConfigDto>()
+        };
+        var configs = await _mesWarningService.Get();
+        foreach (var x in configs)
+        {
+            var threshold = x.Threshold;
+            if (x.MonitorTarget == MonitorTarget.GPU_POWER)
+            {
+                // Stored GPU power thresholds are 1000 times the displayed value; for example,
+                // 250000 becomes 250. The division uses a double literal so fractional parts are
+                // kept.
+                threshold = x.Threshold / 1000d;
+            }
+
+            result.Data.Add(new WarningConfigDto
+            {
+                Cycle = (MonitorCycle)(int)x.Cycle,
+                Enable = x.Enable,
+                Target = x.MonitorTarget,
+                Threshold = threshold,
+                UpdateTime = x.UpdateTime,
+                Rule = ConvertRule(x.MonitorTarget)
+            });
+        }
+
+        return result;
+    }
+
+
+    /// <summary>
+    /// GPU power uses the Surpass rule, and the other known targets use HigherThanFixed. Any target
+    /// not listed here throws, which makes the whole warning config query fail.
+    /// </summary>
+    private WaringRule ConvertRule(MonitorTarget monitorTarget)
+    {
+        switch (monitorTarget)
+        {
+            case MonitorTarget.GPU_UTILIZATION_RATE:
+                return WaringRule.HigherThanFixed;
+            case MonitorTarget.GPU_MEMORY_USED_RATE:
+                return WaringRule.HigherThanFixed;
+            case MonitorTarget.GPU_POWER:
+                return WaringRule.Surpass;
+            case MonitorTarget.CPU_USED_RATE:
+                return WaringRule.HigherThanFixed;
+            case MonitorTarget.CPU_ROOM_TEMP:
+                return WaringRule.HigherThanFixed;
+            default:
+                throw new ArgumentOutOfRangeException(nameof(monitorTarget));
+        }
+    }
+
+
+    /// <summary>
+    /// 修改mes预警配置
+    /// </summary>
+    /// <returns></returns>
+    public async Task<ResponseBase<BoolValueObject>> PutMesWarningConfigAsync(List<UpdateWarningConfig> config)
+    {
+        var putResult = await _mesWarningService.Set(config.ConvertAll(s => new WarningConfig()
+        {
+            Cycle = (uint)s.Cycle,
+            CycleTime = 60,
+            Enable = s.Enable,
+            Threshold = s.Target == MonitorTarget.GPU_POWER ? s.Threshold * 1000 : s.Threshold,
+            MonitorTarget = s.Target
+        }));
+
+        return new ResponseBase<BoolValueObject>
+        {
+            Data = new BoolValueObject()
+            {
+                IsSucceed = putResult
+            }
+        };
+    }
+}

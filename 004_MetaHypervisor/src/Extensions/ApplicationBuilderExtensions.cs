@@ -1,0 +1,33 @@
+using Hypervisor.UserCases.Hypervisor;
+using MetaHypervisor.Core;
+using MetaHypervisor.Middlewares;
+using Microsoft.Extensions.Logging;
+
+namespace MetaHypervisor.Extensions;
+
+public static class ApplicationBuilderExtensions
+{
+    public static async void UseSystemInitialize(this IApplicationBuilder app)
+    {
+        using var scope = app.ApplicationServices.CreateScope();
+        var appliction = scope.ServiceProvider.GetRequiredService<IHypervisorApplication>();
+        var dbContext =  scope.ServiceProvider.GetRequiredService<IHypervisorDbContext>();
+        var log = scope.ServiceProvider.GetRequiredService<ILogger<IHypervisorApplication>>();
+        try
+        {
+            await appliction.MigrateAsync();
+            await appliction.MesPushConfigDataInitAsync();
+        }
+        catch (Exception ex)
+        {
+            log.LogError("Hypervisor Start Error： messager  " + ex.Message);
+        }
+    }
+    /// <summary>
+    /// route中间件
+    /// </summary>
+    public static void UseNotFoundMiddleware(this IApplicationBuilder app)
+    {
+        app.UseMiddleware<NotFoundMiddleware>();
+    }
+}

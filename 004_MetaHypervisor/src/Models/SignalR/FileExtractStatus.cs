@@ -1,0 +1,7 @@
+namespace MetaHypervisor.Models.SignalR
+{
+    public class FileExtractStatus
+    {
+        public string FilePath { get; set; }
+    }
+}

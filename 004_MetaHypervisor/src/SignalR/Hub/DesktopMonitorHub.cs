@@ -1,0 +1,41 @@
+using Hypervisor.Infrastructure.RemoteServiceCall;
+using Hypervisor.SignalR.Hubs;
+using Hypervisor.SignalR.Requeset;
+using MetaHypervisor.SignalR.Interface;
+using MetaHypervisor.Services;
+using Microsoft.AspNetCore.SignalR;
+using Protos;
+
+namespace MetaHypervisor.SignalR.Hub
+{
+    /// <summary>
+    /// Pushes desktop runtime-state changes to clients and records each connection in the shared
+    /// pool.
+    /// </summary>
+    public class DesktopMonitorHub(SignalRConnectionPool signalRConnectionPool, HubContextProvider hubContextProvider, IServiceProvider provider) : Microsoft.AspNetCore.SignalR.Hub<IDesktopMonitorClient>
+    {
+        private readonly HubContextProvider hubContextProvider = hubContextProvider;
+        private readonly IRemoteCallProvider callProvider = provider.GetRequiredKeyedService<IRemoteCallProvider>("ADI");
+
+        private readonly SignalRConnectionPool signalRConnectionPool = signalRConnectionPool;
+
+
+        public override Task OnConnectedAsync()
+        {
+            // 维护SignalR连接池
+            signalRConnectionPool.AddConnection(nameof(CpuLoadMonitorHub), Context.ConnectionId);
+            // A handler is registered on every connect, not once per hub, so repeated connects
+            // call AddMessageHandler repeatedly.
+            callProvider.AddMessageHandler((AoiIdGroups.FunctionCollention)AdiProtoMessage.DataOneofCase.EventRunTimeAlarmPush, AoiOffset.SystemOperateOffset.UpdateRunTimeState, hubContextProvider.DesktopHandler);
+            return base.OnConnectedAsync();
+        }
+        public override Task OnDisconnectedAsync(Exception exception)
+        {
+            // Uses the same pool key as OnConnectedAsync, so the add and the remove stay paired.
+            signalRConnectionPool.RemoveConnection(nameof(CpuLoadMonitorHub), Context.ConnectionId);
+            return base.OnDisconnectedAsync(exception);
+        }
+
+    }
+
+}
