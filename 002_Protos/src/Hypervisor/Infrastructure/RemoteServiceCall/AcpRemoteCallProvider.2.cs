@@ -3,8 +3,6 @@ using Google.Protobuf;
 using Google.Protobuf.Collections;
 using Hypervisor.Core.Entities;
 using MetaHypervisor.Core.Enums;
-using MetaHypervisor.Core.ExceptionCode;
-using MetaHypervisor.Core.Protos;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;

@@ -2,11 +2,8 @@ using System.Collections.Concurrent;
 using System.Text;
 using System.Text.Json;
 using acp_idl.readwrite;
-using Hypervisor.Core.Abstractions.RemoteServiceCall;
-using Hypervisor.Core.Abstractions.RemoteServiceCall.MessageHandlerMode;
 using Hypervisor.Core.Common.Exceptions;
 using Hypervisor.Core.Common.Extensions;
-using Hypervisor.Infrastructure.RemoteServiceCall.Options;
 
 using Google.Protobuf;
 using Microsoft.Extensions.Configuration;
