@@ -31,6 +31,7 @@ public class HypervisorDbContext : DbContext, IHypervisorDbContext
         modelBuilder.ApplyConfiguration(new NetworkCardConfigConfiguration());
         modelBuilder.ApplyConfiguration(new MemoryInfoEntityTypeConfiguration());
         modelBuilder.ApplyConfiguration(new MesPushConfigEntityTypeCinfiguration());
+        modelBuilder.ApplyConfiguration(new MesEntityTypeConfiguration());
 
         // Runs after the configurations, the same as calling it first, since the base DbContext
         // implementation adds nothing to the model.

@@ -32,6 +32,7 @@ public class MesPushData
     public DateTime CreateTime { get; init; }
 
     public DateTime? UpdateTime { get; set; }
+    public DateTime? ReadTime { get; set; }
 
     public MesFrom MesFrom { get; init; }
 
