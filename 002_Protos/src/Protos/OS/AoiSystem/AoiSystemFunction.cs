@@ -30,39 +30,6 @@ namespace Protos.OS.AoiSystem
         [pbr::OriginalName("UfwManager")] UfwManager = 11,
     }
 
-    /// <summary>Enum Direction</summary>
-    public enum Direction 
-    {
-        /// <summary>
-        /// Zero means no direction was given and All means both directions.
-        /// </summary>
-        [pbr::OriginalName("Direction_None")] None = 0,
-        [pbr::OriginalName("Direction_All")] All = 1,
-        /// <summary>
-        /// 入向
-        /// </summary>
-        [pbr::OriginalName("Direction_In")] In = 2,
-        /// <summary>
-        /// 出向
-        /// </summary>
-        [pbr::OriginalName("Direction_Out")] Out = 3,
-    }
-
-    /// <summary>Enum Policy</summary>
-    public enum Policy 
-    {
-        /// <summary>
-        /// 策略
-        /// </summary>
-        [pbr::OriginalName("Policy_None")] None = 0,
-        /// <summary>
-        /// All matches any policy, while Y and N select a single one.
-        /// </summary>
-        [pbr::OriginalName("Policy_All")] All = 1,
-        [pbr::OriginalName("Policy_Y")] Y = 2,
-        [pbr::OriginalName("Policy_N")] N = 3,
-    }
-
     /// <summary>Enum ServiceManagerType</summary>
     public enum ServiceManagerType 
     {
