@@ -58,12 +58,12 @@ public class ProtosTests
         new SystemCtrlInput { CtrlType = SystemControlType.Reboot },
         new SystemLogsOutput { Logs = { new SystemLog { Id = 1, Type = LogFileType.Runtime, Path = "/var/log/rte" } } },
         new GetDomainMenoryOutput { MemoryConfigType = MemoryConfigType.CustomConfig, RelaMemory = 4 },
-        new GetAdiFunctionList { SystemFunctionList = { AdiSystemFunction.Alarm }, ErrorCode = Errors.ErrFailed },
+        new GetAdiFunctionList { SystemFunctionList = { AdiSystemFunction.Alarm }, ErrorCode = Errors.ErrRepeatedAlarmCfg },
         new SerialPortInfo { Key = "ttyS0", SerialPortType = SerialPortType.Rs485, DeviceType = Protos.Devices.Common.DeviceType.Expand },
         new PassthroughWarningCheckOutput { IsWarning = true, TypeList = { PassthroughWarningType.PassthroughMB } },
         new SetNetworkCardConfig { Key = "eth0", NetworkCardMode = NetworkCardMode.Manual, RouteInfoList = { new RouteInfo { Point = 1 } } },
         new MonitorRequest { Action = ActionType.TypeQuery, EndTimestamp = 100 },
-        new SosreportResponse { ErrorCode = Errors.ErrFailed },
+        new SosreportResponse { ErrorCode = Errors.ErrRepeatedAlarmCfg },
         new ToggleHiddenNetworkInterfaceResponse { CurrentState = NetworkInterfaceState.InterfaceDisabled },
     };
 

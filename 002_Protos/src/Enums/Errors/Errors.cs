@@ -9,7 +9,6 @@ namespace Enums.Errors {
     /// Another name for ErrOk.
     /// </summary>
     [pbr::OriginalName("ERR_OK", PreferredAlias = false)] ErrSuccess = 0,
-    [pbr::OriginalName("ERR_FAILED")] ErrFailed = 1,
     [pbr::OriginalName("ERR_REPEATED_ALARM_CFG")] ErrRepeatedAlarmCfg = 72,
   }
 
