@@ -31,14 +31,14 @@ namespace Hypervisor.UserCases.Hypervisor
 
 
         /// <summary>
-        /// Seeds default push settings for board loading and unloading; rows whose Id already
+        /// Seeds default push settings for warning and server messages; rows whose Id already
         /// exists are left untouched, so repeated startups add nothing.
         /// </summary>
         public async Task<IHypervisorApplication> MesPushConfigDataInitAsync()
         {
             var data = new List<MesPushConfig> {
-                new MesPushConfig(2,MesType.PCBLoading,true,false, MesPushCycle.EveryMinute),
-                new MesPushConfig(3,MesType.PCBUnloading ,true,false, MesPushCycle.EveryMinute)
+                new MesPushConfig(2,MesType.Warning,true,false, MesPushCycle.All),
+                new MesPushConfig(3,MesType.Server ,true,false, MesPushCycle.All)
             };
 
             // Stays an unexecuted query, so each Contains call below can reach the database again.

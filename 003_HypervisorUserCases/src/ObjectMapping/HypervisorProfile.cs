@@ -21,19 +21,19 @@ public class HypervisorProfile : Profile
                 {
                     // Pass-through and EtherCAT states are checked before the IP mode, so such an
                     // adapter never shows Normal or Disable.
-                    if (src.Status == NetworkCardState.PassThrough)
+                    if (src.Status == NetworkCardState.Passthrough)
                     {
                         return NetworkCardStatus.PassThrough;
                     }
 
-                    if (src.Status == NetworkCardState.Ethercat)
+                    if (src.Status == NetworkCardState.EtherCat)
                     {
                         return NetworkCardStatus.EtherCAT;
                     }
 
                     // An inactive adapter shows Disable only when its IP mode is Disable. Inactive
                     // with Static or Dhcp falls through to Unknown below.
-                    if (src.Status == NetworkCardState.Inactive && src.Ipv4Config.Mode == IpSettingMode.Disable)
+                    if (src.Status == NetworkCardState.Looking && src.Ipv4Config.Mode == IpSettingMode.Disable)
                     {
                         return NetworkCardStatus.Disable;
                     }
@@ -43,7 +43,7 @@ public class HypervisorProfile : Profile
                     {
                         NetworkCardState.Unknown => NetworkCardStatus.Unknown,
                         NetworkCardState.NoCarrier => NetworkCardStatus.NoCarrier,
-                        NetworkCardState.Active => src.Ipv4Config.Mode switch
+                        NetworkCardState.Normal => src.Ipv4Config.Mode switch
                         {
                             // 静态IP - 有IP
                             IpSettingMode.Static => NetworkCardStatus.Normal,
@@ -63,7 +63,7 @@ public class HypervisorProfile : Profile
                 // 1. 状态是有效的
                 // 2. IP模式为静态或DHCP
                 opt.PreCondition(src =>
-                    src.Status == NetworkCardState.Active &&
+                    src.Status == NetworkCardState.Normal &&
                     (src.Ipv4Config.Mode == IpSettingMode.Static || src.Ipv4Config.Mode == IpSettingMode.Dhcp));
 
                 // The precondition above skips this member unless the adapter is active with a

@@ -71,7 +71,7 @@ public class CpuHandler : ICpuHandler
         var cpuIsolationCore = await service.GetCpuCoreIsolationAsync();
 
         //5、获取被绑定的CPU核
-        var ethercatBindCpuList = (await networkService.GetEtherCatInfoListAsync()).Select(s=>s.cpuId);
+        var ethercatBindCpuList = (await networkService.GetEtherCatInfoListAsync()).Select(s=>s.BindCpuId);
 
         //4、赋值CPU信息
         var cpuDto = new CpuInfoDto
@@ -121,7 +121,7 @@ public class CpuHandler : ICpuHandler
         {
             Data = new()
             {
-                State = waitRestartStatuses.Any(s=>s== WaitRestartStatus.CPU)?CpuState.WaitForReboot:CpuState.Normal,
+                State = waitRestartStatuses.Any(s=>s== WaitRestartStatus.CpuIsolate)?CpuState.WaitForReboot:CpuState.Normal,
             }
         };
     }
@@ -136,7 +136,7 @@ public class CpuHandler : ICpuHandler
 
         // This is evaluated lazily, so the bound-core query result is enumerated once for each
         // request item in the loop below.
-        var ethercatBindCpuList = (await networkService.GetEtherCatInfoListAsync()).Select(s => s.cpuId);
+        var ethercatBindCpuList = (await networkService.GetEtherCatInfoListAsync()).Select(s => s.BindCpuId);
 
         // The whole request is refused before anything is applied if any single item breaks the
         // EtherCAT rule, so no partial update is ever sent.

@@ -1,12 +1,10 @@
 using System.Text.RegularExpressions;
 using Hypervisor.Core.Common.Extensions;
 using System.Runtime.Intrinsics.X86;
-using Hypervisor.Core.Callback;
 using Hypervisor.Core.Enums;
 using Hypervisor.Core.Fs.Services;
 using Hypervisor.Core.LowServices;
 using Hypervisor.Core.Models;
-using Hypervisor.Core.Response;
 using Hypervisor.UserCases.Infrastructure.Request;
 using Hypervisor.UserCases.Tools;
 using Hypervisor.UserCases.Infrastructure.Response;
@@ -311,10 +309,10 @@ public class FsHandler: IFsHandler
 
         var (status,codes, fileUploadStatus) = await _fsService.FsSatatus(path);
         if (status.Length == 0) return response;
-        // Overall Success is true only when the upload status is Done, whatever the individual
+        // Overall Success is true only when the upload status is Success, whatever the individual
         // chunk codes are.
         response.Data.FileUploadStatus = fileUploadStatus;
-        response.Data.Success = fileUploadStatus == FileUploadStatus.Done;
+        response.Data.Success = fileUploadStatus == FileUploadStatus.Success;
         var index = 0;
         // codes is indexed in parallel with status, so it must hold at least as many entries as
         // status.

@@ -45,7 +45,7 @@ public class IOHandler:IIOHandler
 
         // A missing port is a distinct failure, reported with its own localized message rather
         // than as a mode.
-        if (ioModeType == IOMode.NotFoundIOPort)
+        if (ioModeType == IOMode.Disable)
         {
             return new ResponseBase<IOStatus>()
             {
@@ -54,10 +54,10 @@ public class IOHandler:IIOHandler
             };
         }
 
-        // Every mode other than Dual, including Single, maps to IOStatus.Default; only Dual
+        // Every mode other than Active, including Inactive, maps to IOStatus.Default; only Active
         // becomes High.
         var ioStatus = IOStatus.Default;
-        if (ioModeType == IOMode.Dual) ioStatus = IOStatus.High;
+        if (ioModeType == IOMode.Active) ioStatus = IOStatus.High;
 
         return new ResponseBase<IOStatus>()
         {
@@ -68,13 +68,13 @@ public class IOHandler:IIOHandler
 
 
     /// <summary>
-    /// Maps High to Dual and every other status to Single, then reports success only when the
+    /// Maps High to Active and every other status to Inactive, then reports success only when the
     /// service returns zero.
     /// </summary>
     public async  Task<ResponseBase<bool>> SetIOModeAsync(IOStatus iOStatus)
     {
-        IOMode iOMode = IOMode.Single;
-        if (IOStatus.High == iOStatus) iOMode = IOMode.Dual;
+        IOMode iOMode = IOMode.Inactive;
+        if (IOStatus.High == iOStatus) iOMode = IOMode.Active;
         int  code  = await _service.SetModeAsync( iOMode);
         if(code != 0)
             return new ResponseBase<bool>()

@@ -12,6 +12,7 @@ using Hypervisor.Core.Resources;
 using Hypervisor.UserCases.Hypervisor;
 using Hypervisor.UserCases.Infrastructure.Response;
 using Hypervisor.UserCases.Infrastructure.Results;
+using NetworkCardStatus = Hypervisor.Core.Models.NetworkCardStatus;
 
 using MetaHypervisor.Core.Entities;
 
@@ -93,9 +94,9 @@ public class MachineHandler : IMachineHandler {
 			machineOverview.DiskSize.Add((int)(disk.TotalSize / 1024f / 1024f));
 		}
 
-		// The second disk entry is added only on a DEVICE system whose machine type contains "sp"
+		// The second disk entry is added only on a TwoVirtual system whose machine type contains "sp"
 		// in any case.
-		if ((await this.systemInfoService.GetSystemVirtualType()) == SystemVirtualType.DEVICE && systemInfo?.MachineType != null && systemInfo.MachineType.ToLower().Contains("sp")) {
+		if ((await this.systemInfoService.GetSystemVirtualType()) == SystemVirtualType.TwoVirtual && systemInfo?.MachineType != null && systemInfo.MachineType.ToLower().Contains("sp")) {
 			VirtMachineInfo virtMachineInfo = await this.virtMachineService.GetVirtMachineInfo();
 			// A null virtMachineInfo makes the comparison false, so nothing is added.
 			if (virtMachineInfo?.DiskDevice.TotalSize > 0) {
@@ -115,7 +116,7 @@ public class MachineHandler : IMachineHandler {
 		// The first connected card whose first address is non-null wins; later cards are not
 		// queried.
 		foreach (var item in networkList) {
-			if (item.NetworkCardStatus == NetworkCardStatus.Connect) {
+			if (item.NetworkCardStatus == NetworkCardStatus.Normal) {
 				var ipList = await this.networkService.GetIpAddressListAsync(item.Key);
 				if (ipList == null) {
 					continue;
@@ -198,55 +199,55 @@ public class MachineHandler : IMachineHandler {
 			}
 
 			// Each reported function flags one child by id; a missing child id makes First throw.
-			if (functoin.Contains(SystemFunction.BMC)) {
+			if (functoin.Contains(SystemFunction.Cpu)) {
 				hardware.children.First(s => s.Id == "0-1-0").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.Memory)) {
+			if (functoin.Contains(SystemFunction.VirtualMachine)) {
 				hardware.children.First(s => s.Id == "0-1-1").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.PCIe)) {
+			if (functoin.Contains(SystemFunction.PCIE)) {
 				hardware.children.First(s => s.Id == "0-1-2").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.AudioInput)) {
+			if (functoin.Contains(SystemFunction.Network)) {
 				hardware.children.First(s => s.Id == "0-1-3").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.AudioOutput)) {
+			if (functoin.Contains(SystemFunction.CAN)) {
 				hardware.children.First(s => s.Id == "0-1-4").IsAdapter = true;
             }
 
-			if (functoin.Contains(SystemFunction.COM)) {
+			if (functoin.Contains(SystemFunction.SerialPort)) {
 				ioCfg.children.First(s => s.Id == "0-2-0").IsAdapter = true;
             }
 
 			// MES enables all of its children at once rather than matching individual ids.
-			if (functoin.Contains(SystemFunction.MES)) {
+			if (functoin.Contains(SystemFunction.Alarm)) {
 				foreach (var sd in mes.children) {
 					sd.IsAdapter = true;
 				}
             }
 
 			// The system children are driven by the AOI list, not by the ADI one.
-			if (aoiFunctoin.Contains(SystemFunction.Thor)) {
+			if (aoiFunctoin.Contains(SystemFunction.DualDomainManager)) {
 				system.children.First(s => s.Id == "0-9-0").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.DCF)) {
+			if (aoiFunctoin.Contains(SystemFunction.TimeZoneManager)) {
 				system.children.First(s => s.Id == "0-9-1").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.MLS)) {
+			if (aoiFunctoin.Contains(SystemFunction.FileManager)) {
 				system.children.First(s => s.Id == "0-9-2").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.DalroNix)) {
+			if (aoiFunctoin.Contains(SystemFunction.LogManager)) {
 				system.children.First(s => s.Id == "0-9-3").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.AP)) {
+			if (aoiFunctoin.Contains(SystemFunction.UfwManager)) {
 				system.children.First(s => s.Id == "0-9-4").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.ISP)) {
+			if (aoiFunctoin.Contains(SystemFunction.VNCManager)) {
 				system.children.First(s => s.Id == "0-9-5").IsAdapter = true;
             }
 

@@ -32,10 +32,10 @@ public class MemoryHandler : IMemoryHandler {
 		var memoryUsage = await this.memoryService.GetDomainMenoryAsync();
 		var info = await this.memoryService.GetInfoAsync();
 
-		// ConfigType is Config only when NeedInit is exactly true, so a null NeedInit reports
-		// Normal.
+		// ConfigType is InitConfig only when initMemery is exactly true, so a null initMemery reports
+		// CustomConfig.
 		return new ResponseBase<MemoryInfoDto> {
-			Data = new MemoryInfoDto { Name = string.Empty, Type = info.Type, NonRealTimeMinSize = memoryUsage.NonRealTimeMinSize, TotalSize = info.TotalSize, RealTimeSize = memoryUsage.RealTimeMemeorySize, RealTimeMinSize = memoryUsage.RealTimeMinSize, NonRealTimeSize = memoryUsage.NonRealTimeMemory, ConfigType = memoryUsage.NeedInit == true ? MemoryConfigType.Config : MemoryConfigType.Normal 
+			Data = new MemoryInfoDto { Name = string.Empty, Type = info.Type, NonRealTimeMinSize = memoryUsage.notRelaMemoryMin, TotalSize = info.TotalSize, RealTimeSize = memoryUsage.relaMemory, RealTimeMinSize = memoryUsage.relaMemoryMin, NonRealTimeSize = memoryUsage.notRelaMemory, ConfigType = memoryUsage.initMemery == true ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig 
 			 },
 		};
 	}
@@ -63,7 +63,7 @@ public class MemoryHandler : IMemoryHandler {
 		// An empty status list leaves the state at Normal; only a Memory entry among the pending
 		// reboot reasons turns it into WaitForReboot.
 		if (memoryWaitStatus.Count > 0) {
-			if (memoryWaitStatus.Any(s => s == WaitRestartStatus.Memory)) {
+			if (memoryWaitStatus.Any(s => s == WaitRestartStatus.RealMenoryUpdate)) {
 				result.Data.State = MemoryState.WaitForReboot;
 			}
 		}

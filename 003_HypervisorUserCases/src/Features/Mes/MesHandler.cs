@@ -65,13 +65,13 @@ public class MesHandler : IMesHandler
         }
 
 
-        // ALL applies no read filter. Any other value outside IsRead and IsNotRead throws.
-        if (request.MesListType != MesListType.ALL)
+        // All applies no read filter. Any other value outside Read and UnRead throws.
+        if (request.MesListType != MesListType.All)
         {
             mesQuery = request.MesListType switch
             {
-                MesListType.IsRead => mesQuery.Where(s => s.IsRead),
-                MesListType.IsNotRead => mesQuery.Where(s => !s.IsRead),
+                MesListType.Read => mesQuery.Where(s => s.IsRead),
+                MesListType.UnRead => mesQuery.Where(s => !s.IsRead),
                 _ => throw new ArgumentOutOfRangeException(nameof(request.MesListType))
             };
         }
@@ -97,8 +97,8 @@ public class MesHandler : IMesHandler
                 MonitorCycle = new List<object>()
                 {
                     s.MonitorCycle,
-                    s.MonitorTarget == MonitorTarget.GPU_POWER ? (s.LastMonitorCycleValue / 1000) : s.LastMonitorCycleValue,
-                    Math.Round(s.MonitorTarget == MonitorTarget.GPU_POWER
+                    s.MonitorTarget == MonitorTarget.BatteryVoltageExceed ? (s.LastMonitorCycleValue / 1000) : s.LastMonitorCycleValue,
+                    Math.Round(s.MonitorTarget == MonitorTarget.BatteryVoltageExceed
                         ? (s.Threshold / 1000)
                         : s.Threshold, 2)
                 }
@@ -243,9 +243,9 @@ public class MesHandler : IMesHandler
         foreach (var x in configs)
         {
             var threshold = x.Threshold;
-            if (x.MonitorTarget == MonitorTarget.GPU_POWER)
+            if (x.MonitorTarget == MonitorTarget.BatteryVoltageExceed)
             {
-                // Stored GPU power thresholds are 1000 times the displayed value; for example,
+                // Stored battery voltage thresholds are 1000 times the displayed value; for example,
                 // 250000 becomes 250. The division uses a double literal so fractional parts are
                 // kept.
                 threshold = x.Threshold / 1000d;
@@ -267,23 +267,23 @@ public class MesHandler : IMesHandler
 
 
     /// <summary>
-    /// GPU power uses the Surpass rule, and the other known targets use HigherThanFixed. Any target
+    /// Battery voltage uses LessThanOrEqual, and the other known targets use GreaterThanOrEqual. Any target
     /// not listed here throws, which makes the whole warning config query fail.
     /// </summary>
     private WaringRule ConvertRule(MonitorTarget monitorTarget)
     {
         switch (monitorTarget)
         {
-            case MonitorTarget.GPU_UTILIZATION_RATE:
-                return WaringRule.HigherThanFixed;
-            case MonitorTarget.GPU_MEMORY_USED_RATE:
-                return WaringRule.HigherThanFixed;
-            case MonitorTarget.GPU_POWER:
-                return WaringRule.Surpass;
-            case MonitorTarget.CPU_USED_RATE:
-                return WaringRule.HigherThanFixed;
-            case MonitorTarget.CPU_ROOM_TEMP:
-                return WaringRule.HigherThanFixed;
+            case MonitorTarget.DiskUsageExceed:
+                return WaringRule.GreaterThanOrEqual;
+            case MonitorTarget.MemoryUsageExceed:
+                return WaringRule.GreaterThanOrEqual;
+            case MonitorTarget.BatteryVoltageExceed:
+                return WaringRule.LessThanOrEqual;
+            case MonitorTarget.CpuUsageExceed:
+                return WaringRule.GreaterThanOrEqual;
+            case MonitorTarget.CpuTempExceed:
+                return WaringRule.GreaterThanOrEqual;
             default:
                 throw new ArgumentOutOfRangeException(nameof(monitorTarget));
         }
@@ -301,7 +301,7 @@ public class MesHandler : IMesHandler
             Cycle = (uint)s.Cycle,
             CycleTime = 60,
             Enable = s.Enable,
-            Threshold = s.Target == MonitorTarget.GPU_POWER ? s.Threshold * 1000 : s.Threshold,
+            Threshold = s.Target == MonitorTarget.BatteryVoltageExceed ? s.Threshold * 1000 : s.Threshold,
             MonitorTarget = s.Target
         }));
 

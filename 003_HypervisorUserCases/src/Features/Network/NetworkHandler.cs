@@ -74,24 +74,24 @@ public class NetworkHandler : INetworkHandler
 
         // Only a connected adapter has its address, gateway, DNS and route settings read; every
         // other state returns with just the name, key, MAC and mode filled in.
-        if (device.NetworkCardStatus != SdNetworkCardStatus.NetworkConnected)
+        if (device.NetworkCardStatus != SdNetworkCardStatus.Normal)
         {
             switch (device.NetworkCardStatus)
             {
-                case SdNetworkCardStatus.FiberDisconnectedFixed:
-                    result.Status = NetworkCardState.FiberDisconnectedFixed;
+                case SdNetworkCardStatus.Abnormal:
+                    result.Status = NetworkCardState.Abnormal;
                     break;
-                case SdNetworkCardStatus.InActive:
-                    result.Status = NetworkCardState.InActive;
+                case SdNetworkCardStatus.Looking:
+                    result.Status = NetworkCardState.Looking;
                     break;
-                case SdNetworkCardStatus.FiberDisconnected:
-                    result.Status = NetworkCardState.FiberDisconnected;
+                case SdNetworkCardStatus.NoCarrier:
+                    result.Status = NetworkCardState.NoCarrier;
                     break;
-                case SdNetworkCardStatus.Passthrough:
+                case SdNetworkCardStatus.PassthroughState:
                     result.Status = NetworkCardState.Passthrough;
                     break;
-                case SdNetworkCardStatus.FiberConnected:
-                    result.Status = NetworkCardState.FiberConnected;
+                case SdNetworkCardStatus.EtherCATState:
+                    result.Status = NetworkCardState.EtherCat;
                     var etherCatInfos = await _service.GetEtherCatInfoListAsync();
                     // EtherCAT
                     var info = etherCatInfos.FirstOrDefault(s => s.Item1 == device.Key);
@@ -119,7 +119,7 @@ public class NetworkHandler : INetworkHandler
                                  .SetIPV4Address(ipInfo.ipAddresses.Select(s => (s.Address, s.Netmask)).ToList())
                                  .SetDNS(ipInfo.dns)
                                  .SetRoute(ipInfo.route.Select(s => ((s.Address, s.NetMask, s.GateWay, s.Point))).ToList());
-        result.Status = NetworkCardState.NetworkConnected;
+        result.Status = NetworkCardState.Normal;
         return result;
     }
 
@@ -284,7 +284,7 @@ public class NetworkHandler : INetworkHandler
         var networkCardInfo = await _service.GetNetworkCardStateAsync(ipConfig.Key);
         // Only the fixed-disconnected state stops the restore; other non-connected states go on to
         // the save.
-        if (networkCardInfo == SdNetworkCardStatus.FiberDisconnectedFixed)
+        if (networkCardInfo == SdNetworkCardStatus.Abnormal)
         {
             return Core.Common.ConstantValue.ErrorCode.NetworkCardAvailableConnections();
         }

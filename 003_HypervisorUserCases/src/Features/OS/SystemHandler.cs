@@ -1,5 +1,4 @@
 using Hypervisor.Core.LowServices;
-using Hypervisor.Core.Common.Constants;
 using Hypervisor.Core.Enums;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;

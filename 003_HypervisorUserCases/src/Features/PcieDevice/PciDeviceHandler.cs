@@ -4,7 +4,6 @@ using Hypervisor.Core.Enums;
 using Hypervisor.Core.LowServices;
 using Hypervisor.Core.Managers;
 using Hypervisor.Core.Models;
-using Hypervisor.Core.Repositories;
 using Hypervisor.Core.Resources;
 using Hypervisor.UserCases.Features.Machine;
 using Hypervisor.UserCases.Infrastructure.Request;
@@ -18,6 +17,8 @@ using System.Threading.Tasks;
 
 namespace Hypervisor.UserCases.Features.PcieDevice
 {
+    using PcieDevice = global::Hypervisor.Core.Models.PcieDevice;
+
     // PCIE设备处理者
     public class PciDeviceHandler : IPciDeviceHandler
     {
@@ -56,7 +57,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
             {
                 // A lost device takes precedence over a pending reboot: if both statuses are
                 // present, the caller sees Abnormal, not WaitForReboot.
-                if (wait.Any(s => s == WaitRestartStatus.DeviceLost))
+                if (wait.Any(s => s == WaitRestartStatus.PCIEDeviceLose))
                 {
                     resopnse.Message = _stringLocalizer["PCIE设备丢失"];
                     resopnse.Data.State = PcieState.Abnormal;
@@ -65,7 +66,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
             }
             if (wait.Count > 0)
             {
-                if (wait.Any(s => s == WaitRestartStatus.ApplicationIOMMUVersion))
+                if (wait.Any(s => s == WaitRestartStatus.PCIEStatusUpdate))
                 {
                     resopnse.Data.State = PcieState.WaitForReboot;
                     return resopnse;
@@ -252,7 +253,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
 
         /// <summary>
         /// Checks the requested passthrough changes without applying them. A warning sets Code to
-        /// -1 with a localized message. Data lists the codes of failed checks; an Unknown failure
+        /// -1 with a localized message. Data lists the codes of failed checks; an EtherCatStatus failure
         /// adds 10101.
         /// </summary>
         public async Task<ResponseBase<List<int>>> WarningCheck(List<SetPcieDeviceDto> setPcieDeviceDtos)
@@ -267,7 +268,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
             }
             // Failed types are checked even when there is no warning, so Data can hold codes while
             // Code stays at its default.
-            if (r.failedTypes.Contains(PassthroughCheckType.Unknown))
+            if (r.failedTypes.Contains(PassthroughCheckType.EtherCatStatus))
             {
                 result.Data.Add(10101);
             }
@@ -278,7 +279,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
         #region 马甲方法
 
         /// <summary>
-        /// Maps a device to its DTO. Only the Pcie_Pci type has CanPassthrough cleared here; every
+        /// Maps a device to its DTO. Only a device the agent marks not passable has CanPassthrough cleared here; every
         /// other type keeps whatever default the DTO sets.
         /// </summary>
         private async Task<PcieDeviceDto> ConverterToPcieDeviceDto(PcieDevice p)
@@ -294,7 +295,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
                 IommuGroupNum = p.IommuGroupNum,
                 Name = p.Name
             };
-             if (p.PcieDeviceType == PcieDeviceType.Pcie_Pci)
+             if (!p.CanPassthrough)
              {
                  pcie.CanPassthrough = false;
              }

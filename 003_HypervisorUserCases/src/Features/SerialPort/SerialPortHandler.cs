@@ -29,7 +29,7 @@ namespace Hypervisor.UserCases.Features.SerialPort
                 Code = 0,
                 Data = new SerialTypeDto
                 {
-                    SerialPortType= serial == null?Core.Enums.SerialPortType.None: serial.SerialPortType
+                    SerialPortType= serial == null?Core.Enums.SerialPortType.Unknown: serial.SerialPortType
                 }
             };
         }

@@ -44,11 +44,11 @@ namespace Hypervisor.UserCases.Features.User
             // null, so callers can iterate the result without checking.
             var result= await _service.GetUserListAsync();
             var resultDO = new ResponseBase<List<UserDto>> { Data=new List<UserDto>()};
-            if (result.success)
+            if (result.Success)
             {
-                foreach(var r in result.users)
+                foreach(var r in result.Item2)
                 {
-                    resultDO.Data.Add(new UserDto { Id=r.id, Name=r.name});
+                    resultDO.Data.Add(new UserDto { Id=r.Uid, Name=r.UserName});
                 }
             }
             return resultDO;

@@ -26,6 +26,8 @@ public class MesPushData
 
     public bool IsRead { get; set; }
 
+    public DateTime? ReadTime { get; set; }
+
 
     public DateTime DataTime { get; init; }
 

@@ -29,8 +29,8 @@ namespace Hypervisor.Core.LowServices
         Task<List<Router>> GetRouteListAsync(string key);
         Task<string> GetGatewayAsync(string key);
         /// <summary>
-        /// Each EtherCAT card key is paired with its index.
+        /// Each EtherCAT card key is paired with the CPU it is bound to.
         /// </summary>
-        Task<List<(string key, int index)>> GetEtherCatInfoListAsync();
+        Task<List<(string Key, int BindCpuId)>> GetEtherCatInfoListAsync();
     }
 }

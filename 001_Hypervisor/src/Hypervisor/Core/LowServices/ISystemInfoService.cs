@@ -37,7 +37,7 @@ namespace Hypervisor.Core.LowServices
         /// The boolean reports whether reading the user list succeeded; the list pairs user ids
         /// with names.
         /// </summary>
-        Task<(bool, List<(int userId, string userName)>)> GetUserListAsync();
+        Task<(bool Success, List<(int Uid, string UserName)>)> GetUserListAsync();
 
         Task<bool> SosReportAsync();
         /// <summary>

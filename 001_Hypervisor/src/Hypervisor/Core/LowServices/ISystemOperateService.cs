@@ -19,12 +19,12 @@ namespace Hypervisor.Core.LowServices
         /// The time zone is set together with the NTP server in one call.
         /// </summary>
         Task<(bool, string)> SetNtpServer(string timeZone, string ntpServer);
-        Task<(bool, string)> SetSystemTime(string timeZone, System.DateTime date);
+        Task<(bool success, string msg)> SetSystemTime(string timeZone, System.DateTime date);
 
         /// <summary>
         /// The call returns two boolean values; their meaning is set by the implementation.
         /// </summary>
-        Task<(bool, bool)> UFWEnbleAsync(bool enable);
+        Task<(bool success, bool status)> UFWEnbleAsync(bool enable);
         Task<bool> UFWStatusAsync();
         Task<bool> UFWDelAsync(List<long> idList);
         /// <summary>

@@ -25,7 +25,7 @@ public class NetworkServiceManager
     /// 获取网卡信息
     /// </summary>
     public async Task<
-        (List<IpAddress> Address, List<string> Dns, string Gateway, List<Router> Router)
+        (List<IpAddress> ipAddresses, List<string> dns, string gateway, List<Router> route)
     > GetNetworkCardInfoAsync(string key)
     {
         // 异步调用方法

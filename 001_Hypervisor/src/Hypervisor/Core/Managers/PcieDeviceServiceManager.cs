@@ -73,7 +73,7 @@ public class PcieDeviceServiceManager
     /// <summary>
     /// 检查设置
     /// </summary>
-    public Task<(bool result,List<PassthroughCheckType> type)> PassthroughWaringCheckAsync(List<(string,bool)> value)
+    public Task<(bool isWarning,List<PassthroughCheckType> failedTypes)> PassthroughWaringCheckAsync(List<(string,bool)> value)
     {
         return _pcieDeviceService.PassthroughWringChecks(value);
     }

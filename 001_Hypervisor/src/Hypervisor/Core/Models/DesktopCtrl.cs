@@ -3,11 +3,11 @@ namespace Hypervisor.Core.Models
     public enum DesktopCtrl
     {
         /// <summary>
-        /// Zero is the default value, so an unset control field reads as Undefine.
+        /// Zero is the default value, so an unset control field reads as DesktopNone.
         /// </summary>
-        Undefine = 0,
-        Start = 1,
-        Restart = 2,
-        Shutdown = 3
+        DesktopNone = 0,
+        DesktopStart = 1,
+        DesktopRestart = 2,
+        DesktopPause = 3
     }
 }

@@ -5,9 +5,9 @@ namespace MetaHypervisor.Core.Enums
     /// </summary>
     public enum IpSettingMode : int
     {
-        Auto = 0,
-        Manual = 1,
-        Disabled = 2,
+        Dhcp = 0,
+        Static = 1,
+        Disable = 2,
     }
     /// <summary>
     /// Zero is Unknown here; see NetworkCardStatus for the different numbering.
@@ -19,7 +19,7 @@ namespace MetaHypervisor.Core.Enums
         Normal = 2,
         Looking = 3,
         Abnormal =4,
-        Passhrough=5,
+        Passthrough=5,
         EtherCat=6
     }
 }
