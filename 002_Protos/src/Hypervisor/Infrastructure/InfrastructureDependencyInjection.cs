@@ -1,0 +1,19 @@
+using Hypervisor.Core.LowServices;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Hypervisor.Infrastructure
+{
+    /// <summary>
+    /// Infrastructure的依赖注入入口
+    /// </summary>
+    public static class InfrastructureDependencyInjection
+    {
+        /// <summary>
+        /// 添加Infrastructure的服务（需先注册键为"ADI"与"AOI"的IRemoteCallProvider）
+        /// </summary>
+        public static IServiceCollection AddInfrastructure(this IServiceCollection services)
+        {
+            return services;
+        }
+    }
+}
