@@ -160,7 +160,7 @@ namespace MetaHypervisor.Controllers
         public Task SubEvent()
         {
             Console.WriteLine("SubEvent");
-            remoteCall.AddMessageHandler(AdiIdGroups.FunctionCollention, AdiOffset.NetworkCardOffset, new Hypervisor.Infrastructure.RemoteServiceCall.MessageHandler<NetworkMonitorOutput>(s =>
+            remoteCall.AddMessageHandler(AdiIdGroups.FunctionCollention.NetWorkCard, AdiOffset.NetworkCardOffset.NetworkMonitor, new Hypervisor.Infrastructure.RemoteServiceCall.MessageHandler<NetworkMonitorOutput>(s =>
             {
                 Console.WriteLine(JsonSerializer.Serialize(s));
             }));

@@ -1,6 +1,5 @@
 using Hypervisor.Infrastructure.RemoteServiceCall;
 using Hypervisor.SignalR.Hubs;
-using Hypervisor.SignalR.Requeset;
 using MetaHypervisor.SignalR.Interface;
 using MetaHypervisor.Services;
 using Microsoft.AspNetCore.SignalR;
@@ -15,7 +14,7 @@ namespace MetaHypervisor.SignalR.Hub
     public class DesktopMonitorHub(SignalRConnectionPool signalRConnectionPool, HubContextProvider hubContextProvider, IServiceProvider provider) : Microsoft.AspNetCore.SignalR.Hub<IDesktopMonitorClient>
     {
         private readonly HubContextProvider hubContextProvider = hubContextProvider;
-        private readonly IRemoteCallProvider callProvider = provider.GetRequiredKeyedService<IRemoteCallProvider>("ADI");
+        private readonly IRemoteCallProvider callProvider = provider.GetRequiredKeyedService<IRemoteCallProvider>("AOI");
 
         private readonly SignalRConnectionPool signalRConnectionPool = signalRConnectionPool;
 
@@ -26,7 +25,7 @@ namespace MetaHypervisor.SignalR.Hub
             signalRConnectionPool.AddConnection(nameof(CpuLoadMonitorHub), Context.ConnectionId);
             // A handler is registered on every connect, not once per hub, so repeated connects
             // call AddMessageHandler repeatedly.
-            callProvider.AddMessageHandler((AoiIdGroups.FunctionCollention)AdiProtoMessage.DataOneofCase.EventRunTimeAlarmPush, AoiOffset.SystemOperateOffset.UpdateRunTimeState, hubContextProvider.DesktopHandler);
+            callProvider.AddMessageHandler(AoiIdGroups.FunctionCollention.SystemOperate, AoiOffset.SystemOperateOffset.SystemDesktopStatusChange, hubContextProvider.DesktopHandler);
             return base.OnConnectedAsync();
         }
         public override Task OnDisconnectedAsync(Exception exception)

@@ -1,8 +1,5 @@
-using Zalnetix.Driver.Adi.Request.RSP;
 using Hypervisor.Infrastructure.RemoteServiceCall;
 using Hypervisor.SignalR.Hubs;
-using Hypervisor.SignalR.Requeset;
-using Hypervisor.UserCases.Infrastructure.Queries;
 using MetaHypervisor.SignalR.Interface;
 using MetaHypervisor.Services;
 using Microsoft.AspNetCore.SignalR;
@@ -11,8 +8,8 @@ using Protos;
 namespace MetaHypervisor.SignalR.Hub
 {
     /// <summary>
-    /// Pushes file-upload chunk status to clients; this hub uses the "AOI" keyed provider, while
-    /// the other hubs use "ADI".
+    /// Pushes file-upload chunk status to clients; this hub and DesktopMonitorHub use the "AOI"
+    /// keyed provider, while NetworkMonitorHub uses "ADI".
     /// </summary>
     public class FileChunkStatusHub(SignalRConnectionPool signalRConnectionPool, HubContextProvider hubContextProvider, IServiceProvider provider) : Microsoft.AspNetCore.SignalR.Hub<IFileChunkStatusClient>
     {
@@ -29,7 +26,7 @@ namespace MetaHypervisor.SignalR.Hub
 
             // Registers the chunk-status handler on every connect; nothing in this hub removes it
             // on disconnect.
-            callProvider.AddMessageHandler((AoiIdGroups.FunctionCollention)AoiIdGroups.FunctionCollention.SystemFileFunctionCollention, AoiOffset.SystemFileOffset.UpdateFileUploadChunkStatus, hubContextProvider.FileChunkUploadStatusHandler);
+            callProvider.AddMessageHandler((AoiIdGroups.FunctionCollention)AoiIdGroups.FunctionCollention.SystemFile, AoiOffset.SystemFileOffset.UpdateFileUploadChunkStatus, hubContextProvider.FileChunkUploadStatusHandler);
             return base.OnConnectedAsync();
         }
 

@@ -1,7 +1,5 @@
-using Zalnetix.Driver.Adi.Request.RSP;
 using Hypervisor.Core.Common.Extensions;
 using Hypervisor.Infrastructure.RemoteServiceCall;
-using Hypervisor.SignalR.Requeset;
 using MetaHypervisor.SignalR.Interface;
 using MetaHypervisor.Services;
 using Microsoft.AspNetCore.SignalR;
@@ -38,7 +36,7 @@ namespace MetaHypervisor.SignalR.Hub
             logger.LazyLoggerDebug("NetworkMonitorHub", () => "有客户端链接，添加网卡状态改变订阅消息");
             // Subscribes on each connect; repeated connects call AddMessageHandler again with the
             // same function, offset and handler.
-            callProvider.AddMessageHandler(AdiIdGroups.FunctionCollention.NetworkCardStateChangedPush, AdiOffset.NetworkCardOffset.NetworkCardStateChanged, hubContextProvider.NetWorkHandler);
+            callProvider.AddMessageHandler(AdiIdGroups.FunctionCollention.NetWorkCard, AdiOffset.NetworkCardOffset.NetworkMonitor, hubContextProvider.NetWorkHandler);
 
             return base.OnConnectedAsync();
         }

@@ -1,9 +1,7 @@
-using Zalnetix.Core.Encryption;
 using Hypervisor.Core.Common.Exceptions;
 using Hypervisor.Core.Models;
 using Hypervisor.Core.Resources;
 using Hypervisor.Infrastructure.RemoteServiceCall;
-using Hypervisor.Infrastructure.RemoteServiceCall.Exceptions;
 using Hypervisor.UserCases.Infrastructure.Response;
 using Hypervisor.UserCases.Infrastructure.Results;
 using Microsoft.AspNetCore.Diagnostics;
