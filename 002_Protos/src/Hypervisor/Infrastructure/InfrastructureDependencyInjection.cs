@@ -1,4 +1,6 @@
 using Hypervisor.Core.LowServices;
+using Hypervisor.Core.SerialPort;
+using Hypervisor.Infrastructure.Services;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Hypervisor.Infrastructure
@@ -13,6 +15,10 @@ namespace Hypervisor.Infrastructure
         /// </summary>
         public static IServiceCollection AddInfrastructure(this IServiceCollection services)
         {
+            services.AddTransient<INetworkService, NetworkService>();
+            services.AddTransient<IIOService, IOService>();
+            services.AddTransient<IPcieDeviceService, PcieDeviceService>();
+            services.AddTransient<ISerialPortService, SerialPortService>();
             return services;
         }
     }

@@ -6,9 +6,9 @@ namespace Hypervisor.Core.LowServices
     public interface IIOService
     {
         /// <summary>
-        /// Returns the mode together with its index.
+        /// Returns the mode together with the agent's error code.
         /// </summary>
-        Task<(int index, IOMode mode)> GetModeAsync();
+        Task<(int ErrorCode, IOMode mode)> GetModeAsync();
         Task<int> SetModeAsync(IOMode mode);
     }
 }

@@ -19,10 +19,10 @@ namespace Hypervisor.Core.LowServices
         Task<bool> SetNetworkCardDHCPAsync(string key);
         Task<bool> DisabledNetworkCardAsync(string key);
         /// <summary>
-        /// Reports whether the address is already in use, plus the related original, downlink and
-        /// address values.
+        /// Reports whether the address is already in use, plus the key, name and interface name of
+        /// the card that holds it.
         /// </summary>
-        Task<(bool embed, string original, string downlink, string address)> CheckIpExistsAsync(string address);
+        Task<(bool IsExits, string Key, string Name, string InterfaceName)> CheckIpExistsAsync(string address);
         Task<NetworkCardStatus> GetNetworkCardStateAsync(string key);
         Task<List<IpAddress>> GetIpAddressListAsync(string key);
         Task<List<string>> GetDnsAsync(string key);

@@ -59,9 +59,9 @@ public class IOService : IIOService
         {
            case IOMode.Active:
                return NetworkInterfaceState.InterfaceActive;
-           case IOMode.InActive:
+           case IOMode.Inactive:
                return NetworkInterfaceState.InterfaceInactive;
-           case IOMode.Disabled:
+           case IOMode.Disable:
                return NetworkInterfaceState.InterfaceDisabled;
             default:
                 throw new NotImplementedException();
@@ -78,9 +78,9 @@ public class IOService : IIOService
             case NetworkInterfaceState.InterfaceActive:
               return IOMode.Active;
             case NetworkInterfaceState.InterfaceInactive:
-                return IOMode.InActive;
+                return IOMode.Inactive;
             case NetworkInterfaceState.InterfaceDisabled:
-                return IOMode.Disabled;
+                return IOMode.Disable;
             default: throw new NotImplementedException();
         }
     }

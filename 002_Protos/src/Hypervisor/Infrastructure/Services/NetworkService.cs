@@ -182,7 +182,7 @@ internal class NetworkService : INetworkService
             Protos.Devices.NetworkCard.NetworkCardDeviceState.Looking => NetworkCardStatus.Looking,
             Protos.Devices.NetworkCard.NetworkCardDeviceState.Abnormal => NetworkCardStatus.Abnormal,
             Protos.Devices.NetworkCard.NetworkCardDeviceState.PassthroughState => NetworkCardStatus.PassthroughState,
-            Protos.Devices.NetworkCard.NetworkCardDeviceState.EtherCatstate => NetworkCardStatus.EtherCatstate,
+            Protos.Devices.NetworkCard.NetworkCardDeviceState.EtherCatstate => NetworkCardStatus.EtherCATState,
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -195,8 +195,8 @@ internal class NetworkService : INetworkService
         return mode switch
         {
             Protos.Devices.NetworkCard.NetworkCardMode.Disable => IpSettingMode.Disable,
-            Protos.Devices.NetworkCard.NetworkCardMode.Auto => IpSettingMode.Auto,
-            Protos.Devices.NetworkCard.NetworkCardMode.Manual => IpSettingMode.Manual,
+            Protos.Devices.NetworkCard.NetworkCardMode.Auto => IpSettingMode.Dhcp,
+            Protos.Devices.NetworkCard.NetworkCardMode.Manual => IpSettingMode.Static,
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -262,10 +262,10 @@ internal class NetworkService : INetworkService
         // Any mode other than the three listed falls back to Auto instead of failing.
         switch (config.Ipv4Config.Mode)
         {
-            case IpSettingMode.Auto:
+            case IpSettingMode.Dhcp:
                 input.NetworkCardMode = Protos.Devices.NetworkCard.NetworkCardMode.Auto;
                 break;
-            case IpSettingMode.Manual:
+            case IpSettingMode.Static:
                 input.NetworkCardMode = Protos.Devices.NetworkCard.NetworkCardMode.Manual;
                 break;
             case IpSettingMode.Disable:

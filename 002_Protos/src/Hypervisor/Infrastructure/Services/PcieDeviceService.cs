@@ -169,12 +169,12 @@ public class PcieDeviceService : IPcieDeviceService
         var list = new List<PassthroughCheckType>();
         foreach (var type in output.TypeList)
         {
-            // Only PassthroughMB maps to a check type (VirtualNetwork); other warning types are
+            // Only PassthroughMB maps to a check type (EtherCatStatus); other warning types are
             // dropped, though IsWarning may still be true with an empty list.
             switch (type)
             {
                 case Protos.Devices.PcieDevice.PassthroughWarningType.PassthroughMB:
-                    list.Add(PassthroughCheckType.VirtualNetwork);
+                    list.Add(PassthroughCheckType.EtherCatStatus);
                     break;
             }
         }

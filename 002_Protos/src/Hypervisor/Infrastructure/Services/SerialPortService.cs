@@ -4,6 +4,7 @@ using Hypervisor.Infrastructure.RemoteServiceCall;
 using Microsoft.Extensions.DependencyInjection;
 using Protos;
 using Protos.Devices.SerialPort;
+using SerialPortType = Hypervisor.Core.Enums.SerialPortType;
 
 namespace Hypervisor.Infrastructure.Services;
 
@@ -80,11 +81,11 @@ public class SerialPortService:ISerialPortService
      {
                return type switch
                {
-                    Protos.Devices.SerialPort.SerialPortType.Unknown => Core.Enums.SerialPortType.Unkown,
-                    Protos.Devices.SerialPort.SerialPortType.Rs232 => Core.Enums.SerialPortType.Rs232,
-                    Protos.Devices.SerialPort.SerialPortType.Rs422 => Core.Enums.SerialPortType.Rs422,
-                    Protos.Devices.SerialPort.SerialPortType.Rs485 => Core.Enums.SerialPortType.Rs485,
-                    _ => Core.Enums.SerialPortType.Unkown
+                    Protos.Devices.SerialPort.SerialPortType.Unknown => Core.Enums.SerialPortType.Unknown,
+                    Protos.Devices.SerialPort.SerialPortType.Rs232 => Core.Enums.SerialPortType.RS232,
+                    Protos.Devices.SerialPort.SerialPortType.Rs422 => Core.Enums.SerialPortType.RS422,
+                    Protos.Devices.SerialPort.SerialPortType.Rs485 => Core.Enums.SerialPortType.RS485,
+                    _ => Core.Enums.SerialPortType.Unknown
                };
      }
 
@@ -96,10 +97,10 @@ public class SerialPortService:ISerialPortService
      {
           return type switch
           {
-               Core.Enums.SerialPortType.Unkown => Protos.Devices.SerialPort.SerialPortType.Unknown,
-               Core.Enums.SerialPortType.Rs232 => Protos.Devices.SerialPort.SerialPortType.Rs232,
-               Core.Enums.SerialPortType.Rs422 => Protos.Devices.SerialPort.SerialPortType.Rs422,
-               Core.Enums.SerialPortType.Rs485 => Protos.Devices.SerialPort.SerialPortType.Rs485,
+               Core.Enums.SerialPortType.Unknown => Protos.Devices.SerialPort.SerialPortType.Unknown,
+               Core.Enums.SerialPortType.RS232 => Protos.Devices.SerialPort.SerialPortType.Rs232,
+               Core.Enums.SerialPortType.RS422 => Protos.Devices.SerialPort.SerialPortType.Rs422,
+               Core.Enums.SerialPortType.RS485 => Protos.Devices.SerialPort.SerialPortType.Rs485,
                _ => Protos.Devices.SerialPort.SerialPortType.Unknown
           };
      }
