@@ -1,4 +1,5 @@
 using Hypervisor.Core.LowServices;
+using Hypervisor.Infrastructure.Services;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Hypervisor.Infrastructure
@@ -13,6 +14,7 @@ namespace Hypervisor.Infrastructure
         /// </summary>
         public static IServiceCollection AddInfrastructure(this IServiceCollection services)
         {
+            services.AddTransient<IFsService, FsService>();
             return services;
         }
     }

@@ -24,5 +24,9 @@ namespace Protos.AoiOffset
         [OriginalName("FsUploadStatus")] FsUploadStatus = 9,
         [OriginalName("FsDownload")] FsDownload = 10,
         [OriginalName("FsExtractDown")] FsExtractDown = 11,
+        /// <summary>
+        /// Pushed by the agent for each chunk an FsUpload, code 8, receives: an FsUploadStatusRsp.
+        /// </summary>
+        [OriginalName("UpdateFileUploadChunkStatus")] UpdateFileUploadChunkStatus = 12,
     }
 }

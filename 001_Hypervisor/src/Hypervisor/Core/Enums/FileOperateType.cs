@@ -5,11 +5,11 @@ public enum FileOperateType
     /// <summary>
     /// Starts at 1, so 0 is not a valid value.
     /// </summary>
-    New=1,
-    Del,
-    ReName,
-    Compress,
-    Permission,
+    Create=1,
+    Delete,
+    Rename,
+    Extract,
+    Chmod,
     Copy,
     Cut
 }

@@ -5,8 +5,8 @@ public enum FileOrderBy
     /// <summary>
     /// Starts at 1, so 0 is not a valid value.
     /// </summary>
-    name = 1,
-    modifiedTime,
-    type,
-    size
+    FileName = 1,
+    ModifiedTime,
+    FileType,
+    FileSize
 }

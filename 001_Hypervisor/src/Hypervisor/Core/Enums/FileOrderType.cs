@@ -5,6 +5,6 @@ public enum FileOrderType
     /// <summary>
     /// Starts at 1, so default(FileOrderType) is 0 and not a valid value.
     /// </summary>
-    ASC = 1,
-    DESC
+    Asc = 1,
+    Desc
 }

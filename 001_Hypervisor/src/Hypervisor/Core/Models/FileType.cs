@@ -5,7 +5,7 @@ namespace Hypervisor.Core.Models
         /// <summary>
         /// Zero is dir, so an unset value reads as a directory.
         /// </summary>
-        dir = 0,
-        file
+        Dir = 0,
+        File
     }
 }

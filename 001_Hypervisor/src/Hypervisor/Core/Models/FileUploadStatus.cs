@@ -5,7 +5,7 @@ namespace Hypervisor.Core.Models
         /// <summary>
         /// Zero is Fail, so a default status counts as a failed upload.
         /// </summary>
-        Fail = 0,
+        Failed = 0,
         Success,
         Uploading
     }

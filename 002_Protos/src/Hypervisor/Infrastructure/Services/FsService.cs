@@ -317,7 +317,7 @@ public class FsService : IFsService
             case AoiCommon.AoiErrorCode.None:
                 return AoiErrorCode.None;
             case AoiCommon.AoiErrorCode.Success:
-                return AoiErrorCode.Success;
+                return AoiErrorCode.RequestSuccess;
             case AoiCommon.AoiErrorCode.Failed:
                 return AoiErrorCode.Failed;
             case AoiCommon.AoiErrorCode.NoPermission:
@@ -378,7 +378,7 @@ public class FsService : IFsService
         // The folder size comes from the Info operation sent with type Dir, using the Size field
         // of the reply.
         var result = await Property(path, Core.Models.FileType.Dir, userName);
-        if (result.Code == Core.Enums.AoiErrorCode.Success)
+        if (result.Code == Core.Enums.AoiErrorCode.RequestSuccess)
         {
             // Prototy is non-null here, because Property only builds it when the code is Success.
             return (result.Prototy.Size, result.Code);
@@ -504,8 +504,8 @@ public class FsService : IFsService
         var aoiErrorCode = file.AoiErrorCode.Select(s => Convert(s)).ToArray();
 
         // Any overall code other than Uploading, Processing or Failed is reported as
-        // SuccessNotWrite, and that includes Success. Only those three codes change the status.
-        var uploadStatus = Core.Models.FileUploadStatus.SuccessNotWrite;
+        // Success, and that includes None. Only those three codes change the status.
+        var uploadStatus = Core.Models.FileUploadStatus.Success;
         if (file.AllAoiErrorCode == AoiCommon.AoiErrorCode.Uploading ||
             file.AllAoiErrorCode == AoiCommon.AoiErrorCode.Processing)
         {
@@ -517,5 +517,34 @@ public class FsService : IFsService
         }
 
         return (fsChunk, aoiErrorCode, uploadStatus);
+    }
+
+    /// <summary>
+    /// Reads num lines from line (counted from 0) of a text file through the chunked download,
+    /// fetching chunks only until the lines wanted and the one after them are in; the flag tells
+    /// whether more lines follow.
+    /// </summary>
+    public async Task<(string, bool)> FileContent(string path, int line, int num)
+    {
+        var data = new List<byte>();
+        var newLines = 0;
+        var chunkId = 0;
+        var totalChunks = 0;
+        do
+        {
+            var chunk = await DownLoadFile(path, chunkId++);
+            data.AddRange(chunk.Data);
+            newLines += chunk.Data.Count(b => b == (byte)'\n');
+            totalChunks = chunk.TotalChunks;
+        } while (chunkId < totalChunks && newLines <= line + num);
+
+        var lines = System.Text.Encoding.UTF8.GetString(data.ToArray()).Split('\n').ToList();
+        if (lines[^1].Length == 0)
+        {
+            lines.RemoveAt(lines.Count - 1);
+        }
+
+        var content = string.Join("\n", lines.Skip(line).Take(num).Select(l => l.TrimEnd('\r')));
+        return (content, lines.Count > line + num);
     }
 }
