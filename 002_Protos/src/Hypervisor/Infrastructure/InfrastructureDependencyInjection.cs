@@ -19,6 +19,7 @@ namespace Hypervisor.Infrastructure
             services.AddTransient<IIOService, IOService>();
             services.AddTransient<IPcieDeviceService, PcieDeviceService>();
             services.AddTransient<ISerialPortService, SerialPortService>();
+            services.AddTransient<IFsService, FsService>();
             return services;
         }
     }
