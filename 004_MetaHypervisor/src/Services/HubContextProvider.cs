@@ -23,7 +23,7 @@ namespace MetaHypervisor.Services
         public IMessageHandler DesktopHandler { get; } = new MessageHandler<DesktopStatusChangedPublish>(s =>
             desktopHub.Clients.All.DesktopStatusChanged(s));
 
-        public IMessageHandler FileChunkUploadStatusHandler { get; } = new MessageHandler<FsUploadReq>(s =>
-            fileChunkStatusHub.Clients.All.FileChunkUploadStatusChanged(new FileUpdateStatus { FilePath = s.FilePath }));
+        public IMessageHandler FileChunkUploadStatusHandler { get; } = new MessageHandler<FsUploadStatusRsp>(s =>
+            fileChunkStatusHub.Clients.All.FileChunkUploadStatusChanged(new FileUpdateStatus { FilePath = s.FsChunk.FirstOrDefault()?.Filename }));
     }
 }
