@@ -1,4 +1,5 @@
 using Hypervisor.Core.LowServices;
+using Hypervisor.Infrastructure.Services;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Hypervisor.Infrastructure
@@ -13,6 +14,12 @@ namespace Hypervisor.Infrastructure
         /// </summary>
         public static IServiceCollection AddInfrastructure(this IServiceCollection services)
         {
+            services.AddTransient<IBatteryService, BatteryService>();
+            services.AddTransient<ICpuService, CpuService>();
+            services.AddTransient<IDiskService, DiskService>();
+            services.AddTransient<IMemoryService, MemoryService>();
+            services.AddTransient<IMesWarningService, MesWarningService>();
+            services.AddTransient<IVirtMachineService, VirtMachineService>();
             return services;
         }
     }

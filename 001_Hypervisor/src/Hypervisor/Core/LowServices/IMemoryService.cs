@@ -10,7 +10,7 @@ namespace Hypervisor.Core.LowServices
         /// Sizes are plain ints; the unit is set by the implementation.
         /// </summary>
         Task<bool> SetRealDomainMemoryAsync(int size);
-        Task<(int min, int max, int current)> GetDomainMemoryDefaultValueAsync();
+        Task<(int min, int max, int value)> GetDomainMemoryDefaultValueAsync();
         /// <summary>
         /// Tuple names are part of the contract; callers read the values by these names.
         /// </summary>

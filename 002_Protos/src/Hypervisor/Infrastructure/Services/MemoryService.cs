@@ -21,14 +21,17 @@ public class MemoryService : IMemoryService
 
     /// <summary>
     /// Three-part call form with no input message; waits up to 2000 ms.
+    /// The real-time domain ranges from its minimum to the total memory less the non-real-time minimum; value is
+    /// its default size.
     /// </summary>
-    public async Task<(int relaMemoryMin, int relaMemoryDefault, int notRelaMemoryMin)> GetDomainMemoryDefaultValueAsync()
+    public async Task<(int min, int max, int value)> GetDomainMemoryDefaultValueAsync()
     {
         var response = await callProvider.Request<GetDomainMemoryDefaultValueOutput>(
             AdiIdGroups.FunctionCollention.Memory,
             AdiOffset.MemoryOffset.GetDomainDefault, 2000);
 
-        return (response.RelaMemoryMin, response.RelaMemoryDefault, response.NotRelaMemoryMin);
+        var info = await GetInfoAsync();
+        return (response.RelaMemoryMin, info.TotalSize - response.NotRelaMemoryMin, response.RelaMemoryDefault);
     }
 
     public async Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemery)> GetDomainMenoryAsync()

@@ -62,15 +62,15 @@ public class MesWarningService : IMesWarningService
         switch (code)
         {
             case AlarmCode.CpuUsageExceed:
-                return MonitorTarget.Cpu;
+                return MonitorTarget.CpuUsageExceed;
             case AlarmCode.MemoryUsageExceed:
-                return MonitorTarget.Memory;
+                return MonitorTarget.MemoryUsageExceed;
             case AlarmCode.DiskUsageExceed:
-                return MonitorTarget.Disk;
+                return MonitorTarget.DiskUsageExceed;
             case AlarmCode.BatteryVoltageExceed:
-                return MonitorTarget.Battery;
+                return MonitorTarget.BatteryVoltageExceed;
             case AlarmCode.CpuTempExceed:
-                return MonitorTarget.Temperature;
+                return MonitorTarget.CpuTempExceed;
             default:
                 throw new ArgumentOutOfRangeException(nameof(code));
         }
@@ -115,15 +115,15 @@ public class MesWarningService : IMesWarningService
     {
         switch (monitorTarget)
         {
-            case MonitorTarget.Cpu:
+            case MonitorTarget.CpuUsageExceed:
                 return AlarmCode.CpuUsageExceed;
-            case MonitorTarget.Memory:
+            case MonitorTarget.MemoryUsageExceed:
                 return AlarmCode.MemoryUsageExceed;
-            case MonitorTarget.Disk:
+            case MonitorTarget.DiskUsageExceed:
                 return AlarmCode.DiskUsageExceed;
-            case MonitorTarget.Battery:
+            case MonitorTarget.BatteryVoltageExceed:
                 return AlarmCode.BatteryVoltageExceed;
-            case MonitorTarget.Temperature:
+            case MonitorTarget.CpuTempExceed:
                 return AlarmCode.CpuTempExceed;
             default:
                 throw new ArgumentOutOfRangeException(nameof(monitorTarget));

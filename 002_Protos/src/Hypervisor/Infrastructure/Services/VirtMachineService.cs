@@ -30,8 +30,8 @@ internal class VirtMachineService : IVirtMachineService
         // 940.
         ulong startOff = (ulong)DateTimeOffset.Now.ToUnixTimeSeconds();
         var response = await callProvider.Request<MonitorRequest, MonitorResponse>(
-            functionId: AdiIdGroups.FunctionCollention.VirtualMachine,
-            moduleId: AdiOffset.VirtualMachineOffset.MonitorMachine,
+            idGroup: AdiIdGroups.FunctionCollention.VirtualMachine,
+            offset: AdiOffset.VirtualMachineOffset.MonitorMachine,
             new MonitorRequest() { Action = ActionType.TypeQuery, EndTimestamp = startOff, StartTimestamp = startOff -60 },
             2000);
         // Any error code other than Success gives null, not a zeroed VirtMachineInfo, so callers
