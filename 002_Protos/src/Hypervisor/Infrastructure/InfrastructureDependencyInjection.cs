@@ -20,6 +20,12 @@ namespace Hypervisor.Infrastructure
             services.AddTransient<IPcieDeviceService, PcieDeviceService>();
             services.AddTransient<ISerialPortService, SerialPortService>();
             services.AddTransient<IFsService, FsService>();
+            services.AddTransient<IBatteryService, BatteryService>();
+            services.AddTransient<ICpuService, CpuService>();
+            services.AddTransient<IDiskService, DiskService>();
+            services.AddTransient<IMemoryService, MemoryService>();
+            services.AddTransient<IMesWarningService, MesWarningService>();
+            services.AddTransient<IVirtMachineService, VirtMachineService>();
             return services;
         }
     }
