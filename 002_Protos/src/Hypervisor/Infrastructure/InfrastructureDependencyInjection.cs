@@ -1,4 +1,5 @@
 using Hypervisor.Core.LowServices;
+using Hypervisor.Infrastructure.Services;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Hypervisor.Infrastructure
@@ -13,6 +14,10 @@ namespace Hypervisor.Infrastructure
         /// </summary>
         public static IServiceCollection AddInfrastructure(this IServiceCollection services)
         {
+            services.AddTransient<ISystemInfoService, SystemInfoService>();
+            services.AddTransient<ISystemOperateService, SystemOperateService>();
+            services.AddTransient<ISystemService, SystemSerivce>();
+            services.AddTransient<IDesktopService, DesktopService>();
             return services;
         }
     }

@@ -13,5 +13,7 @@ namespace Protos.AoiOffset
         [OriginalName("SystemDesktopStatus")] SystemDesktopStatus = 5,
         [OriginalName("GetAOIFunctoinList")] GetAoifunctoinList = 7,
         [OriginalName("GetSystemUsers")] GetSystemUsers = 8,
+        [OriginalName("GetSoftVersion")] GetSoftVersion = 9,
+        [OriginalName("UpdateUserPassword")] UpdateUserPassword = 10,
     }
 }

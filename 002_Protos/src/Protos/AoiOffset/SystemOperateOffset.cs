@@ -17,5 +17,8 @@ namespace Protos.AoiOffset
         [OriginalName("SystemUFWEdit")] SystemUfwedit = 8,
         [OriginalName("SystemUFWDelete")] SystemUfwdelete = 9,
         [OriginalName("SystemUFWAdd")] SystemUfwadd = 10,
+        [OriginalName("SystemPing")] SystemPing = 11,
+        [OriginalName("SystemUFWExport")] SystemUfwexport = 12,
+        [OriginalName("SystemUFWImport")] SystemUfwimport = 13,
     }
 }

@@ -10,9 +10,9 @@ namespace Hypervisor.Core.LowServices
         Task<SystemInfo> GetSystemInfoAsync();
 
         /// <summary>
-        /// The second value names the default function among those returned.
+        /// The second value is the error code of the reply.
         /// </summary>
-        Task<(List<SystemFunction> functions, int defaultFunc)> GetFunctionListAsync();
+        Task<(List<SystemFunction> functions, int errorCode)> GetFunctionListAsync();
         Task<List<SystemFunction>> GetAOIFunctionListAsync();
 
         Task<bool> CheckUserPassword(string name, string pwd);
@@ -31,7 +31,7 @@ namespace Hypervisor.Core.LowServices
         /// <summary>
         /// 获取license信息
         /// </summary>
-        Task<(bool, int)> SysLicenseVerify();
+        Task<(bool Success, int ErrorCode)> SysLicenseVerify();
 
         /// <summary>
         /// The boolean reports whether reading the user list succeeded; the list pairs user ids

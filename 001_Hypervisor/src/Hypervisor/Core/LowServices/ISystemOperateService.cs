@@ -18,7 +18,7 @@ namespace Hypervisor.Core.LowServices
         /// <summary>
         /// The time zone is set together with the NTP server in one call.
         /// </summary>
-        Task<(bool, string)> SetNtpServer(string timeZone, string ntpServer);
+        Task<(bool ifSuccess, string msg)> SetNtpServer(string timeZone, string ntpServer);
         Task<(bool success, string msg)> SetSystemTime(string timeZone, System.DateTime date);
 
         /// <summary>

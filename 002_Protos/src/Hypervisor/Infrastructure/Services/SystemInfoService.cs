@@ -21,6 +21,8 @@ using AdiSystemFunction = Protos.OS.AdiSystem.AdiSystemFunction;
 using AoiSystemFunction = Protos.OS.AoiSystem.AoiSystemFunction;
 using SystemFunction = Hypervisor.Core.Enums.SystemFunction;
 using TimeZone = Protos.OS.Timezone.TimeZone;
+using AoiErrorCode = Protos.AoiCommon.AoiErrorCode;
+using Enum = System.Enum;
 // ReSharper disable UnusedMemberInSuper.Global
 
 namespace Hypervisor.Infrastructure.Services;
@@ -86,13 +88,13 @@ internal class SystemInfoService : ISystemInfoService
         return (i.SystemFunctionList.ToList().Select(n => n switch
         {
             AdiSystemFunction.Network => SystemFunction.Network,
-            AdiSystemFunction.Can => SystemFunction.Can,
+            AdiSystemFunction.Can => SystemFunction.CAN,
             AdiSystemFunction.SerialPort => SystemFunction.SerialPort,
-            AdiSystemFunction.Pcie => SystemFunction.Pcie,
-            AdiSystemFunction.VirtualMachine => SystemFunction.VirtualMaschine,
-            AdiSystemFunction.Cpu => SystemFunction.CpuSet,
-            AdiSystemFunction.Oled => SystemFunction.Oled,
-            AdiSystemFunction.Hidden => SystemFunction.Hidden,
+            AdiSystemFunction.Pcie => SystemFunction.PCIE,
+            AdiSystemFunction.VirtualMachine => SystemFunction.VirtualMachine,
+            AdiSystemFunction.Cpu => SystemFunction.Cpu,
+            AdiSystemFunction.Oled => SystemFunction.OLED,
+            AdiSystemFunction.Hidden => SystemFunction.LoaclIO,
             AdiSystemFunction.Alarm => SystemFunction.Alarm,
             _ => throw new ArgumentOutOfRangeException()
         }).ToList(), (int)i.ErrorCode);
@@ -127,10 +129,10 @@ internal class SystemInfoService : ISystemInfoService
         // Only OneVirtual and TwoVirtual are accepted. Any other reply, including an unset one,
         // ends in AcpRequestFailedException.
         if (i.VirtualizationType == VirtualizationType.OneVirtual)
-            return SystemVirtualType.OneVirt;
+            return SystemVirtualType.OneVirtual;
 
         if (i.VirtualizationType == VirtualizationType.TwoVirtual)
-            return SystemVirtualType.TwoVirt;
+            return SystemVirtualType.TwoVirtual;
 
         throw new AcpRequestFailedException();
     }
@@ -142,10 +144,10 @@ internal class SystemInfoService : ISystemInfoService
                 AoiOffset.AoiSystemInfoOffset.GetAoifunctoinList);
         return i.SystemFunctionList.ToList().Select(function => function switch
         {
-            AoiSystemFunction.DualDomainManager => SystemFunction.DualDomainManger,
-            AoiSystemFunction.TimeZoneManager => SystemFunction.TimeZoneManger,
-            AoiSystemFunction.FileManager => SystemFunction.FileManger,
-            AoiSystemFunction.LogManager => SystemFunction.LogManger,
+            AoiSystemFunction.DualDomainManager => SystemFunction.DualDomainManager,
+            AoiSystemFunction.TimeZoneManager => SystemFunction.TimeZoneManager,
+            AoiSystemFunction.FileManager => SystemFunction.FileManager,
+            AoiSystemFunction.LogManager => SystemFunction.LogManager,
             AoiSystemFunction.UfwManager => SystemFunction.UfwManager,
             _ => throw new ArgumentOutOfRangeException()
         }).ToList();
@@ -202,26 +204,52 @@ internal class SystemInfoService : ISystemInfoService
         return i.ErrorCode == Errors.ErrOk;
     }
 
+    /// <summary>
+    /// The versions of the OS and of the programs on the machine; the flag is false, with an empty
+    /// SoftVersion, when the AOI reports an error.
+    /// </summary>
+    public async Task<(SoftVersion, bool loaclSos)> SoftVersion()
+    {
+        var i = await callProvider.Request<SoftVersionOutput>(AoiIdGroups.FunctionCollention.SystemInfo,
+            AoiOffset.AoiSystemInfoOffset.GetSoftVersion);
+        if (i.AoiErrorCode != AoiErrorCode.Success)
+            return (new SoftVersion(), false);
+
+        return (new SoftVersion
+        {
+            OS = i.OS, HostName = i.HostName, RTE = i.RTE, ACP = i.ACP, ADI = i.ADI, AOI = i.AOI, SF8010 = i.SF8010
+        }, true);
+    }
+
+    public Task<bool> UpdatePwd(string user, string oldPwd, string newPwd)
+    {
+        return callProvider.Request<UpdatePasswordInput>(AoiIdGroups.FunctionCollention.SystemInfo,
+            AoiOffset.AoiSystemInfoOffset.UpdateUserPassword, new UpdatePasswordInput
+            {
+                UserName = user, OldPassword = oldPwd, NewPassword = newPwd
+            });
+    }
+
     static SystemFunction ToStatus(AdiSystemFunction function) => function switch
     {
         AdiSystemFunction.Network => SystemFunction.Network,
-        AdiSystemFunction.Can => SystemFunction.Can,
+        AdiSystemFunction.Can => SystemFunction.CAN,
         AdiSystemFunction.SerialPort => SystemFunction.SerialPort,
-        AdiSystemFunction.Pcie => SystemFunction.Pcie,
-        AdiSystemFunction.VirtualMachine => SystemFunction.VirtualMaschine,
-        AdiSystemFunction.Cpu => SystemFunction.CpuSet,
-        AdiSystemFunction.Oled => SystemFunction.Oled,
-        AdiSystemFunction.Hidden => SystemFunction.Hidden,
+        AdiSystemFunction.Pcie => SystemFunction.PCIE,
+        AdiSystemFunction.VirtualMachine => SystemFunction.VirtualMachine,
+        AdiSystemFunction.Cpu => SystemFunction.Cpu,
+        AdiSystemFunction.Oled => SystemFunction.OLED,
+        AdiSystemFunction.Hidden => SystemFunction.LoaclIO,
         AdiSystemFunction.Alarm => SystemFunction.Alarm,
         _ => throw new ArgumentOutOfRangeException()
     };
 
     static SystemFunction ToStatus(AoiSystemFunction function) => function switch
     {
-        AoiSystemFunction.DualDomainManager => SystemFunction.DualDomainManger,
-        AoiSystemFunction.TimeZoneManager => SystemFunction.TimeZoneManger,
-        AoiSystemFunction.FileManager => SystemFunction.FileManger,
-        AoiSystemFunction.LogManager => SystemFunction.LogManger,
+        AoiSystemFunction.DualDomainManager => SystemFunction.DualDomainManager,
+        AoiSystemFunction.TimeZoneManager => SystemFunction.TimeZoneManager,
+        AoiSystemFunction.FileManager => SystemFunction.FileManager,
+        AoiSystemFunction.LogManager => SystemFunction.LogManager,
         AoiSystemFunction.UfwManager => SystemFunction.UfwManager,
         _ => throw new ArgumentOutOfRangeException()
     };
@@ -232,10 +260,10 @@ internal class SystemInfoService : ISystemInfoService
     /// </summary>
     static WaitRestartStatus ToStatus(RestartType type) => type switch
     {
-        RestartType.RealMenoryUpdate => WaitRestartStatus.RealMemoryUpdata,
-        RestartType.PciestatusUpdate => WaitRestartStatus.CpuIsolateLoss,
-        RestartType.PciedviceLoss => WaitRestartStatus.PciDeviceLoss,
-        RestartType.CpuIsolate => WaitRestartStatus.CpuIsolateRecFull,
+        RestartType.RealMenoryUpdate => WaitRestartStatus.RealMenoryUpdate,
+        RestartType.PciestatusUpdate => WaitRestartStatus.PCIEStatusUpdate,
+        RestartType.PciedviceLoss => WaitRestartStatus.PCIEDeviceLose,
+        RestartType.CpuIsolate => WaitRestartStatus.CpuIsolate,
         _ => throw new ArgumentOutOfRangeException()
     };
 }

@@ -10,6 +10,11 @@ using Protos.OS.AoiSystem;
 using Protos.OS.MetaOS;
 using Protos.OS.Timezone;
 using Hypervisor.Core.Enums;
+using Direction = Hypervisor.Core.Enums.Direction;
+using Policy = Hypervisor.Core.Enums.Policy;
+using SystemControlType = Protos.OS.MetaOS.SystemControlType;
+using UFWCtrlType = Protos.OS.AoiSystem.UFWCtrlType;
+using AoiErrorCode = Protos.AoiCommon.AoiErrorCode;
 
 namespace Hypervisor.Infrastructure.Services;
 
@@ -98,12 +103,12 @@ public class SystemOperateService : ISystemOperateService
     {
         SystemUFWCtrlOutput result = await callProvider
             .Request<SystemUFWCtrlInput, SystemUFWCtrlOutput>(
-                functionId: AoiIdGroups.FunctionCollention.SystemOperate,
-                moduleId: SystemOperateOffset.SystemUfwctrl,
+                AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemUfwctrl,
                 new SystemUFWCtrlInput { 
                     UFWCtrlType = enable ? UFWCtrlType.SystemUfwctrlTypeUfwenable : UFWCtrlType.SystemUfwctrlTypeUfwdisable
                 },
-                milliseconds: 5000);
+                5000);
         return (result.AoiErrorCode == AoiErrorCode.Success, result.UfwStatus == UFWStatus.Active);
     }
 
@@ -111,12 +116,12 @@ public class SystemOperateService : ISystemOperateService
     {
         SystemUFWCtrlOutput result = await callProvider
             .Request<SystemUFWCtrlInput, SystemUFWCtrlOutput>(
-                functionId: AoiIdGroups.FunctionCollention.SystemOperate,
-                moduleId: SystemOperateOffset.SystemUfwctrl,
+                AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemUfwctrl,
                 new SystemUFWCtrlInput { 
                     UFWCtrlType = UFWCtrlType.SystemUfwctrlTypeStatus
                 },
-                milliseconds: 2000);
+                2000);
          return result.UfwStatus == UFWStatus.Active;
     }
 
@@ -124,8 +129,8 @@ public class SystemOperateService : ISystemOperateService
     {
         AoiComOutput result = await callProvider
             .Request<SystemUFWDeleteInput,AoiComOutput>(
-                functionId: AoiIdGroups.FunctionCollention.SystemOperate,
-                moduleId: SystemOperateOffset.SystemUfwdelete,
+                AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemUfwdelete,
                 new SystemUFWDeleteInput { Id = { idList } }, 2000);
          return result.AoiErrorCode == AoiErrorCode.Success;
     }
@@ -143,21 +148,21 @@ public class SystemOperateService : ISystemOperateService
         Protos.OS.AoiSystem.UFWProtocol uFWProtocolCode = (Protos.OS.AoiSystem.UFWProtocol)uFWProtocol;
         AoiComOutput result = await callProvider
             .Request<SystemUFWAddInput, AoiComOutput>(
-                functionId: AoiIdGroups.FunctionCollention.SystemOperate,
-                moduleId: SystemOperateOffset.SystemUfwadd,
+                AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemUfwadd,
                 new SystemUFWAddInput { 
                     UfwRule = new Protos.OS.AoiSystem.UFWRule
                     {
                         Id = 1,
                         UFWProtocol = uFWProtocolCode,
                         Ports = { ports },
-                        Direction = direction,
-                        Policy = policy,
+                        Direction = (Protos.OS.AoiSystem.Direction)direction,
+                        Policy = (Protos.OS.AoiSystem.Policy)policy,
                         SourceIps = { sourceIps ?? new List<string>() },
                         Description = description ?? ""
                     }
                 },
-                milliseconds: 2000);
+                2000);
         return result.AoiErrorCode == AoiErrorCode.Success;
     }
 
@@ -176,8 +181,8 @@ public class SystemOperateService : ISystemOperateService
                 Id = id,
                 UFWProtocol = (Protos.OS.AoiSystem.UFWProtocol)uFWProtocol,
                 Ports = {ports},
-                Direction = direction,
-                Policy = policy,
+                Direction = (Protos.OS.AoiSystem.Direction)direction,
+                Policy = (Protos.OS.AoiSystem.Policy)policy,
                 SourceIps = { sourceIps ?? new List<string>() },
                 Description = description ?? ""
             }
@@ -185,8 +190,8 @@ public class SystemOperateService : ISystemOperateService
         };
         AoiComOutput result = await callProvider
             .Request<SystemUFWEditInput, AoiComOutput>(
-                functionId: AoiIdGroups.FunctionCollention.SystemOperate,
-                moduleId: SystemOperateOffset.SystemUfwedit,
+                AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemUfwedit,
                 input,
                 2000);
         return result.AoiErrorCode == AoiErrorCode.Success;
@@ -202,8 +207,8 @@ public class SystemOperateService : ISystemOperateService
         Protos.OS.AoiSystem.SystemUFWListInput systemUFWListInput = new Protos.OS.AoiSystem.SystemUFWListInput()
         {
             UFWProtocol = (Protos.OS.AoiSystem.UFWProtocol)input.UFWProtocol.Value,
-            Direction = input.Direction.Value,
-            Policy = input.Policy.Value,
+            Direction = (Protos.OS.AoiSystem.Direction)input.Direction.Value,
+            Policy = (Protos.OS.AoiSystem.Policy)input.Policy.Value,
             UpdatedStart = input.StartTime!=null? new DateTimeOffset((DateTime)input.StartTime).ToUnixTimeSeconds() : 0,
             UpdatedEnd = input.EndTime != null? new DateTimeOffset((DateTime)input.EndTime).ToUnixTimeSeconds() : 0,
             PagNumber = input.PageNumber,
@@ -217,8 +222,8 @@ public class SystemOperateService : ISystemOperateService
 
         Protos.OS.AoiSystem.SystemUFWListOutput result = await callProvider
             .Request<Protos.OS.AoiSystem.SystemUFWListInput, Protos.OS.AoiSystem.SystemUFWListOutput>(
-                functionId: AoiIdGroups.FunctionCollention.SystemOperate,
-                moduleId: SystemOperateOffset.SystemUfwsearch,
+                AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemUfwsearch,
                 systemUFWListInput,
                 2000);
         var output = new Core.Models.SystemUFWListOutput
@@ -227,9 +232,9 @@ public class SystemOperateService : ISystemOperateService
             UfwRule = result.UfwRule.Select(r => new Core.Models.UFWRule
             {
                 Id = r.Id,
-                UFWProtocol = r.UFWProtocol,
-                Direction = r.Direction,
-                Policy = r.Policy,
+                UFWProtocol = (Core.Enums.UFWProtocol)r.UFWProtocol,
+                Direction = (Direction)r.Direction,
+                Policy = (Policy)r.Policy,
                 Description = r.Description,
                 UpdatedAt = DateTimeOffset.FromUnixTimeSeconds(r.UpdatedAt).LocalDateTime,
                 DefaultRule = r.DefaultRule,
@@ -239,5 +244,38 @@ public class SystemOperateService : ISystemOperateService
             }).ToList()
         };
         return output;
+    }
+
+    /// <summary>
+    /// The firewall rules are written to the host's export file; the reply says whether that
+    /// succeeded.
+    /// </summary>
+    public async Task<bool> UFWExport()
+    {
+        AoiComOutput result = await callProvider
+            .Request<AoiComOutput>(AoiIdGroups.FunctionCollention.SystemOperate, SystemOperateOffset.SystemUfwexport, 5000);
+        return result.AoiErrorCode == AoiErrorCode.Success;
+    }
+
+    /// <summary>
+    /// The firewall rules are replaced by those of the host's export file.
+    /// </summary>
+    public async Task<bool> UFWImport()
+    {
+        AoiComOutput result = await callProvider
+            .Request<AoiComOutput>(AoiIdGroups.FunctionCollention.SystemOperate, SystemOperateOffset.SystemUfwimport, 5000);
+        return result.AoiErrorCode == AoiErrorCode.Success;
+    }
+
+    /// <summary>
+    /// No flag reads whether the host answers ping; one flag sets it. Returns (request
+    /// succeeded, ping enabled afterwards).
+    /// </summary>
+    public async Task<(bool, bool)> PingOperate(params bool[] operate)
+    {
+        var result = await callProvider
+            .Request<SystemPingInput, SystemPingOutput>(AoiIdGroups.FunctionCollention.SystemOperate,
+                SystemOperateOffset.SystemPing, new SystemPingInput { Set = operate.Length > 0, Enable = operate.Length > 0 && operate[0] }, 2000);
+        return (result.IsSuccessful, result.Enabled);
     }
 }
