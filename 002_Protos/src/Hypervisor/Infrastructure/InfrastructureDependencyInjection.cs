@@ -26,6 +26,10 @@ namespace Hypervisor.Infrastructure
             services.AddTransient<IMemoryService, MemoryService>();
             services.AddTransient<IMesWarningService, MesWarningService>();
             services.AddTransient<IVirtMachineService, VirtMachineService>();
+            services.AddTransient<ISystemInfoService, SystemInfoService>();
+            services.AddTransient<ISystemOperateService, SystemOperateService>();
+            services.AddTransient<ISystemService, SystemSerivce>();
+            services.AddTransient<IDesktopService, DesktopService>();
             return services;
         }
     }
