@@ -84,6 +84,10 @@ services.AddHangfireServer();
 
 var app = builder.Build();
 
+// 连接ADI与AOI设备代理：两个Provider在创建时连接
+IHypervisorApplication.IsHasADIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("ADI") is not null;
+IHypervisorApplication.IsHasAOIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("AOI") is not null;
+
 app.UseNotFoundMiddleware();
 app.UseExceptionHandler();
 app.UseStaticFiles();
