@@ -208,8 +208,19 @@ public class WebTests
         })
         .Build();
 
-    private static async Task<T> Within<T>(TaskCompletionSource<T> received) =>
-        await received.Task.WaitAsync(TimeSpan.FromSeconds(10));
+    /// <summary>
+    /// Makes the change until its push arrives: the hub registers its handler in OnConnectedAsync, which may end
+    /// after the client's start has returned.
+    /// </summary>
+    private static async Task<T> Within<T>(TaskCompletionSource<T> received, Func<Task> change)
+    {
+        for (var i = 0; i < 20 && !received.Task.IsCompleted; i++)
+        {
+            await change();
+            await Task.WhenAny(received.Task, Task.Delay(500));
+        }
+        return await received.Task.WaitAsync(TimeSpan.FromSeconds(5));
+    }
 
     [Fact]
     public async Task NetworkHubPushesACardChange()
@@ -220,9 +231,7 @@ public class WebTests
         await connection.StartAsync();
 
         var key = (await Get("/v1/GetNetworkInfo")).GetProperty("data")[1].GetProperty("network").GetProperty("key").GetString();
-        await Post($"/v1/SetDHCP?key={key}");
-
-        Assert.True((await Within(received)).TryGetProperty("changeState", out _));
+        Assert.True((await Within(received, () => Post($"/v1/SetDHCP?key={key}"))).TryGetProperty("changeState", out _));
     }
 
     [Fact]
@@ -235,9 +244,9 @@ public class WebTests
 
         using var scope = Host.Services.CreateScope();
         var desktop = scope.ServiceProvider.GetRequiredService<IDesktopService>();
-        await desktop.SetSystemDesktop(new DesktopInput { Enable = true, Status = DesktopCtrl.DesktopRestart });
+        var restart = new DesktopInput { Enable = true, Status = DesktopCtrl.DesktopRestart };
 
-        Assert.True((await Within(received)).TryGetProperty("status", out _));
+        Assert.True((await Within(received, () => desktop.SetSystemDesktop(restart))).TryGetProperty("status", out _));
     }
 
     [Fact]
@@ -253,15 +262,15 @@ public class WebTests
         var md5 = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(data)).ToLowerInvariant();
         using var scope = Host.Services.CreateScope();
         var fs = scope.ServiceProvider.GetRequiredService<IFsService>();
-        await fs.FileChunkUpload(new FsUploadReq
+        var upload = new FsUploadReq
         {
             FilePath = Path.Combine(folder, "a.txt"),
             UserName = "root",
             Size = (ulong)data.Length,
             Md5Checksum = md5,
             FileChunk = new FsChunk { FileName = "a.txt", ChunkId = 0, TotalChunks = 1, Data = data, Md5Checksum = md5, ChunkSize = (uint)data.Length },
-        });
+        };
 
-        Assert.Equal("a.txt", (await Within(received)).GetProperty("filePath").GetString());
+        Assert.Equal("a.txt", (await Within(received, () => fs.FileChunkUpload(upload))).GetProperty("filePath").GetString());
     }
 }
