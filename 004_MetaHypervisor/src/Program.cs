@@ -5,6 +5,7 @@ using Hypervisor.Core;
 using Hypervisor.Core.Common.Options;
 using Hypervisor.Infrastructure;
 using Hypervisor.Infrastructure.RemoteServiceCall;
+using Hypervisor.Infrastructure.Services;
 using Hypervisor.UserCases.Features.Cpu;
 using Hypervisor.UserCases.Features.DualDomain;
 using Hypervisor.UserCases.Features.Fs;
@@ -87,6 +88,9 @@ var app = builder.Build();
 // 连接ADI与AOI设备代理：两个Provider在创建时连接
 IHypervisorApplication.IsHasADIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("ADI") is not null;
 IHypervisorApplication.IsHasAOIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("AOI") is not null;
+// ADI的告警推送存为Mes消息（在任何其他回调之前注册：同一键只保留第一个回调）
+app.Services.GetRequiredKeyedService<IRemoteCallProvider>("ADI").AddMessageHandler(Protos.AdiIdGroups.FunctionCollention.Diagnosis,
+    Protos.AdiOffset.DiagnosisOffset.AlarmInfoReported, new WarningMesHandler(app.Services.GetRequiredService<IServiceScopeFactory>()));
 
 app.UseNotFoundMiddleware();
 app.UseExceptionHandler();
