@@ -1,5 +1,6 @@
 // Stand-in for the ADI agent's CPU functions: model, frequency, count, load and temperature read from this
-// machine; the real-time (isolated) cores held in memory. Core 0 stays with the host, the others may be isolated.
+// machine; the real-time (isolated) cores held in memory, a change of them waiting for a restart. Core 0 stays with
+// the host, the others may be isolated.
 using Protos.OS.Cpu;
 
 namespace Acp.Stubs.Agents;
@@ -49,6 +50,7 @@ public partial class AdiAgent
                 _cpuRealCores.Clear();
                 _cpuRealCores.UnionWith(input.IsolatedCpus);
             }
+            AddWaitRestart(Protos.OS.AdiSystem.RestartType.CpuIsolate);
             return true;
         });
         On(AdiIdGroups.FunctionCollention.Cpu, AdiOffset.CpuOffset.CpuIsolation, CpuIsolationState);

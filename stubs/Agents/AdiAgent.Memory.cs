@@ -1,5 +1,5 @@
 // Stand-in for the ADI agent's memory functions: total and use read from this machine (/proc/meminfo, in MiB);
-// the split between the real-time and the non-real-time domain held in memory.
+// the split between the real-time and the non-real-time domain held in memory, a change of it waiting for a restart.
 using Protos.OS.Memory;
 
 namespace Acp.Stubs.Agents;
@@ -33,6 +33,7 @@ public partial class AdiAgent
             }
             _memRealSize = input.Size;
             _memInitConfig = false;
+            AddWaitRestart(Protos.OS.AdiSystem.RestartType.RealMenoryUpdate);
             return true;
         });
         On(AdiIdGroups.FunctionCollention.Memory, AdiOffset.MemoryOffset.GetDomainMenory, () =>
@@ -52,6 +53,7 @@ public partial class AdiAgent
         {
             _memRealSize = null;
             _memInitConfig = true;
+            AddWaitRestart(Protos.OS.AdiSystem.RestartType.RealMenoryUpdate);
             return true;
         });
     }

@@ -31,7 +31,8 @@ public partial class AoiAgent
             {
                 wasRunning = DeskRunning();
                 _deskEnabled = input.Enabled;
-                _deskStatus = input.Enabled ? input.Status : DesktopCtrl.Shutdown;
+                // A restart ends with the desktop started again.
+                _deskStatus = !input.Enabled ? DesktopCtrl.Shutdown : input.Status == DesktopCtrl.Restart ? DesktopCtrl.Start : input.Status;
                 running = DeskRunning();
             }
             // A restart stops the running desktop and starts it again.

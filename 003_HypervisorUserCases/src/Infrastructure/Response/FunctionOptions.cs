@@ -11,7 +11,7 @@ public class FunctionOptions
 
     public bool IsAdapter { get; set; }
 
-    public bool IsAuthenticated { get; set; }
+    public bool IsAuthenticated { get; set; } = true;
 
     public List<FunctionOptions> children { get; set; } = [];
 }
