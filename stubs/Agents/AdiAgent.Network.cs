@@ -1,6 +1,7 @@
 // Stand-in for the ADI agent's network card functions: the cards are this machine's interfaces (loopback left
 // out), read once; their IPv4 configuration, enable state and EtherCAT binding are then kept in memory, and every
-// change is pushed on NetWorkCard/NetworkMonitor.
+// change is pushed on NetWorkCard/NetworkMonitor. The default configurations are the cards as read, except that the
+// first card keeps the device's fixed factory address 192.168.1.200/24.
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using Protos.Devices.NetworkCard;
@@ -38,6 +39,14 @@ public partial class AdiAgent
                 Gateway = card.Gateway,
             };
             config.IPV4AddressInfoList.AddRange(card.Addresses.Select(a => a.Clone()));
+            if (_netDefaults.Count == 0)
+            {
+                config.Fixed = true;
+                config.DHCP = false;
+                config.Gateway = "";
+                config.IPV4AddressInfoList.Clear();
+                config.IPV4AddressInfoList.Add(new IPV4AddressInfo { Address = "192.168.1.200", Netmask = "255.255.255.0" });
+            }
             _netDefaults.Add(config);
         }
 

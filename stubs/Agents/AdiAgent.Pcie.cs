@@ -1,6 +1,7 @@
 // Stand-in for the ADI agent's PCIe device functions: a plain device list (each network card of the network
 // stand-in with a PCI address, a built-in display card, an expansion display card, a lost expansion card), the set
-// of passed-through devices, the removal of lost devices, and the passthrough warning check.
+// of passed-through devices, the removal of lost devices, and the passthrough warning check. A passthrough change
+// waits for a restart (PCIEStatusUpdate), and a lost device is reported among the restart reasons until removed.
 using Protos.Devices.PcieDevice;
 using DeviceType = Protos.Devices.Common.DeviceType;
 
@@ -61,6 +62,7 @@ public partial class AdiAgent
                     return false;
                 }
                 devices.ForEach(p => p.Device!.IsPassthrough = p.IsPassthrough);
+                AddWaitRestart(Protos.OS.AdiSystem.RestartType.PciestatusUpdate);
                 return true;
             }
         });
@@ -103,6 +105,14 @@ public partial class AdiAgent
             output.PciDevice.AddRange(_pcieDevices.Where(d => d.DeviceType == type).Select(d => d.Clone()));
         }
         return output;
+    }
+
+    private bool PcieHasLost()
+    {
+        lock (_pcieDevices)
+        {
+            return _pcieDevices.Any(d => d.IsLost);
+        }
     }
 
     private bool PcieIsPassthrough(string key)

@@ -50,7 +50,8 @@ public partial class AdiAgent
         {
             lock (_sysInfoLock)
             {
-                return new GetWaitRestartOutput { RestartTypeList = { _sysInfoWaitRestart.OrderBy(t => t) } };
+                var lost = PcieHasLost() ? new[] { RestartType.PciedviceLoss } : [];
+                return new GetWaitRestartOutput { RestartTypeList = { _sysInfoWaitRestart.Union(lost).OrderBy(t => t) } };
             }
         });
         On<SosreportRequest, SosreportResponse>(AdiIdGroups.FunctionCollention.SystemInfo, AdiOffset.AdiSystemInfoOffset.SystemSosReport, _ =>

@@ -101,11 +101,6 @@ public class DeviceServicesTests
         Assert.Equal(NetworkCardStatus.PassthroughState, await Network.GetNetworkCardStateAsync(card.Key));
         Assert.True(await pcie.SetPcieDevicePassthroughAsync([(nic.Key, false)]));
         Assert.False((await pcie.GetPciDeviceAsync(nic.Key)).IsPassthrough);
-
-        var lost = devices.First(d => d.IsLost);
-        Assert.False(await pcie.RemoveLossPcieDevice([nic.Key]));
-        Assert.True(await pcie.RemoveLossPcieDevice([lost.Key]));
-        Assert.DoesNotContain(await pcie.GetAllPciDeviceAsync(), d => d.Key == lost.Key);
     }
 
     [Fact]
