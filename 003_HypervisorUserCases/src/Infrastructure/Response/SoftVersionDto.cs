@@ -1,21 +1,10 @@
+using Hypervisor.Core.Enums;
+
 namespace Hypervisor.UserCases.Infrastructure.Response;
 
 /// <summary>
-/// Versions of the software parts of the machine.
+/// Versions of the software parts of the machine, with the members of the core SoftVersion.
 /// </summary>
-public class SoftVersionDto
+public class SoftVersionDto : SoftVersion
 {
-    public string OS { get; set; }
-
-    public string HostName { get; set; }
-
-    public string RTE { get; set; }
-
-    public string ACP { get; set; }
-
-    public string ADI { get; set; }
-
-    public string AOI { get; set; }
-
-    public string SF8010 { get; set; }
 }
