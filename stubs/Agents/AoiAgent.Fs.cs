@@ -262,6 +262,7 @@ public partial class AoiAgent
         DirectoryNotFoundException => ErrorCode.DirectoryNotFound,
         UnauthorizedAccessException => ErrorCode.NoPermission,
         InvalidDataException => ErrorCode.UnsupportedFileFormat,
+        ArgumentException => ErrorCode.InvalidFilePath,
         IOException => ErrorCode.FileOperationFailed,
         _ => ErrorCode.Failed,
     };
@@ -322,6 +323,7 @@ public partial class AoiAgent
                     Type = type,
                     Path = file.FullName,
                     Timestamp = Timestamp.FromDateTime(file.LastWriteTimeUtc),
+                    Size = (ulong)file.Length,
                 });
             }
         }

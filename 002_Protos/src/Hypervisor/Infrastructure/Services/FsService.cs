@@ -55,7 +55,8 @@ public class FsService : IFsService
             Id = x.Id,
             LogType = x.Type.ToString(),
             Path = x.Path,
-            DateTime = x.Timestamp.ToDateTime().ToLocalTime()
+            DateTime = x.Timestamp.ToDateTime().ToLocalTime(),
+            Size = x.Size
         }).ToList();
     }
 
@@ -139,7 +140,7 @@ public class FsService : IFsService
             AoiOffset.SystemFileOffset.FsDownload,
             request);
 
-        if (file.AoiErrorCode == AoiCommon.AoiErrorCode.None)
+        if (file.AoiErrorCode != AoiCommon.AoiErrorCode.Success)
         {
             return new Core.Models.FileChunk();
         }
