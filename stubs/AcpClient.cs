@@ -52,7 +52,9 @@ public class AcpClient : IDisposable
         {
             return ACPNativeMethods.AcpErrorCode.ACP_ERROR_NOT_CONNECTED;
         }
-        var call = Task.Run(() => _agent.Handle(request.IdGroup, request.Offset, request.Data ?? ByteString.Empty));
+        // A thread of its own: the caller blocks a pool thread on this call, so a pool task could starve.
+        var call = Task.Factory.StartNew(() => _agent.Handle(request.IdGroup, request.Offset, request.Data ?? ByteString.Empty),
+            CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         try
         {
             if (!call.Wait(timeoutMs > 0 ? timeoutMs : Timeout.Infinite))

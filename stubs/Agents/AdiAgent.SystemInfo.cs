@@ -48,9 +48,10 @@ public partial class AdiAgent
             () => new GetVirtualizationTypeOutput { VirtualizationType = SysInfoVirtualization });
         On(AdiIdGroups.FunctionCollention.SystemInfo, AdiOffset.AdiSystemInfoOffset.GetWaitRestart, () =>
         {
+            // Read before taking the lock: a passthrough change holds the PCIe lock while it adds a reason.
+            var lost = PcieHasLost() ? new[] { RestartType.PciedviceLoss } : [];
             lock (_sysInfoLock)
             {
-                var lost = PcieHasLost() ? new[] { RestartType.PciedviceLoss } : [];
                 return new GetWaitRestartOutput { RestartTypeList = { _sysInfoWaitRestart.Union(lost).OrderBy(t => t) } };
             }
         });

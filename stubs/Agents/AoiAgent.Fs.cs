@@ -285,10 +285,12 @@ public partial class AoiAgent
             start.ArgumentList.Add(argument);
         }
         using var process = Process.Start(start)!;
-        process.ErrorDataReceived += (_, _) => { };
-        process.BeginErrorReadLine();
+        // stderr is drained on a thread of its own, so that no call of the agent waits on the thread pool.
+        var errors = Task.Factory.StartNew(process.StandardError.ReadToEnd, CancellationToken.None,
+            TaskCreationOptions.LongRunning, TaskScheduler.Default);
         var lines = process.StandardOutput.ReadToEnd().Split('\n');
         process.WaitForExit();
+        errors.Wait();
         if (process.ExitCode == 0)
         {
             for (var i = 0; i < owners.Count; i++)
