@@ -6,8 +6,8 @@ namespace Acp.Stubs.Agents;
 
 public partial class AdiAgent
 {
+    /// <summary>The real-time size set; null while the initial configuration holds.</summary>
     private int? _memRealSize;
-    private bool _memInitConfig = true;
 
     [Handlers]
     private void MemoryHandlers()
@@ -21,30 +21,31 @@ public partial class AdiAgent
         });
         On(AdiIdGroups.FunctionCollention.Memory, AdiOffset.MemoryOffset.GetDomainDefault, () =>
         {
-            var (realMin, realDefault, nonRealMin) = MemLimits();
+            var (realMin, realDefault, nonRealMin) = MemLimits(MemInfo().Total);
             return new GetDomainMemoryDefaultValueOutput { RelaMemoryMin = realMin, RelaMemoryDefault = realDefault, NotRelaMemoryMin = nonRealMin };
         });
         OnBool<SetRealMemoryInput>(AdiIdGroups.FunctionCollention.Memory, AdiOffset.MemoryOffset.SetRealMemory, input =>
         {
-            var (realMin, _, nonRealMin) = MemLimits();
-            if (input.Size < realMin || input.Size > MemInfo().Total - nonRealMin)
+            var total = MemInfo().Total;
+            var (realMin, _, nonRealMin) = MemLimits(total);
+            if (input.Size < realMin || input.Size > total - nonRealMin)
             {
                 return false;
             }
             _memRealSize = input.Size;
-            _memInitConfig = false;
             AddWaitRestart(Protos.OS.AdiSystem.RestartType.RealMenoryUpdate);
             return true;
         });
         On(AdiIdGroups.FunctionCollention.Memory, AdiOffset.MemoryOffset.GetDomainMenory, () =>
         {
-            var (realMin, realDefault, nonRealMin) = MemLimits();
+            var total = MemInfo().Total;
+            var (realMin, realDefault, nonRealMin) = MemLimits(total);
             var real = _memRealSize ?? realDefault;
             return new GetDomainMenoryOutput
             {
-                MemoryConfigType = _memInitConfig ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig,
+                MemoryConfigType = _memRealSize == null ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig,
                 RelaMemory = real,
-                NotRelaMemory = MemInfo().Total - real,
+                NotRelaMemory = total - real,
                 RelaMemoryMin = realMin,
                 NotRelaMemoryMin = nonRealMin,
             };
@@ -52,18 +53,13 @@ public partial class AdiAgent
         OnBool(AdiIdGroups.FunctionCollention.Memory, AdiOffset.MemoryOffset.SetInitConfig, () =>
         {
             _memRealSize = null;
-            _memInitConfig = true;
             AddWaitRestart(Protos.OS.AdiSystem.RestartType.RealMenoryUpdate);
             return true;
         });
     }
 
     /// <summary>Real-time minimum and default an eighth and a quarter of the memory; the non-real-time minimum a quarter.</summary>
-    private static (int RealMin, int RealDefault, int NonRealMin) MemLimits()
-    {
-        var total = MemInfo().Total;
-        return (total / 8, total / 4, total / 4);
-    }
+    private static (int RealMin, int RealDefault, int NonRealMin) MemLimits(int total) => (total / 8, total / 4, total / 4);
 
     /// <summary>MemTotal and MemAvailable in MiB.</summary>
     private static (int Total, int Available) MemInfo()

@@ -1,5 +1,5 @@
 // Stand-in for the ADI agent's serial port functions: two built-in ports whose interface type is kept in memory,
-// and the lines last sent to the serial display screen.
+// and the serial display screen, which takes the lines sent to it (there is no screen to show them on).
 using Protos.Devices.SerialPort;
 using DeviceType = Protos.Devices.Common.DeviceType;
 
@@ -12,8 +12,6 @@ public partial class AdiAgent
         ["COM1"] = SerialPortType.Rs232,
         ["COM2"] = SerialPortType.Rs485,
     };
-
-    private List<string> _serialScreen = new();
 
     [Handlers]
     private void SerialPortHandlers()
@@ -48,10 +46,6 @@ public partial class AdiAgent
             }
         });
         OnBool<SerialPortDisplayScreen>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.SetSerialPortDisplayScreen,
-            i =>
-            {
-                _serialScreen = i.Messages.ToList();
-                return true;
-            });
+            _ => true);
     }
 }

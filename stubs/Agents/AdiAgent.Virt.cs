@@ -22,7 +22,7 @@ public partial class AdiAgent
                 realCores = _cpuRealCores.Count;
             }
             var (total, available) = MemInfo();
-            var real = _memRealSize ?? MemLimits().RealDefault;
+            var real = _memRealSize ?? MemLimits(total).RealDefault;
             var drive = new DriveInfo("/");
             var response = new MonitorResponse { ErrorCode = ErrCode.Success };
             response.CpuUsage.Add(new VmCpuUsage { CpuCount = Environment.ProcessorCount - realCores, CpuUsed = CpuLoad("cpu") });

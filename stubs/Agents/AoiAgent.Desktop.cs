@@ -50,5 +50,5 @@ public partial class AoiAgent
         });
     }
 
-    private bool DeskRunning() => _deskEnabled && _deskStatus is DesktopCtrl.Start or DesktopCtrl.Restart;
+    private bool DeskRunning() => _deskEnabled && _deskStatus == DesktopCtrl.Start;
 }

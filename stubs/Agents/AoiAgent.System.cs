@@ -1,7 +1,7 @@
 // Stand-in for the AOI agent's system functions: system info and soft versions read from this machine, time zone,
 // NTP and system time (a set time is kept as an offset from this machine's clock, which is never changed), sign-in
 // check, user list and password update over StandInAgents.Users, power control (only recorded), ping switch and
-// system service management (recorded).
+// system service management (answered, never acted on).
 using System.Globalization;
 using System.Net;
 using System.Reflection;
@@ -23,8 +23,6 @@ public partial class AoiAgent
     private string _sysNtpServer = "0.pool.ntp.org";
     private TimeSpan _sysTimeOffset = TimeSpan.Zero;
     private bool _sysPingEnabled = true;
-    private bool _sysServicesStarted;
-    private readonly Dictionary<string, ServiceManagerType> _sysServiceStates = new();
 
     /// <summary>The power control requests received, in order; the stand-in never acts on them.</summary>
     public List<SystemControlType> SysCtrlRequests { get; } = new();
@@ -148,24 +146,13 @@ public partial class AoiAgent
                 return new SystemPingOutput { IsSuccessful = true, Enabled = _sysPingEnabled };
             }
         });
-        OnBool(AoiIdGroups.FunctionCollention.SystemService, AoiOffset.SystemServiceOffset.StartSystemService, () =>
-        {
-            lock (_sysLock)
-            {
-                _sysServicesStarted = true;
-                return _sysServicesStarted;
-            }
-        });
+        OnBool(AoiIdGroups.FunctionCollention.SystemService, AoiOffset.SystemServiceOffset.StartSystemService, () => true);
         On<SystemServiceManagerInput, SystemServiceManagerOutput>(AoiIdGroups.FunctionCollention.SystemService,
             AoiOffset.SystemServiceOffset.SystemServiceManager, input =>
         {
             if (string.IsNullOrWhiteSpace(input.ServiceName) || input.ServiceManagerType == ServiceManagerType.None)
             {
                 return new SystemServiceManagerOutput { IsSuccess = false, Message = "service name and action are required" };
-            }
-            lock (_sysLock)
-            {
-                _sysServiceStates[input.ServiceName] = input.ServiceManagerType;
             }
             return new SystemServiceManagerOutput { IsSuccess = true, Message = $"{input.ServiceManagerType} {input.ServiceName}" };
         });
