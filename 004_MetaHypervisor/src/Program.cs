@@ -85,9 +85,9 @@ services.AddHangfireServer();
 
 var app = builder.Build();
 
-// 连接ADI与AOI设备代理：两个Provider在创建时连接
-IHypervisorApplication.IsHasADIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("ADI") is not null;
-IHypervisorApplication.IsHasAOIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("AOI") is not null;
+// 连接ADI与AOI设备代理：两个Provider在创建时连接，订阅成功即为已连接
+IHypervisorApplication.IsHasADIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("ADI") is AcpRemoteCallProvider { IsConnected: true };
+IHypervisorApplication.IsHasAOIAcpConnection = app.Services.GetKeyedService<IRemoteCallProvider>("AOI") is AcpRemoteCallProvider { IsConnected: true };
 // ADI的告警推送存为Mes消息（在任何其他回调之前注册：同一键只保留第一个回调）
 app.Services.GetRequiredKeyedService<IRemoteCallProvider>("ADI").AddMessageHandler(Protos.AdiIdGroups.FunctionCollention.Diagnosis,
     Protos.AdiOffset.DiagnosisOffset.AlarmInfoReported, new WarningMesHandler(app.Services.GetRequiredService<IServiceScopeFactory>()));

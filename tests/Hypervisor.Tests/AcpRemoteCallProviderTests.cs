@@ -4,6 +4,8 @@ using Hypervisor.Core.Common.Exceptions;
 using Hypervisor.Infrastructure.RemoteServiceCall;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging.Abstractions;
+using sinsegye.acpsharp.acp;
+using sinsegye.acpsharp.acp.native;
 using Xunit;
 
 namespace Hypervisor.Tests;
@@ -20,6 +22,21 @@ public class AcpRemoteCallProviderTests
 
     private static ADIAcpRemoteCallProvider NewProvider() =>
         new(NullLogger<AcpRemoteCallProvider>.Instance, new AcpOptions(), new ConfigurationBuilder().Build());
+
+    /// <summary>A provider whose client is made for a port that no agent listens on.</summary>
+    private sealed class UnreachableProvider() : AcpRemoteCallProvider(NullLogger<AcpRemoteCallProvider>.Instance, new AcpOptions(), new ConfigurationBuilder().Build())
+    {
+        public override AcpClient Init(ref string client) => new("", 506, ACPNativeMethods.ConnectionType.CLIENT_CONNECTION_NONE, true, 5000, 5000, 10485760);
+    }
+
+    [Fact]
+    public void ConnectedOnlyWhenTheClientReachesAnAgent()
+    {
+        using var reached = NewProvider();
+        using var unreached = new UnreachableProvider();
+
+        Assert.Equal((true, false), (reached.IsConnected, unreached.IsConnected));
+    }
 
     [Fact]
     public async Task MessageRequestRoundTrips()

@@ -121,7 +121,7 @@ public class MachineHandlerTests
         var functions = (await Host.With<IMachineHandler, List<FunctionOptions>>(async h => (await h.GetEnableFunctionAsync()).Data))
             .SelectMany(f => f.children.Prepend(f)).ToDictionary(f => f.Id);
         Assert.Equal("CPU", functions["0-1-0"].Desc);
-        var adapted = new[] { "0-0", "0-1-0", "0-1-1", "0-1-2", "0-1-3", "0-1-4", "0-2-0", "0-9-0", "0-9-1", "0-9-2", "0-9-3", "0-9-4" };
+        var adapted = new[] { "0-0", "0-1-0", "0-1-1", "0-1-2", "0-1-3", "0-1-4", "0-2-0", "0-3-0", "0-3-1", "0-3-2", "0-9-0", "0-9-1", "0-9-2", "0-9-3", "0-9-4" };
         Assert.Equal(adapted, functions.Values.Where(f => f.IsAdapter).Select(f => f.Id));
         Assert.All(functions.Values, f => Assert.True(f.IsAuthenticated));
     }

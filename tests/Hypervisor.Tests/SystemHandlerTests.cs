@@ -266,10 +266,10 @@ public sealed class SystemHandlerTests : IDisposable
             var edited = (await Ufw(h => h.QueryRulesAsync(new SystemUFWListInput { Ports = "9444" }))).Data.UfwRule!.Single();
             Assert.Equal((rule.Id, UFWProtocol.UFWProtocol_UDP, Policy.Policy_N, "edited"), (edited.Id, edited.UFWProtocol, edited.Policy, edited.Description));
 
-            // A rule with no ports covers every port.
+            // A rule that gives no ports covers every port.
             Assert.True((await Ufw(h => h.AddRuleAsync(new AddUFWRuleInput
             {
-                Protocol = UFWProtocol.UFWProtocol_ALL, Ports = [], Direction = Direction.Direction_In, Policy = Policy.Policy_N,
+                Protocol = UFWProtocol.UFWProtocol_ALL, Direction = Direction.Direction_In, Policy = Policy.Policy_N,
                 SourceIps = ["10.9.9.9"], Description = "no ports",
             }))).Data);
             var all = (await Ufw(h => h.QueryRulesAsync(new SystemUFWListInput()))).Data.UfwRule!.Single(r => r.Description == "no ports");

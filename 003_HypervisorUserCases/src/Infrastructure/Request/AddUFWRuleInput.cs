@@ -9,7 +9,7 @@ namespace Hypervisor.UserCases.Infrastructure.Request
     {
         public UFWProtocol Protocol { get; set; }
 
-        public List<string> Ports { get; set; }
+        public List<string> Ports { get; set; } = [];
 
         public Direction Direction { get; set; }
 

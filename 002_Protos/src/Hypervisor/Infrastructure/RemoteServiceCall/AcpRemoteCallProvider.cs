@@ -32,6 +32,11 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
     private readonly ConcurrentDictionary<ulong, IMessageHandler> _acpHandlers = new();
 
     /// <summary>
+    /// Whether the client reached its agent: the topic subscription at construction succeeded.
+    /// </summary>
+    public bool IsConnected { get; }
+
+    /// <summary>
     ///  初始化方法
     /// </summary>
     /// <param name="logger"></param>
@@ -46,7 +51,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
 
         // Init must have returned the client by this point, because both the subscription and the
         // event hookup go through _acpClient.
-        _acpClient.libacp_Subscribe(options.Topic, IntPtr.Zero);
+        IsConnected = _acpClient.libacp_Subscribe(options.Topic, IntPtr.Zero) == ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK;
         _acpClient.MsgEvent += AcpMsgEvent;
     }
 
