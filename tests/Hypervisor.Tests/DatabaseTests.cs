@@ -1,6 +1,5 @@
 using Hypervisor.Core.Entities;
 using Hypervisor.Core.Enums;
-using MetaHypervisor.Core;
 using MetaHypervisor.Core.Entities;
 using MetaHypervisor.Infrastructure;
 using Microsoft.Data.Sqlite;
@@ -22,25 +21,6 @@ public class DatabaseTests : IDisposable
     {
         SqliteConnection.ClearAllPools();
         File.Delete(_file);
-    }
-
-    [Fact]
-    public async Task MigrateCreatesEveryTable()
-    {
-        using var context = NewContext();
-        IHypervisorDbContext db = context;
-        await db.MigrateAsync();
-
-        Assert.True(await db.DatabaseExistsAsync());
-        Assert.Empty(await context.Database.GetPendingMigrationsAsync());
-        Assert.Equal(0, await db.CpuCoreConfigs.CountAsync() + await db.DiskInfos.CountAsync()
-            + await db.EthercatConfigs.CountAsync() + await db.IpAddress.CountAsync()
-            + await db.IpV4AddressConfigs.CountAsync() + await db.MemoryInfos.CountAsync()
-            + await db.NetworkCardConfig.CountAsync() + await db.PcieSettings.CountAsync()
-            + await db.ProductInfos.CountAsync() + await db.RefreshTokens.CountAsync()
-            + await db.Router.CountAsync() + await db.SerialPortInfos.CountAsync()
-            + await db.SystemSetting.CountAsync() + await db.MesPushConfigs.CountAsync()
-            + await db.Mes.CountAsync() + await db.MesPushData.CountAsync());
     }
 
     [Fact]

@@ -273,6 +273,16 @@ public class DeviceHandlerTests
         {
             Assert.True(await Restore(saved));
         }
+
+        try
+        {
+            Assert.True((await Pcie(h => h.SetPcieDevicePassthroughAsync(request))).Data.IsSucceed);
+            Assert.Equal(CardStatus.PassThrough, (await Network(h => h.GetNetworkCardListAsync())).Data.NetworkCardInfoDtos.Single(c => c.Key == card.Key).Status);
+        }
+        finally
+        {
+            Assert.True((await Pcie(h => h.SetPcieDevicePassthroughAsync([new SetPcieDeviceDto { Key = nic.Key, IsPassthrough = false }]))).Data.IsSucceed);
+        }
     }
 
     [Fact]

@@ -144,6 +144,11 @@ public class MesHandlerTests
             var temp = got[MonitorTarget.CpuTempExceed];
             Assert.Equal((80d, MonitorCycle.Cycle10, WaringRule.GreaterThanOrEqual), (temp.Threshold, temp.Cycle, temp.Rule));
             Assert.Equal(WaringRule.GreaterThanOrEqual, got[MonitorTarget.DiskUsageExceed].Rule);
+
+            // The same configs again: the agent reports a repeated config, which counts as success.
+            Assert.True((await Mes(h => h.PutMesWarningConfigAsync([
+                new UpdateWarningConfig { Target = MonitorTarget.BatteryVoltageExceed, Cycle = MonitorCycle.Cycle5, Threshold = 2.6 }]))).Data.IsSucceed);
+            await Assert.ThrowsAsync<ArgumentOutOfRangeException>(() => Mes(h => h.PutMesWarningConfigAsync([new UpdateWarningConfig { Target = MonitorTarget.SosReport }])));
         }
         finally
         {

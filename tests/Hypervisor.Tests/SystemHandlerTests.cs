@@ -13,6 +13,7 @@ using Hypervisor.UserCases.Infrastructure.Request;
 using Hypervisor.UserCases.Infrastructure.Response;
 using Hypervisor.UserCases.Infrastructure.Results;
 using MetaHypervisor.Core;
+using MetaHypervisor.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -64,6 +65,7 @@ public sealed class SystemHandlerTests : IDisposable
     public async Task LogTypesAndLogsAreReadFromTheLogFolder()
     {
         Assert.Contains("System", (await Fs(h => h.GetSystemTypes())).Data.Types);
+        Assert.DoesNotContain("Undefine", (await Fs(h => h.GetSystemTypes())).Data.Types);
         var folder = StandInAgents.Aoi.FsLogFolder;
         StandInAgents.Aoi.FsLogFolder = _dir;
         try
@@ -141,8 +143,24 @@ public sealed class SystemHandlerTests : IDisposable
         var property = (await Fs(h => h.Property(Path.Combine(sub, "a.txt"), FileType.File, ""))).Data;
         Assert.Equal((FileType.File, "14 B", Path.Combine(sub, "a.txt")), (property.FileType, property.Size, property.Path));
 
-        var content = (await Fs(h => h.FileContent(source, 1, 1))).Data;
-        Assert.Equal(("two", true), (content.Content, content.Has));
+        Assert.True((await Fs(h => h.Operate(new FileOperateRequest
+        {
+            Operate = FileOperateType.Rename, FileType = FileType.File, SourcePath = [Path.Combine(sub, "a.txt")], TargetPath = "b.txt",
+        }))).Data.IsSucceed);
+        Assert.Equal(["b.txt"], Directory.GetFiles(sub).Select(Path.GetFileName));
+
+        async Task<(string, bool)> Content(string path, int line, int num)
+        {
+            var content = (await Fs(h => h.FileContent(path, line, num))).Data;
+            return (content.Content, content.Has);
+        }
+        Assert.Equal(("two", true), await Content(source, 1, 1));
+        // Lines of 100 bytes: line 10485 crosses the end of the first download chunk (1 MiB).
+        var lines = Enumerable.Range(0, 30000).Select(i => $"line {i}".PadRight(99, '.')).ToList();
+        var log = Put("log.txt", string.Join("\n", lines) + "\n");
+        Assert.Equal((lines[10485] + "\n" + lines[10486], true), await Content(log, 10485, 2));
+        Assert.Equal((lines[29999], false), await Content(log, 29999, 5));
+        Assert.Equal(("a\nb", false), await Content(Put("short.txt", "a\r\nb"), 0, 2));
     }
 
     [Fact]
@@ -168,6 +186,13 @@ public sealed class SystemHandlerTests : IDisposable
         var status = (await Fs(h => h.UploadStatus(Path.Combine(_dir, "bad.txt")))).Data;
         Assert.Equal((FileUploadStatus.Uploading, false), (status.FileUploadStatus, status.Success));
         Assert.Equal("bad.txt : 0 操作失败", Assert.Single(status.FileChunkUploadStatus).Message);
+
+        // A whole file whose checksum does not match fails, and is not kept.
+        var whole = Path.Combine(_dir, "whole.txt");
+        await Fs(h => h.UploadFileChunk(Chunk(whole, data, data.Length, 0, "not the md5")));
+        var failed = (await Fs(h => h.UploadStatus(whole))).Data;
+        Assert.Equal((FileUploadStatus.Failed, false), (failed.FileUploadStatus, failed.Success));
+        Assert.False(File.Exists(whole));
     }
 
     [Fact]
@@ -213,8 +238,9 @@ public sealed class SystemHandlerTests : IDisposable
         var token = new JwtSecurityTokenHandler().ReadJwtToken(login.Data.Token);
         Assert.Equal(("MetaHypervisor", "melmenex"), (token.Issuer, token.Claims.First(c => c.Type.EndsWith("/name")).Value));
         Assert.InRange(token.ValidTo, DateTime.UtcNow.AddMinutes(29), DateTime.UtcNow.AddMinutes(31));
+        var month = DateTime.Now.AddMonths(1).AddMinutes(-1);
         Assert.True(await WebHost.Instance.With<IHypervisorDbContext, bool>(db =>
-            db.RefreshTokens.AnyAsync(t => t.Token == login.Data.RefreshToken && t.Name == "melmenex" && !t.IsUsed)));
+            db.RefreshTokens.AnyAsync(t => t.Token == login.Data.RefreshToken && t.Name == "melmenex" && !t.IsUsed && t.ExpiryDate > month)));
 
         var refused = await User(h => h.LoginAsync("melmenex", "2"));
         Assert.Equal((-1, false, null), (refused.Code, refused.Data.LoginResult, refused.Data.Token));
@@ -240,6 +266,14 @@ public sealed class SystemHandlerTests : IDisposable
         var reused = await Refresh(first);
         Assert.Equal((false, "refresh token 已被使用"), (reused.Data.LoginResult, reused.Message));
         Assert.Equal("refresh token 不存在", (await Refresh("no such token")).Message);
+
+        var expired = new RefreshToken(Guid.NewGuid(), "melmenex", "Admin", Guid.NewGuid().ToString(), DateTime.Now.AddSeconds(-1));
+        await WebHost.Instance.With<IHypervisorDbContext, int>(db =>
+        {
+            db.RefreshTokens.Add(expired);
+            return db.SaveChangesAsync();
+        });
+        Assert.Equal("refresh token 已过期", (await Refresh(expired.Token)).Message);
     }
 
     [Fact]

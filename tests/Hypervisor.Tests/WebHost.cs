@@ -1,6 +1,10 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+// The stand-in agents are process-wide singletons: tests that change their state run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Hypervisor.Tests;
 

@@ -127,6 +127,7 @@ public class WebTests
         var db = scope.ServiceProvider.GetRequiredService<IHypervisorDbContext>();
         for (var i = 0; i < 50 && await db.MesPushConfigs.CountAsync() < 2; i++) await Task.Delay(100);
         Assert.Equal(new[] { 2, 3 }, await db.MesPushConfigs.Select(s => s.Id).OrderBy(s => s).ToArrayAsync());
+        Assert.Empty(await ((DbContext)db).Database.GetPendingMigrationsAsync());
     }
 
     [Fact]
