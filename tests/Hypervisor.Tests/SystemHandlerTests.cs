@@ -64,8 +64,9 @@ public sealed class SystemHandlerTests : IDisposable
     [Fact]
     public async Task LogTypesAndLogsAreReadFromTheLogFolder()
     {
-        Assert.Contains("System", (await Fs(h => h.GetSystemTypes())).Data.Types);
-        Assert.DoesNotContain("Undefine", (await Fs(h => h.GetSystemTypes())).Data.Types);
+        var types = (await Fs(h => h.GetSystemTypes())).Data.Types;
+        Assert.Contains("System", types);
+        Assert.DoesNotContain("Undefine", types);
         var folder = StandInAgents.Aoi.FsLogFolder;
         StandInAgents.Aoi.FsLogFolder = _dir;
         try
