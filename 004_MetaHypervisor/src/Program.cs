@@ -100,7 +100,7 @@ app.MapControllers();
 app.MapHub<NetworkMonitorHub>("/hubs/networkMonitor");
 app.MapHub<DesktopMonitorHub>("/hubs/desktopMonitor");
 app.MapHub<FileChunkStatusHub>("/hubs/fileChunkStatus");
-app.UseSystemInitialize();
+await app.UseSystemInitialize();
 WoFoCiBei.Run();
 
 app.Run();

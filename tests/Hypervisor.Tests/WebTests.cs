@@ -6,6 +6,8 @@ using Hypervisor.Core.Common.Exceptions;
 using Hypervisor.Core.LowServices;
 using Hypervisor.Core.Models;
 using MetaHypervisor.Core;
+using MetaHypervisor.Services;
+using MetaHypervisor.SignalR.Hub;
 using Microsoft.AspNetCore.Diagnostics;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Connections;
@@ -107,16 +109,22 @@ public class WebTests
     }
 
     [Fact]
-    public async Task UnknownPathServesIndexAndHangfireDashboardOpens()
+    public async Task UnknownPathServesIndexAndHangfireDashboardOpensOnlyToThisMachine()
     {
         var client = Host.CreateClient();
         var page = await client.GetAsync("/some/page");
         Assert.Equal(200, (int)page.StatusCode);
         Assert.Contains("<html", await page.Content.ReadAsStringAsync());
 
-        var dashboard = await client.GetAsync("/hangfire");
-        Assert.Equal(200, (int)dashboard.StatusCode);
-        Assert.Contains("Hangfire", await dashboard.Content.ReadAsStringAsync());
+        // The test client's requests carry no remote address, as from no known machine.
+        Assert.Equal(401, (int)(await client.GetAsync("/hangfire")).StatusCode);
+        var dashboard = await Host.Server.SendAsync(c =>
+        {
+            c.Request.Path = "/hangfire";
+            c.Connection.RemoteIpAddress = System.Net.IPAddress.Loopback;
+        });
+        Assert.Equal(200, dashboard.Response.StatusCode);
+        Assert.Contains("Hangfire", await new StreamReader(dashboard.Response.Body).ReadToEndAsync());
     }
 
     [Fact]
@@ -248,6 +256,7 @@ public class WebTests
         var restart = new DesktopInput { Enable = true, Status = DesktopCtrl.DesktopRestart };
 
         Assert.True((await Within(received, () => desktop.SetSystemDesktop(restart))).TryGetProperty("status", out _));
+        Assert.Equal(1, Host.Services.GetRequiredService<SignalRConnectionPool>().GetHubConnectionCount(nameof(DesktopMonitorHub)));
     }
 
     [Fact]

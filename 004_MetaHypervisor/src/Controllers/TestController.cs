@@ -199,7 +199,7 @@ namespace MetaHypervisor.Controllers
             }
             catch (AcpFuncNotImplementedException) // 直接捕获具体异常类型
             {
-                check = "404";
+                systemInfo = "404";
             }
 
 
@@ -210,7 +210,7 @@ namespace MetaHypervisor.Controllers
             }
             catch (AcpFuncNotImplementedException) // 直接捕获具体异常类型
             {
-                systemInfo = "404";
+                check = "404";
             }
             return Ok(new { check, systemInfo });
         }

@@ -7,7 +7,7 @@ namespace MetaHypervisor.Extensions;
 
 public static class ApplicationBuilderExtensions
 {
-    public static async void UseSystemInitialize(this IApplicationBuilder app)
+    public static async Task UseSystemInitialize(this IApplicationBuilder app)
     {
         using var scope = app.ApplicationServices.CreateScope();
         var appliction = scope.ServiceProvider.GetRequiredService<IHypervisorApplication>();
@@ -21,6 +21,7 @@ public static class ApplicationBuilderExtensions
         catch (Exception ex)
         {
             log.LogError("Hypervisor Start Error： messager  " + ex.Message);
+            throw;
         }
     }
     /// <summary>

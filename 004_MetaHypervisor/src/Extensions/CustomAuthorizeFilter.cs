@@ -7,6 +7,6 @@ public class CustomAuthorizeFilter : IDashboardAuthorizationFilter
 {
     public bool Authorize([NotNull] DashboardContext context)
     {
-        return true;
+        return new LocalRequestsOnlyAuthorizationFilter().Authorize(context);
     }
 }

@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.SignalR;
 namespace Hypervisor.SignalR.Hubs
 {
     /// <summary>
-    /// CPU负载监控的Hub；DesktopMonitorHub以它的名字登记连接
+    /// CPU负载监控的Hub
     /// </summary>
     public class CpuLoadMonitorHub : Hub
     {

@@ -22,7 +22,7 @@ namespace MetaHypervisor.SignalR.Hub
         public override Task OnConnectedAsync()
         {
             // 维护SignalR连接池
-            signalRConnectionPool.AddConnection(nameof(CpuLoadMonitorHub), Context.ConnectionId);
+            signalRConnectionPool.AddConnection(nameof(DesktopMonitorHub), Context.ConnectionId);
             // A handler is registered on every connect, not once per hub, so repeated connects
             // call AddMessageHandler repeatedly.
             callProvider.AddMessageHandler(AoiIdGroups.FunctionCollention.SystemOperate, AoiOffset.SystemOperateOffset.SystemDesktopStatusChange, hubContextProvider.DesktopHandler);
@@ -31,7 +31,7 @@ namespace MetaHypervisor.SignalR.Hub
         public override Task OnDisconnectedAsync(Exception exception)
         {
             // Uses the same pool key as OnConnectedAsync, so the add and the remove stay paired.
-            signalRConnectionPool.RemoveConnection(nameof(CpuLoadMonitorHub), Context.ConnectionId);
+            signalRConnectionPool.RemoveConnection(nameof(DesktopMonitorHub), Context.ConnectionId);
             return base.OnDisconnectedAsync(exception);
         }
 
