@@ -12,9 +12,9 @@ public class PCIEExceptionMsg : IExceptionMsg
     public const string PCIEExtensionDevice = "PCIE扩展设备";
 
     /// <summary>
-    /// The placeholder is {1}, so string.Format needs at least two arguments or throws.
+    /// The placeholder {0} takes the device name.
     /// </summary>
-    public const string PCIEDeviceNotExist = "PCIE设备:'{1}'不存在";
+    public const string PCIEDeviceNotExist = "PCIE设备:'{0}'不存在";
 
     public const string PCIEDeviceStatusChange = "PCIE设备状态改变";
 
