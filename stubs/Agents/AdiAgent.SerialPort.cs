@@ -1,5 +1,6 @@
-// Stand-in for the ADI agent's serial port functions: two built-in ports whose interface type is kept in memory,
-// and the serial display screen, which takes the lines sent to it (there is no screen to show them on).
+// Stand-in for the ADI agent's serial port functions: a built-in port and one on an expansion device, whose interface
+// type is kept in memory, and the serial display screen, which takes the lines sent to it (there is no screen to show
+// them on).
 using Protos.Devices.SerialPort;
 using DeviceType = Protos.Devices.Common.DeviceType;
 
@@ -13,6 +14,10 @@ public partial class AdiAgent
         ["COM2"] = SerialPortType.Rs485,
     };
 
+    private const string ExpansionSerialPort = "COM2";
+
+    private static DeviceType SerialPortDevice(string key) => key == ExpansionSerialPort ? DeviceType.Expand : DeviceType.BuiltIn;
+
     [Handlers]
     private void SerialPortHandlers()
     {
@@ -22,7 +27,7 @@ public partial class AdiAgent
             lock (_serialPorts)
             {
                 output.SerialPorts.AddRange(_serialPorts.Select(p =>
-                    new SerialPortInfo { Key = p.Key, SerialPortType = p.Value, DeviceType = DeviceType.BuiltIn }));
+                    new SerialPortInfo { Key = p.Key, SerialPortType = p.Value, DeviceType = SerialPortDevice(p.Key) }));
             }
             return output;
         });
@@ -30,7 +35,7 @@ public partial class AdiAgent
         {
             lock (_serialPorts)
             {
-                return new SerialPortInfo { Key = i.Key, SerialPortType = _serialPorts[i.Key], DeviceType = DeviceType.BuiltIn };
+                return new SerialPortInfo { Key = i.Key, SerialPortType = _serialPorts[i.Key], DeviceType = SerialPortDevice(i.Key) };
             }
         });
         OnBool<SerialPortInfo>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.SetSerialPort, i =>

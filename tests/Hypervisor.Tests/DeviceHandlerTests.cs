@@ -315,7 +315,9 @@ public class DeviceHandlerTests
     [Fact]
     public async Task SerialPortTypeIsSetOnTheFirstPort()
     {
-        var port = (await Service<ISerialPortService, List<SerialPortInfo>>(s => s.GetSerialPortList())).First();
+        var ports = await Service<ISerialPortService, List<SerialPortInfo>>(s => s.GetSerialPortList());
+        Assert.Equal(new[] { DeviceType.BuiltIn, DeviceType.Expand }, ports.Select(p => p.DeviceType));
+        var port = ports.First();
         try
         {
             Assert.True((await WebHost.Instance.With<ISerialPortHandler, bool>(async h =>

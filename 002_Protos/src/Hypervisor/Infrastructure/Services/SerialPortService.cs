@@ -69,7 +69,7 @@ public class SerialPortService:ISerialPortService
           return type switch
           {
                Protos.Devices.Common.DeviceType.BuiltIn => DeviceType.BuiltIn,
-               Protos.Devices.Common.DeviceType.Expand => DeviceType.BuiltIn,
+               Protos.Devices.Common.DeviceType.Expand => DeviceType.Expand,
                _ => DeviceType.BuiltIn
           };
      }
