@@ -1,8 +1,11 @@
 using System.Net;
 using System.Runtime.InteropServices;
 using Acp.Stubs.Agents;
+using Hypervisor.Core.Common.Exceptions;
 using Hypervisor.Core.Enums;
 using Hypervisor.Core.LowServices;
+using Hypervisor.Core.Models;
+using Hypervisor.Core.Resources;
 using Hypervisor.UserCases.Features.Cpu;
 using Hypervisor.UserCases.Features.DualDomain;
 using Hypervisor.UserCases.Features.Machine;
@@ -10,6 +13,9 @@ using Hypervisor.UserCases.Features.Memory;
 using Hypervisor.UserCases.Hypervisor;
 using Hypervisor.UserCases.Infrastructure.Request;
 using Hypervisor.UserCases.Infrastructure.Response;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Localization;
+using Microsoft.Extensions.Logging.Abstractions;
 using Protos.OS.AdiSystem;
 using SystemControlType = Protos.OS.MetaOS.SystemControlType;
 using Xunit;
@@ -124,6 +130,19 @@ public class MachineHandlerTests
         var adapted = new[] { "0-0", "0-1-0", "0-1-1", "0-1-2", "0-1-3", "0-1-4", "0-2-0", "0-3-0", "0-3-1", "0-3-2", "0-9-0", "0-9-1", "0-9-2", "0-9-3", "0-9-4" };
         Assert.Equal(adapted, functions.Values.Where(f => f.IsAdapter).Select(f => f.Id));
         Assert.All(functions.Values, f => Assert.True(f.IsAuthenticated));
+
+        // With ADI alone, its functions are still flagged; the root and the AOI system ones are not.
+        IHypervisorApplication.IsHasAOIAcpConnection = false;
+        try
+        {
+            var adiOnly = (await Host.With<IMachineHandler, List<FunctionOptions>>(async h => (await h.GetEnableFunctionAsync()).Data))
+                .SelectMany(f => f.children.Prepend(f)).Where(f => f.IsAdapter).Select(f => f.Id);
+            Assert.Equal(adapted.Where(id => id != "0-0" && !id.StartsWith("0-9")), adiOnly);
+        }
+        finally
+        {
+            IHypervisorApplication.IsHasAOIAcpConnection = true;
+        }
     }
 
     [Fact]
@@ -189,6 +208,12 @@ public class MachineHandlerTests
             Assert.Equal((true, true), ((await DomainInfo()).DesktopStatus, (await DomainInfo()).DesktopEnable));
             // An unknown operation is sent as no command, which the agent refuses.
             Assert.Equal(-1, await Desktop(true, "pause"));
+
+            // A request that fails on its way is answered as a failure too.
+            var failing = new DualDomainHandler(null!, Fake<IDesktopService>.With(("SetSystemDesktop", _ => Task.FromException<DesktopOutput>(new AcpRequestFailedException()))),
+                Host.Services.GetRequiredService<IStringLocalizer<SharedResources>>(), NullLogger<DualDomainHandler>.Instance);
+            var failed = await failing.DesktopOperate(new DesktopOperateRequest { DesktopEnable = true, DesktopOperate = "start" });
+            Assert.Equal((-1, false), (failed.Code, failed.Data.IsSucceed));
         }
         finally
         {

@@ -97,11 +97,12 @@ public class DualDomainHandler : IDualDomainHandler
         }
         catch (AcpRequestFailedException e)
         {
-            // This exception type is answered with Code 0 and no data, so the caller sees a
-            // success code.
+            // A failed request is answered like a refused operation.
             return new ResponseBase<BooleanResponseDto>()
             {
-                Code= 0
+                Code= -1,
+                Message = _stringLocalizer["桌面操作失败,请稍后重试"],
+                Data = new BooleanResponseDto()
             };  
         }
         catch(Exception e)

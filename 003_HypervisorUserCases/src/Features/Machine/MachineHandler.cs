@@ -148,9 +148,9 @@ public class MachineHandler : IMachineHandler {
 			}
 		});
 
-		// Without an AOI connection, the localized list is returned with no adapter or
+		// With neither an ADI nor an AOI connection, the localized list is returned with no adapter or
 		// authentication flags changed.
-		if (!IHypervisorApplication.IsHasAOIAcpConnection) {
+		if (!IHypervisorApplication.IsHasADIAcpConnection && !IHypervisorApplication.IsHasAOIAcpConnection) {
 			return new ResponseBase<List<FunctionOptions>> {
 				Data = functionList
 			};
@@ -164,8 +164,7 @@ public class MachineHandler : IMachineHandler {
 			List<SystemFunction> functoin = new List<SystemFunction>();
 			List<SystemFunction> aoiFunctoin = new List<SystemFunction>();
 			int errorCode = 0;
-			// The else branch is reached only with an AOI connection, so the AOI test below is
-			// always true here.
+			// Each plugin's functions are queried only when that plugin is connected.
 			if (IHypervisorApplication.IsHasADIAcpConnection) {
 				(functoin, errorCode) = await this.systemInfoService.GetFunctionListAsync();
 				// A failed ADI function query marks every hardware and IO configuration child as

@@ -79,10 +79,10 @@ public class MemoryHandler : IMemoryHandler {
 		};
 		bool isSucceed = await this.memoryService.SetRealDomainMemoryAsync(size);
 
-		// Data.IsSucceed stays true on failure; callers must read Code, which is -1 when the
-		// service refused the size.
+		// When the service refused the size, Code is -1 and Data.IsSucceed false.
 		if (!isSucceed) {
 			result.Code = -1;
+			result.Data.IsSucceed = false;
 		}
 		return result;
 	}

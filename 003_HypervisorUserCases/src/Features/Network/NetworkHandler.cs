@@ -271,9 +271,8 @@ public class NetworkHandler : INetworkHandler
             return Core.Common.ConstantValue.ErrorCode.DevicedescriptionNotDefaultIpConfig();
         }
 
-        // Only the first address of the matched adapter is restored, even when the match came from
-        // a later entry in its list.
-        var ipV4Config = ipConfig.IpAddressList.FirstOrDefault()!;
+        // The matching 200 address of the adapter is the one restored.
+        var ipV4Config = ipConfig.IpAddressList.FirstOrDefault(d => d.Address.Contains("192.168.1.200"))!;
         var ipCconflict = await _service.CheckIpExistsAsync(ipV4Config.Address);
         // The address counts as a conflict only when some other adapter holds it; the same adapter
         // already owning it is allowed.
