@@ -34,9 +34,9 @@ public class NetworkCardConfigTests
         Assert.Equal(("10.1.0.0", "255.255.0.0", "192.168.1.254", 5, "eth0"), (route.Address, route.NetMask, route.GateWay, route.Point, route.Name));
         Assert.Equal(("3", true, "eth0"), (card.Ethercat!.Bind, card.Ethercat.Status, card.Ethercat.Name));
 
-        card.DisableEterCAT();
+        card.DisableEtherCAT();
         Assert.Equal(("none", false), (card.Ethercat.Bind, card.Ethercat.Status));
-        Assert.Null(new NetworkCardConfig().DisableEterCAT().Ethercat);
+        Assert.Null(new NetworkCardConfig().DisableEtherCAT().Ethercat);
     }
 
     [Fact]

@@ -227,7 +227,7 @@ public class FsHandler: IFsHandler
                             AccessedTime = property.AccessedTime,
                             CreateTime = property.CreateTime,
                             FileType = property.FileType,
-                            Group = property.Groupr,
+                            Group = property.Group,
                             ModifiedTime = property.ModifiedTime,
                             Owner = property.Owner,
                             Path = property.Path,
@@ -307,7 +307,7 @@ public class FsHandler: IFsHandler
        var response=new ResponseBase<FileUploadStatusResponse>();
        response.Data=new FileUploadStatusResponse();
 
-        var (status,codes, fileUploadStatus) = await _fsService.FsSatatus(path);
+        var (status,codes, fileUploadStatus) = await _fsService.FsStatus(path);
         if (status.Length == 0) return response;
         // Overall Success is true only when the upload status is Success, whatever the individual
         // chunk codes are.

@@ -29,7 +29,7 @@ public class MemoryHandler : IMemoryHandler {
 	}
 
 	public async Task<ResponseBase<MemoryInfoDto>> GetInfoAsync() {
-		var memoryUsage = await this.memoryService.GetDomainMenoryAsync();
+		var memoryUsage = await this.memoryService.GetDomainMemoryAsync();
 		var info = await this.memoryService.GetInfoAsync();
 
 		// ConfigType is InitConfig only when initMemery is exactly true, so a null initMemery reports
@@ -47,7 +47,7 @@ public class MemoryHandler : IMemoryHandler {
 		};
 		// The result is built before the call and always reports success; a failure here can only
 		// surface as an exception.
-		await this.memoryService.InItMemoryConfig();
+		await this.memoryService.InitMemoryConfig();
 		return result;
 	}
 

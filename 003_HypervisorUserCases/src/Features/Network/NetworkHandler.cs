@@ -164,7 +164,7 @@ public class NetworkHandler : INetworkHandler
                                     .SetDNS(dto.DnsList)
                                     .SetRoute(RouteDtoToRouteList(dto.RouterList))
                                     .SetIpSettingMode(dto.IpSettingMode)
-                                    .DisableEterCAT();
+                                    .DisableEtherCAT();
 
         var result = await _serviceManager.SetNetworkConfigAsync(networkCardConfig);
         var data = new BooleanResponseDto

@@ -260,7 +260,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
         {
             var result = new ResponseBase<List<int>> { Data = new() };
             var list = setPcieDeviceDtos.Select(s => (s.Key, s.IsPassthrough)).ToList();
-            var r = await _serviceManager.PassthroughWaringCheckAsync(list);
+            var r = await _serviceManager.PassthroughWarningCheckAsync(list);
             if (r.isWarning)
             {
                 result.Code = -1;

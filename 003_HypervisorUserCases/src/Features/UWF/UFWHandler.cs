@@ -60,7 +60,7 @@ namespace Hypervisor.UserCases.Features.UWF
         /// </summary>
         public async Task<ResponseBase<UfwDto>> EnableAsync(bool enable)
         {
-            var result = await _systemOperate.UFWEnbleAsync(enable);
+            var result = await _systemOperate.UFWEnableAsync(enable);
             return new ResponseBase<UfwDto> { 
                 Data=new UfwDto { Status=result.status,Success=result.success} 
             };

@@ -16,11 +16,6 @@ public enum Direction
     Direction_All,
 
     /// <summary>
-    /// ALL, under the name the firewall filters use
-    /// </summary>
-    DirectionAll = Direction_All,
-
-    /// <summary>
     /// TO IPC
     /// </summary>
     Direction_In,

@@ -7,7 +7,6 @@ public enum Policy
 {
     Policy_None = 0,
     Policy_All,
-    AoiPolicyAll = Policy_All,
     Policy_Y,
     Policy_N
 }

@@ -7,7 +7,6 @@ public enum UFWProtocol
     /// </summary>
     UFWProtocol_None = 0,
     UFWProtocol_ALL,
-    UfwprotocolAll = UFWProtocol_ALL,
     UFWProtocol_TCP,
     UFWProtocol_UDP
 }

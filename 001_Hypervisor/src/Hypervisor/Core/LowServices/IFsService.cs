@@ -25,14 +25,14 @@ namespace Hypervisor.Core.LowServices
         /// </summary>
         Task<FileChunk> DownLoadFile(string path, int chunkId);
         Task<(bool Result, string Message)> FileUploadAsync(string path, string fileName, byte[] datas, string md5check);
-        Task<(FileProprty? Prototy, AoiErrorCode Code)> Property(string path, FileType fileType, string userName);
+        Task<(FileProprty? Property, AoiErrorCode Code)> Property(string path, FileType fileType, string userName);
         Task<(double Size, AoiErrorCode Code)> Calc(string path, string userName);
         Task<(bool Result, AoiErrorCode Code)> Operate(FileOperate opt);
         Task<(bool Result, AoiErrorCode Code)> FileChunkUpload(FsUploadReq req);
         /// <summary>
         /// Reports per-chunk state and errors together with the overall upload status.
         /// </summary>
-        Task<(FsChunk[] FsChunk, AoiErrorCode[] Code, FileUploadStatus uploadStatus)> FsSatatus(string path);
+        Task<(FsChunk[] FsChunk, AoiErrorCode[] Code, FileUploadStatus uploadStatus)> FsStatus(string path);
         Task<(string, bool)> FileContent(string path, int line, int num);
     }
 }

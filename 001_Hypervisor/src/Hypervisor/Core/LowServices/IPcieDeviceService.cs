@@ -39,7 +39,7 @@ namespace Hypervisor.Core.LowServices
         /// <summary>
         /// pcie穿透警告
         /// </summary>
-        Task<(bool, List<PassthroughCheckType>)> PassthroughWringChecks(List<(string, bool)> keys);
+        Task<(bool, List<PassthroughCheckType>)> PassthroughWarningChecks(List<(string, bool)> keys);
 
         /// <summary>
         /// Removes entries for devices given by key.

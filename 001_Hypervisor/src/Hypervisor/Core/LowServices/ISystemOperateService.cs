@@ -24,7 +24,7 @@ namespace Hypervisor.Core.LowServices
         /// <summary>
         /// The call returns two boolean values; their meaning is set by the implementation.
         /// </summary>
-        Task<(bool success, bool status)> UFWEnbleAsync(bool enable);
+        Task<(bool success, bool status)> UFWEnableAsync(bool enable);
         Task<bool> UFWStatusAsync();
         Task<bool> UFWDelAsync(List<long> idList);
         /// <summary>

@@ -26,7 +26,7 @@ namespace Hypervisor.Core.Managers
         /// </summary>
         /// <param name="cpuId">CPU核心ID。</param>
         /// <returns>一个表示异步操作的任务。任务结果为一个布尔值，表示指定的CPU核心是否已绑定EtherCAT。</returns>
-        public Task<bool> IsBandingEtherCATAsync(string cpuId)
+        public Task<bool> IsBindingEtherCATAsync(string cpuId)
         {
             // Matches the Bind string exactly; SetEtherCAT stores the core number using
             // int.ToString, so pass the id in that form.

@@ -55,39 +55,37 @@ public class NetworkServiceManager
     {
         // The card is disabled first, but its result is only logged; EtherCAT is enabled even when
         // disabling returned false.
-        var s = await _networkService.DisabledNetworkCardAsync(key);
-        _logger.LogInformation($"禁用网卡 {key} :{s}");
-        s = await _networkService.EnableEtherCATAsync(key,cpuNumber);
-       
-        return s;
+        var disabled = await _networkService.DisabledNetworkCardAsync(key);
+        _logger.LogInformation($"禁用网卡 {key} :{disabled}");
+        return await _networkService.EnableEtherCATAsync(key,cpuNumber);
     }
     
     public async Task<bool> SetNetworkCardDHCPAsync(string key)
     {
         // EtherCAT must be released before DHCP is applied; if that fails the card is left
         // untouched and false is returned.
-        var s = await _networkService.DisabledEtherCATAsync(key);
-        _logger.LogInformation($"禁用EtherCAT {key} :{s}");
-        if (s)
+        var success = await _networkService.DisabledEtherCATAsync(key);
+        _logger.LogInformation($"禁用EtherCAT {key} :{success}");
+        if (success)
         {
-            s = await _networkService.SetNetworkCardDHCPAsync(key);
+            success = await _networkService.SetNetworkCardDHCPAsync(key);
         }
 
-        return s;
+        return success;
     }
 
     public async Task<bool> SetNetworkConfigAsync(NetworkCardConfig config)
     {
         // Same order as DHCP: a static config is written only after EtherCAT was turned off on
         // this card.
-        var s = await _networkService.DisabledEtherCATAsync(config.Key);
-        _logger.LogInformation($"禁用EtherCAT {config.Key} :{s}");
-        if (s)
+        var success = await _networkService.DisabledEtherCATAsync(config.Key);
+        _logger.LogInformation($"禁用EtherCAT {config.Key} :{success}");
+        if (success)
         {
-            s = await _networkService.SetNetworkConfigAsync(config);
+            success = await _networkService.SetNetworkConfigAsync(config);
         }
 
-        return s;
+        return success;
     }
 
     public Task<List<DefaultNetworkConfig>> GetDefaultNetworkConfigListAsync()

@@ -22,13 +22,13 @@ public class PcieDeviceServiceManager
     /// </summary>
     public async Task<List<PcieDevice>> GetAllPcieDeviceAndPassthroughStatusAsync()
     {
-        var s = await _pcieDeviceService.GetAllPciDeviceAsync();
+        var pcieDeviceList = await _pcieDeviceService.GetAllPciDeviceAsync();
         // Replaces an empty result with a fresh list; a null result would throw here on Count.
-        if (s.Count==0)
+        if (pcieDeviceList.Count==0)
         {
             return new List<PcieDevice>();
         }
-        return s;
+        return pcieDeviceList;
     }
 
     public async Task<List<PcieDevice>> GetMachinePcieDeviceAsync()
@@ -73,9 +73,9 @@ public class PcieDeviceServiceManager
     /// <summary>
     /// 检查设置
     /// </summary>
-    public Task<(bool isWarning,List<PassthroughCheckType> failedTypes)> PassthroughWaringCheckAsync(List<(string,bool)> value)
+    public Task<(bool isWarning,List<PassthroughCheckType> failedTypes)> PassthroughWarningCheckAsync(List<(string,bool)> value)
     {
-        return _pcieDeviceService.PassthroughWringChecks(value);
+        return _pcieDeviceService.PassthroughWarningChecks(value);
     }
     
     public Task<bool> RemoveLossPcieDeviceAsync(List<string> values)

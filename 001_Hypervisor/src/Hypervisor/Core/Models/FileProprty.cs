@@ -11,7 +11,7 @@ namespace Hypervisor.Core.Models
         public FileType FileType { get; set; }
         public ulong Size { get; set; }
         public string? Owner { get; set; }
-        public string? Groupr { get; set; }
+        public string? Group { get; set; }
         public string? Permissions { get; set; }
         public DateTime CreateTime { get; set; }
         public DateTime ModifiedTime { get; set; }

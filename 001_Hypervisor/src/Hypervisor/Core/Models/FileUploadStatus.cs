@@ -3,7 +3,7 @@ namespace Hypervisor.Core.Models
     public enum FileUploadStatus
     {
         /// <summary>
-        /// Zero is Fail, so a default status counts as a failed upload.
+        /// Zero is Failed, so a default status counts as a failed upload.
         /// </summary>
         Failed = 0,
         Success,

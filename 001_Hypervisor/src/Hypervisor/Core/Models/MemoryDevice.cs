@@ -8,11 +8,11 @@ namespace Hypervisor.Core.Models
         /// <summary>
         /// TotalSize is an int while usage is a double, so the two can differ in precision.
         /// </summary>
-        public MemoryDevice(string type, int totalSize, double usaegSize)
+        public MemoryDevice(string type, int totalSize, double usageSize)
         {
             Type = type;
             TotalSize = totalSize;
-            UsaegSize = usaegSize;
+            UsaegSize = usageSize;
         }
         /// <summary>
         /// 内存类型

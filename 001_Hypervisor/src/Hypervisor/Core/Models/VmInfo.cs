@@ -49,11 +49,11 @@ namespace Hypervisor.Core.Models
         /// 初始化
         /// </summary>
         /// <param name="totalSize"></param>
-        /// <param name="usaegSize"></param>
-        public VirtMemoryDevice(double totalSize, double usaegSize)
+        /// <param name="usageSize"></param>
+        public VirtMemoryDevice(double totalSize, double usageSize)
         {
             TotalSize = totalSize;
-            UsaegSize = usaegSize;
+            UsaegSize = usageSize;
         }
         /// <summary>
         /// 总大小

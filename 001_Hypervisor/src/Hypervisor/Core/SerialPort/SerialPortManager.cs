@@ -20,21 +20,21 @@ public class SerialPortManager
     /// </summary>
     public async Task SetSerialPort(string key, SerialPortType type)
     {
-        var db= await _context.SerialPortInfos.FirstOrDefaultAsync(x=>x.Key==key);
-        if (db is null)
+        var serialPort = await _context.SerialPortInfos.FirstOrDefaultAsync(x=>x.Key==key);
+        if (serialPort is null)
         {
-            db = new MetaHypervisor.Core.Entities.SerialPortInfo()
+            serialPort = new MetaHypervisor.Core.Entities.SerialPortInfo()
             {
                 Id = key,
                 Key = key,
                 Type = type.ToString(),
                 InitStatus = true,
             };
-            await _context.SerialPortInfos.AddAsync(db);
+            await _context.SerialPortInfos.AddAsync(serialPort);
         }
         else
         {
-            db.Type = type.ToString();
+            serialPort.Type = type.ToString();
            
         }
       

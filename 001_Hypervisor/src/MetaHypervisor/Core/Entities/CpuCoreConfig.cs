@@ -72,12 +72,12 @@ namespace MetaHypervisor.Core.Entities
         /// Switching to the current mode is a no-op, so neither the reboot flag nor UpdateTime
         /// changes. A real switch marks the core as waiting for reboot.
         /// </summary>
-        private CpuCoreConfig SetRuntimeType(bool b)
+        private CpuCoreConfig SetRuntimeType(bool isRuntime)
         {
-            if (b == IsRuntime)
+            if (isRuntime == IsRuntime)
                 return this;
             SetWaitRebootState();
-            IsRuntime = b;
+            IsRuntime = isRuntime;
             UpdateTime = DateTime.Now;
             return this;
         }

@@ -125,10 +125,10 @@ namespace MetaHypervisor.Core.Entities
         /// 禁用EtherCAT
         /// </summary>
         /// <returns>当前网络卡配置对象</returns>
-        public NetworkCardConfig DisableEterCAT()
+        public NetworkCardConfig DisableEtherCAT()
         {
             // Turning off a card that has no EtherCAT record does nothing; otherwise Bind goes
-            // back to "none", so CpuManager.IsBandingEtherCATAsync no longer matches that core.
+            // back to "none", so CpuManager.IsBindingEtherCATAsync no longer matches that core.
             if (Ethercat != null)
             {
                 Ethercat.Status = false;

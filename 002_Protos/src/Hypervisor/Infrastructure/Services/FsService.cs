@@ -237,7 +237,7 @@ public class FsService : IFsService
         return (file.Success, file.ErrorMessage);
     }
 
-    public async Task<(FileProprty? Prototy, Core.Enums.AoiErrorCode Code)> Property(
+    public async Task<(FileProprty? Property, Core.Enums.AoiErrorCode Code)> Property(
         string path, Core.Models.FileType fileType, string userName)
     {
         // A FileType other than Dir or File is sent as FileTypeNone instead of throwing. FsType(),
@@ -276,7 +276,7 @@ public class FsService : IFsService
                 AccessedTime = file.FsInfo.AccessedTime.ToDateTime(),
                 CreateTime = file.FsInfo.CreatedTime.ToDateTime(),
                 FileType = FileType(file.FsInfo.Type),
-                Groupr = file.FsInfo.Group,
+                Group = file.FsInfo.Group,
                 ModifiedTime = file.FsInfo.ModifiedTime.ToDateTime(),
                 Owner = file.FsInfo.Owner,
                 Path = path,
@@ -381,8 +381,8 @@ public class FsService : IFsService
         var result = await Property(path, Core.Models.FileType.Dir, userName);
         if (result.Code == Core.Enums.AoiErrorCode.RequestSuccess)
         {
-            // Prototy is non-null here, because Property only builds it when the code is Success.
-            return (result.Prototy.Size, result.Code);
+            // The tuple's Property is non-null here, because Property() only builds it when the code is Success.
+            return (result.Property.Size, result.Code);
         }
 
         return (0, result.Code);
@@ -476,7 +476,7 @@ public class FsService : IFsService
     }
 
     public async Task<(Core.Models.FsChunk[] FsChunk, Core.Enums.AoiErrorCode[] Code, Core.Models.FileUploadStatus uploadStatus)>
-        FsSatatus(string path)
+        FsStatus(string path)
     {
         var request = new FsUploadStatusReq()
         {

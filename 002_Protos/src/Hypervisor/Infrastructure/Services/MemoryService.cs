@@ -34,7 +34,7 @@ public class MemoryService : IMemoryService
         return (response.RelaMemoryMin, info.TotalSize - response.NotRelaMemoryMin, response.RelaMemoryDefault);
     }
 
-    public async Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemery)> GetDomainMenoryAsync()
+    public async Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemery)> GetDomainMemoryAsync()
     {
         var response = await callProvider.Request<GetDomainMenoryOutput>(
             AdiIdGroups.FunctionCollention.Memory,
@@ -57,7 +57,7 @@ public class MemoryService : IMemoryService
     /// <summary>
     /// Uses a 10000 ms timeout, longer than the 2000 ms queries, since it changes configuration.
     /// </summary>
-    public async Task<bool> InItMemoryConfig()
+    public async Task<bool> InitMemoryConfig()
     {
         var response = await callProvider.Request(
              AdiIdGroups.FunctionCollention.Memory,

@@ -150,7 +150,7 @@ public class PcieDeviceService : IPcieDeviceService
     /// Sends the same key/state pairs as a set request, but only asks the agent for warnings before
     /// changing anything.
     /// </summary>
-    public async Task<(bool, List<PassthroughCheckType>)> PassthroughWringChecks(List<(string, bool)> keys)
+    public async Task<(bool, List<PassthroughCheckType>)> PassthroughWarningChecks(List<(string, bool)> keys)
     {
         var input = new Protos.Devices.PcieDevice.PciDeviceKeyListInput();
         foreach (var key in keys)

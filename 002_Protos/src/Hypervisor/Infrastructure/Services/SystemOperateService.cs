@@ -99,7 +99,7 @@ public class SystemOperateService : ISystemOperateService
     /// Returns (command accepted, firewall active afterwards); the two flags are independent, so a
     /// failed call can still report an active firewall.
     /// </summary>
-    public async Task<(bool, bool)> UFWEnbleAsync(bool enable)
+    public async Task<(bool, bool)> UFWEnableAsync(bool enable)
     {
         SystemUFWCtrlOutput result = await callProvider
             .Request<SystemUFWCtrlInput, SystemUFWCtrlOutput>(
@@ -201,9 +201,9 @@ public class SystemOperateService : ISystemOperateService
     {
         // Unset filters default to the "All" values; these assignments write back into the
         // caller's input object.
-        input.UFWProtocol ??= Core.Enums.UFWProtocol.UfwprotocolAll;
-        input.Direction ??= Direction.DirectionAll;
-        input.Policy ??= Policy.AoiPolicyAll;
+        input.UFWProtocol ??= Core.Enums.UFWProtocol.UFWProtocol_ALL;
+        input.Direction ??= Direction.Direction_All;
+        input.Policy ??= Policy.Policy_All;
         Protos.OS.AoiSystem.SystemUFWListInput systemUFWListInput = new Protos.OS.AoiSystem.SystemUFWListInput()
         {
             UFWProtocol = (Protos.OS.AoiSystem.UFWProtocol)input.UFWProtocol.Value,
