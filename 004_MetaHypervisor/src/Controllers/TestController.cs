@@ -115,7 +115,7 @@ namespace MetaHypervisor.Controllers
                 result.Data.Add(new { name = "网卡", network, dns, ip, route, gateway, status });
             }
             var ipExists = await networkService.CheckIpExistsAsync("192.168.111.47");
-            result.Data.Add(new { name = "检测IP是否存在:192.168.111.47", value = ipExists.IsExits });
+            result.Data.Add(new { name = "检测IP是否存在:192.168.111.47", value = ipExists.IsExists });
             return Ok(result);
         }
 

@@ -32,10 +32,10 @@ public class MemoryHandler : IMemoryHandler {
 		var memoryUsage = await this.memoryService.GetDomainMemoryAsync();
 		var info = await this.memoryService.GetInfoAsync();
 
-		// ConfigType is InitConfig only when initMemery is exactly true, so a null initMemery reports
+		// ConfigType is InitConfig only when initMemory is exactly true, so a null initMemory reports
 		// CustomConfig.
 		return new ResponseBase<MemoryInfoDto> {
-			Data = new MemoryInfoDto { Name = string.Empty, Type = info.Type, NonRealTimeMinSize = memoryUsage.notRelaMemoryMin, TotalSize = info.TotalSize, RealTimeSize = memoryUsage.relaMemory, RealTimeMinSize = memoryUsage.relaMemoryMin, NonRealTimeSize = memoryUsage.notRelaMemory, ConfigType = memoryUsage.initMemery == true ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig 
+			Data = new MemoryInfoDto { Name = string.Empty, Type = info.Type, NonRealTimeMinSize = memoryUsage.notRelaMemoryMin, TotalSize = info.TotalSize, RealTimeSize = memoryUsage.relaMemory, RealTimeMinSize = memoryUsage.relaMemoryMin, NonRealTimeSize = memoryUsage.notRelaMemory, ConfigType = memoryUsage.initMemory == true ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig 
 			 },
 		};
 	}

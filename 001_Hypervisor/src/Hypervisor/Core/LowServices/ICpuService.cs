@@ -24,7 +24,7 @@ namespace Hypervisor.Core.LowServices
         /// <summary>
         /// 设置Cpu核心
         /// </summary>
-        Task<bool> SetRealCoreAsync(List<int> isolatedCpus, List<int> non_isolate_cpus);
+        Task<bool> SetRealCoreAsync(List<int> isolatedCpus, List<int> nonIsolateCpus);
 
         /// <summary>
         /// 从系统中获取CPU隔离信息

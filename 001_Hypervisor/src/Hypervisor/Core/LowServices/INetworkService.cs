@@ -22,7 +22,7 @@ namespace Hypervisor.Core.LowServices
         /// Reports whether the address is already in use, plus the key, name and interface name of
         /// the card that holds it.
         /// </summary>
-        Task<(bool IsExits, string Key, string Name, string InterfaceName)> CheckIpExistsAsync(string address);
+        Task<(bool IsExists, string Key, string Name, string InterfaceName)> CheckIpExistsAsync(string address);
         Task<NetworkCardStatus> GetNetworkCardStateAsync(string key);
         Task<List<IpAddress>> GetIpAddressListAsync(string key);
         Task<List<string>> GetDnsAsync(string key);

@@ -41,9 +41,9 @@ namespace Hypervisor.Core.LowServices
 
         Task<bool> SosReportAsync();
         /// <summary>
-        /// The boolean is named loaclSos; callers read it by that name.
+        /// The boolean says whether the AOI answered without an error.
         /// </summary>
-        Task<(SoftVersion, bool loaclSos)> SoftVersion();
+        Task<(SoftVersion, bool success)> SoftVersion();
         Task<bool> UpdatePwd(string user, string oldPwd, string newPwd);
     }
 }

@@ -46,8 +46,8 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
     {
         _logger = logger;
         _configuration = configuration;
-        string val = string.Empty;
-        _acpClient = Init(ref val);
+        string clientName = string.Empty;
+        _acpClient = Init(ref clientName);
 
         // Init must have returned the client by this point, because both the subscription and the
         // event hookup go through _acpClient.
@@ -55,25 +55,25 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
         _acpClient.MsgEvent += AcpMsgEvent;
     }
 
-    private void AcpMsgEvent(acp_idl.write.Request obj)
+    private void AcpMsgEvent(acp_idl.write.Request request)
     {
         // A message without a read/write request carries no group or offset, so it is dropped.
-        if (obj.ReadWriteReq == null)
+        if (request.ReadWriteReq == null)
         {
             return;
         }
 
         // This uses the ulong/uint overload so the key matches the one built from enums in
         // AddMessageHandler.
-        var key = GeneratedKey(obj.ReadWriteReq.IdGroup, obj.ReadWriteReq.Offset);
-        _logger.LazyLoggerDebug(nameof(AcpMsgEvent), () => $"idGroup {obj.ReadWriteReq.IdGroup} offset  {obj.ReadWriteReq.Offset} key {key}");
+        var key = GeneratedKey(request.ReadWriteReq.IdGroup, request.ReadWriteReq.Offset);
+        _logger.LazyLoggerDebug(nameof(AcpMsgEvent), () => $"idGroup {request.ReadWriteReq.IdGroup} offset  {request.ReadWriteReq.Offset} key {key}");
         // A message whose key has no registered handler is ignored, apart from the debug line
         // above.
         if (_acpHandlers.TryGetValue(key, out var handler))
         {
             _logger.LazyLoggerDebug("AcpMsgEvent", () => "EXEC  RaiseEvent  Start");
             // The handler runs synchronously inside the MsgEvent callback.
-            handler.RaiseEvent(obj);
+            handler.RaiseEvent(request);
             _logger.LazyLoggerDebug("AcpMsgEvent", () => "EXEC  RaiseEvent  End");
         }
     }
@@ -105,11 +105,11 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
                 Offset = Convert.ToUInt32(offset)
             };
             _logger.LazyLoggerDebug(nameof(Request), () => JsonSerializer.Serialize(readRequest));
-            var isOk = AcpClientReadWritre(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
-            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{isOk}");
-            if (isOk != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
+            var status = AcpClientReadWrite(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
+            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{status}");
+            if (status != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
             {
-                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {isOk}");
+                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {status}");
             }
 
             // On .NET 8, Encoding.Default is UTF-8. The text form is used only for logging and for
@@ -163,11 +163,11 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
                 Offset = Convert.ToUInt32(offset)
             };
             _logger.LazyLoggerDebug(nameof(Request), () => JsonSerializer.Serialize(readRequest));
-            var isOk = AcpClientReadWritre(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
-            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{isOk}");
-            if (isOk != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
+            var status = AcpClientReadWrite(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
+            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{status}");
+            if (status != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
             {
-                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {isOk}");
+                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {status}");
             }
             var dataString = readResponse.Data.ToString(Encoding.Default);
             _logger.LazyLoggerDebug(nameof(Request), () => "data " + dataString);
@@ -214,11 +214,11 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
                 Offset = Convert.ToUInt32(offset)
             };
             _logger.LazyLoggerDebug(nameof(Request), () => JsonSerializer.Serialize(readRequest));
-            var isOk = AcpClientReadWritre(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
-            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{isOk}");
-            if (isOk != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
+            var status = AcpClientReadWrite(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
+            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{status}");
+            if (status != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
             {
-                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {isOk}");
+                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {status}");
             }
 
             var dataString = readResponse.Data.ToString(Encoding.Default);
@@ -264,11 +264,11 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
                 Offset = Convert.ToUInt32(offset)
             };
             _logger.LazyLoggerDebug(nameof(Request), () => JsonSerializer.Serialize(readRequest));
-            var isOk = AcpClientReadWritre(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
-            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{isOk}");
-            if (isOk != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
+            var status = AcpClientReadWrite(readRequest, out ReadWriteResponse readResponse, timeout, idGroup, offset);
+            _logger.LazyLoggerDebug(nameof(Request), () => $"ACP Error Core=>{status}");
+            if (status != ACPNativeMethods.AcpErrorCode.ACP_ERROR_OK)
             {
-                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {isOk}");
+                throw new AcpRequestFailedException($"idGroup {idGroup} offset  {offset} acp readwrite requset status {status}");
             }
             var dataString = readResponse.Data.ToString(Encoding.Default);
             _logger.LazyLoggerDebug(nameof(Request), () => "data " + dataString);
@@ -293,7 +293,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
 
     }
 
-    public void AddMessageHandler(Enum groupId, Enum offset,IMessageHandler message)
+    public void AddMessageHandler(Enum groupId, Enum offset,IMessageHandler handler)
     {
         var key = GeneratedKey(groupId, offset);
         // The first registration wins. A later handler for the same key is ignored without notice,
@@ -302,7 +302,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
         {
             return;
         }
-        _acpHandlers.TryAdd(key, message);
+        _acpHandlers.TryAdd(key, handler);
     }
 
     public void DeleteMessageHandler(Enum groupId, Enum offset)
@@ -330,10 +330,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
         // or more runs into the next group: group 1 with offset 256 and group 2 with offset 0 both
         // give 512. Convert.ToUInt64 throws OverflowException for a negative enum value, and the
         // multiplication wraps without error in an unchecked context.
-        var r = Convert.ToUInt64(groupId) * 256;
-        var v = Convert.ToUInt64(offset);
-
-        return r + v;
+        return Convert.ToUInt64(groupId) * 256 + Convert.ToUInt64(offset);
     }
 
 
@@ -343,10 +340,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
     /// </summary>
     private static ulong GeneratedKey(ulong groupId, uint offset)
     {
-        var r = groupId * 256;
-        var v = Convert.ToUInt64(offset);
-
-        return r + v;
+        return groupId * 256 + offset;
     }
 
 
@@ -371,7 +365,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
     /// <param name="idgroup"></param>
     /// <param name="offset"></param>
     /// <returns></returns>
-    private ACPNativeMethods.AcpErrorCode AcpClientReadWritre(ReadWriteRequest readRequest, out ReadWriteResponse readResponse, int timeout, Enum idgroup, Enum offset)
+    private ACPNativeMethods.AcpErrorCode AcpClientReadWrite(ReadWriteRequest readRequest, out ReadWriteResponse readResponse, int timeout, Enum idgroup, Enum offset)
     {
 
         var stopwatch = Stopwatch.StartNew();
@@ -379,7 +373,7 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
         // parsing. The timeout is passed through in milliseconds.
         var res = _acpClient.ReadWrite(readRequest, out readResponse, timeout, 0);
         stopwatch.Stop();
-        _logger.LazyLoggerDebug(nameof(AcpClientReadWritre), () => $"AcpClientReadWritreTime {idgroup}:{offset} {stopwatch.ElapsedMilliseconds} ms");
+        _logger.LazyLoggerDebug(nameof(AcpClientReadWrite), () => $"AcpClientReadWriteTime {idgroup}:{offset} {stopwatch.ElapsedMilliseconds} ms");
         return res;
     }
 

@@ -57,8 +57,8 @@ namespace Hypervisor.Infrastructure.RemoteServiceCall
         /// </summary>
         /// <param name="groupId"></param>
         /// <param name="offset"></param>
-        /// <param name="message"></param>
-        void AddMessageHandler(Enum groupId, Enum offset, IMessageHandler message);
+        /// <param name="handler"></param>
+        void AddMessageHandler(Enum groupId, Enum offset, IMessageHandler handler);
 
         /// <summary>
         /// 删除回调函数

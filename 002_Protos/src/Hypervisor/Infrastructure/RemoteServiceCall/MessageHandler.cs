@@ -18,9 +18,9 @@ namespace Hypervisor.Infrastructure.RemoteServiceCall
     /// </summary>
     public class MessageHandler<T> : IMessageHandler where T : IMessage, new()
     {
-        public MessageHandler(Action<T> message)
+        public MessageHandler(Action<T> handler)
         {
-            MsgEvent += message;
+            MsgEvent += handler;
         }
         private event Action<T> MsgEvent;
         public void RaiseEvent(Request request)
@@ -36,9 +36,9 @@ namespace Hypervisor.Infrastructure.RemoteServiceCall
     }
     public class MessageHandler : IMessageHandler
     {
-        public MessageHandler(Action message)
+        public MessageHandler(Action handler)
         {
-            MsgEvent += message;
+            MsgEvent += handler;
         }
         public event Action MsgEvent;
         public void RaiseEvent(Request request)

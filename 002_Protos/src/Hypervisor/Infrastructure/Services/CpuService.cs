@@ -47,11 +47,11 @@ public class CpuService : ICpuService
     /// <summary>
     /// Uses a 10000 ms timeout, like the memory settings, since it changes configuration.
     /// </summary>
-    public async Task<bool> SetRealCoreAsync(List<int> isolatedCpus, List<int> non_isolate_cpus)
+    public async Task<bool> SetRealCoreAsync(List<int> isolatedCpus, List<int> nonIsolateCpus)
     {
         var input = new SetRealCpuInput();
         input.IsolatedCpus.AddRange(isolatedCpus);
-        input.NonIsolateCpus.AddRange(non_isolate_cpus);
+        input.NonIsolateCpus.AddRange(nonIsolateCpus);
         return await callProvider.Request(
             AdiIdGroups.FunctionCollention.Cpu,
             AdiOffset.CpuOffset.SetRealCpu, input, 10000);

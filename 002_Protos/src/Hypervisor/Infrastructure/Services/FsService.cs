@@ -39,7 +39,7 @@ public class FsService : IFsService
             throw new ParamsErrorException();
         }
 
-        var equest = new SystemLogsInput()
+        var request = new SystemLogsInput()
         {
             Type = fileType
         };
@@ -47,7 +47,7 @@ public class FsService : IFsService
         var logs = await _callProvider.Request<SystemLogsInput, SystemLogsOutput>(
             AoiIdGroups.FunctionCollention.SystemFile,
             AoiOffset.SystemFileOffset.SystemLogs,
-            equest);
+            request);
 
         // Timestamp.ToDateTime yields UTC, and ToLocalTime shifts it to this process's time zone.
         return logs.Logs.Select(x => new Core.Fs.Services.LogEntry
@@ -108,7 +108,7 @@ public class FsService : IFsService
 
         // A non-zero Status returns an empty list instead of throwing, so callers have to treat an
         // empty list as failure.
-        if (file.Status != 0)
+        if (file.Status != FiletransferStatus.Success)
         {
             return new List<Core.Models.FileChunk>();
         }
@@ -145,7 +145,7 @@ public class FsService : IFsService
             return new Core.Models.FileChunk();
         }
 
-        var transferFile = new Core.Models.FileChunk()
+        return new Core.Models.FileChunk()
         {
             TotalChunks = file.FsChunk.TotalChunks,
             FileName = file.FsChunk.Filename,
@@ -153,9 +153,6 @@ public class FsService : IFsService
             Md5Checksum = file.FsChunk.Md5Checksum,
             ChunkId = file.FsChunk.ChunkId
         };
-
-
-        return transferFile;
     }
 
     public async Task<(long Total, List<Core.Models.FileEntry> Entries, AoiErrorCode Code)> GetSystemFiles(string path,
@@ -172,7 +169,7 @@ public class FsService : IFsService
             _ => throw new ArgumentOutOfRangeException(nameof(orderBy), orderBy, null)
         };
 
-        var fSType = orderType switch
+        var fsOrderType = orderType switch
         {
             FileOrderType.Asc => FsListOrderType.Asc,
             FileOrderType.Desc => FsListOrderType.Desc,
@@ -185,7 +182,7 @@ public class FsService : IFsService
             PageNumber = pageNumber,
             PageSize = pageSize,
             OrderBy = fsOrder,
-            OrderType = fSType,
+            OrderType = fsOrderType,
         };
 
         var fs = await _callProvider.Request<FsPagiationListInput, FsPaginationListOutput>(

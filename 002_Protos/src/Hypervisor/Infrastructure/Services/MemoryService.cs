@@ -34,14 +34,14 @@ public class MemoryService : IMemoryService
         return (response.RelaMemoryMin, info.TotalSize - response.NotRelaMemoryMin, response.RelaMemoryDefault);
     }
 
-    public async Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemery)> GetDomainMemoryAsync()
+    public async Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemory)> GetDomainMemoryAsync()
     {
         var response = await callProvider.Request<GetDomainMenoryOutput>(
             AdiIdGroups.FunctionCollention.Memory,
             AdiOffset.MemoryOffset.GetDomainMenory, 2000);
         // True only when the remote side reports the memory config as the initial configuration.
-        var initMemery = response.MemoryConfigType == MemoryConfigType.InitConfig;
-        return (response.RelaMemory, response.NotRelaMemory, response.RelaMemoryMin, response.NotRelaMemoryMin, initMemery);
+        var initMemory = response.MemoryConfigType == MemoryConfigType.InitConfig;
+        return (response.RelaMemory, response.NotRelaMemory, response.RelaMemoryMin, response.NotRelaMemoryMin, initMemory);
     }
 
     public async Task<Core.Models.MemoryDevice> GetInfoAsync()
@@ -59,10 +59,9 @@ public class MemoryService : IMemoryService
     /// </summary>
     public async Task<bool> InitMemoryConfig()
     {
-        var response = await callProvider.Request(
+        return await callProvider.Request(
              AdiIdGroups.FunctionCollention.Memory,
             AdiOffset.MemoryOffset.SetInitConfig, 10000);
-        return response;
     }
 
     /// <summary>
@@ -70,9 +69,8 @@ public class MemoryService : IMemoryService
     /// </summary>
     public async Task<bool> SetRealDomainMemoryAsync(int size)
     {
-        var response = await callProvider.Request<SetRealMemoryInput>(
+        return await callProvider.Request<SetRealMemoryInput>(
           AdiIdGroups.FunctionCollention.Memory,
             AdiOffset.MemoryOffset.SetRealMemory, new SetRealMemoryInput { Size = size }, 10000);
-        return response;
     }
 }

@@ -55,7 +55,7 @@ public class MesWarningService : IMesWarningService
     }
 
     /// <summary>
-    /// Temperature maps to the CPU temperature alarm; this must mirror Cnnvert in reverse.
+    /// Temperature maps to the CPU temperature alarm; this must mirror Convert in reverse.
     /// </summary>
     MonitorTarget ConvertMonitorTarget(AlarmCode code)
     {
@@ -89,7 +89,7 @@ public class MesWarningService : IMesWarningService
         {
             request.Config.Add(new AlarmConfig
             {
-                AlarmCode = Cnnvert(config.MonitorTarget),
+                AlarmCode = Convert(config.MonitorTarget),
                 AlarmThreshold = config.Threshold,
                 ContinuousTimes = config.Cycle,
                 DetectCycle = config.CycleTime,
@@ -111,7 +111,7 @@ public class MesWarningService : IMesWarningService
     /// Maps a monitor target to its alarm code; an unmapped target throws before any request is
     /// sent.
     /// </summary>
-    AlarmCode Cnnvert(MonitorTarget monitorTarget)
+    AlarmCode Convert(MonitorTarget monitorTarget)
     {
         switch (monitorTarget)
         {

@@ -29,7 +29,7 @@ internal class NetworkService : INetworkService
     /// Returns the agent's answer as-is, so Key, Name and InterfaceName carry whatever the reply
     /// holds when the address is not found.
     /// </summary>
-    public async Task<(bool IsExits, string Key, string Name, string InterfaceName)> CheckIpExistsAsync(string address)
+    public async Task<(bool IsExists, string Key, string Name, string InterfaceName)> CheckIpExistsAsync(string address)
     {
         var output = await callProvider.Request<Protos.Devices.NetworkCard.CheckIpExistsInput,
             Protos.Devices.NetworkCard.CheckIpExistsOutput>(Protos.AdiIdGroups.FunctionCollention.NetWorkCard,
@@ -128,9 +128,7 @@ internal class NetworkService : INetworkService
                 Protos.AdiOffset.NetworkCardOffset.GetIpv4Address,
                 new Protos.Devices.NetworkCard.GetIPV4AddressListInput { Key = key });
 
-        // The lambda parameter s shadows this local of the same name.
-        var s = output.AddressList;
-        return s.Select(s => new IpAddress
+        return output.AddressList.Select(s => new IpAddress
         {
             Address = s.Address,
             Netmask = s.Netmask
@@ -209,13 +207,12 @@ internal class NetworkService : INetworkService
                 Protos.AdiOffset.NetworkCardOffset.GetRoute,
                 new Protos.Devices.NetworkCard.GetRouteInput { Key = key });
 
-        var s = output.RouteInfoList;
-        return s.Select(s => new Router
+        return output.RouteInfoList.Select(s => new Router
         {
             Address = s.Address,
             GateWay = s.Gateway,
             NetMask = s.Netmask,
-            Point = (int)s.Point
+            Point = s.Point
         }).ToList();
     }
 
@@ -289,6 +286,6 @@ internal class NetworkService : INetworkService
             Protos.AdiOffset.NetworkCardOffset.GetEtherCatinfoList);
 
         // Only the key and bound CPU of each EtherCAT card are kept.
-        return output.EtherCATInfoList.Select(s => new { Key = s.Key, BindCpuId = s.BindCpu }).Select(s => (s.Key, s.BindCpuId)).ToList();
+        return output.EtherCATInfoList.Select(s => (s.Key, s.BindCpu)).ToList();
     }
 }

@@ -45,12 +45,10 @@ public class PcieDeviceService : IPcieDeviceService
     /// </summary>
     public async Task<bool> IsMachinePcieDevicePassthroughAsync(string key)
     {
-        var output = await callProvider.Request<Protos.Devices.PcieDevice.PciDeviceKey>(
+        return await callProvider.Request<Protos.Devices.PcieDevice.PciDeviceKey>(
             Protos.AdiIdGroups.FunctionCollention.PiceDevice,
             Protos.AdiOffset.PcieDeviceOffset.IsMachinePcieDevicePassthrough,
             new Protos.Devices.PcieDevice.PciDeviceKey { Key = key });
-
-        return output;
     }
 
     /// <summary>
@@ -138,12 +136,10 @@ public class PcieDeviceService : IPcieDeviceService
                 new Protos.Devices.PcieDevice.SetPassthroughParams { IsPassthrough = value.Item2, Key = value.Item1 });
         }
 
-        var output = await callProvider.Request(
+        return await callProvider.Request(
             Protos.AdiIdGroups.FunctionCollention.PiceDevice,
             Protos.AdiOffset.PcieDeviceOffset.SetPcieDevicePassthrough,
             input);
-
-        return output;
     }
 
     /// <summary>
@@ -194,11 +190,9 @@ public class PcieDeviceService : IPcieDeviceService
             input.PciDeviceKeyList.Add(new Protos.Devices.PcieDevice.SetPassthroughParams { Key = key });
         }
 
-        var output =
+        return
             await callProvider.Request<Protos.Devices.PcieDevice.PciDeviceKeyListInput>(
                 Protos.AdiIdGroups.FunctionCollention.PiceDevice,
                 Protos.AdiOffset.PcieDeviceOffset.RemoveLostedDevices, input, 5000);
-
-        return output;
     }
 }

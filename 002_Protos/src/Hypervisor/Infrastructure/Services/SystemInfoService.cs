@@ -208,7 +208,7 @@ internal class SystemInfoService : ISystemInfoService
     /// The versions of the OS and of the programs on the machine; the flag is false, with an empty
     /// SoftVersion, when the AOI reports an error.
     /// </summary>
-    public async Task<(SoftVersion, bool loaclSos)> SoftVersion()
+    public async Task<(SoftVersion, bool success)> SoftVersion()
     {
         var i = await callProvider.Request<SoftVersionOutput>(AoiIdGroups.FunctionCollention.SystemInfo,
             AoiOffset.AoiSystemInfoOffset.GetSoftVersion);

@@ -226,7 +226,7 @@ public class SystemOperateService : ISystemOperateService
                 SystemOperateOffset.SystemUfwsearch,
                 systemUFWListInput,
                 2000);
-        var output = new Core.Models.SystemUFWListOutput
+        return new Core.Models.SystemUFWListOutput
         {
             Total = result.Total,
             UfwRule = result.UfwRule.Select(r => new Core.Models.UFWRule
@@ -243,7 +243,6 @@ public class SystemOperateService : ISystemOperateService
                 PreseRule = r.PresetRule
             }).ToList()
         };
-        return output;
     }
 
     /// <summary>

@@ -28,11 +28,11 @@ internal class VirtMachineService : IVirtMachineService
     {
         // The query covers the 60 seconds up to now in Unix seconds, e.g. end 1000 gives start
         // 940.
-        ulong startOff = (ulong)DateTimeOffset.Now.ToUnixTimeSeconds();
+        ulong now = (ulong)DateTimeOffset.Now.ToUnixTimeSeconds();
         var response = await callProvider.Request<MonitorRequest, MonitorResponse>(
             idGroup: AdiIdGroups.FunctionCollention.VirtualMachine,
             offset: AdiOffset.VirtualMachineOffset.MonitorMachine,
-            new MonitorRequest() { Action = ActionType.TypeQuery, EndTimestamp = startOff, StartTimestamp = startOff -60 },
+            new MonitorRequest() { Action = ActionType.TypeQuery, EndTimestamp = now, StartTimestamp = now -60 },
             2000);
         // Any error code other than Success gives null, not a zeroed VirtMachineInfo, so callers
         // must check for null.

@@ -28,7 +28,7 @@ public class WarningMesHandler(IServiceScopeFactory scopeFactory)
                 target == MonitorTarget.SosReport ? MesType.Server : MesType.Warning,
                 alarm.AlarmTime?.ToDateTime().ToLocalTime() ?? DateTime.Now,
                 alarm.Type == AlarmType.Process ? MesFrom.Prosess : MesFrom.System,
-                (MonitorCycle)(int)alarm.ContinuousTimes,
+                (MonitorCycle)alarm.ContinuousTimes,
                 string.IsNullOrEmpty(alarm.AlarmPosition) ? null : JsonSerializer.Serialize(new[] { alarm.AlarmPosition })));
         }
         dbContext.SaveChanges();
