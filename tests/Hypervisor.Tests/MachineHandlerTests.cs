@@ -182,11 +182,11 @@ public class MachineHandlerTests
             Assert.Equal(SystemControlType.Reboot, StandInAgents.Aoi.SysCtrlRequests[^1]);
             await Host.With<IMachineHandler, int>(async h => { await h.ShutdownAsync(); return 0; });
             Assert.Equal(SystemControlType.Shutdown, StandInAgents.Aoi.SysCtrlRequests[^1]);
-            Assert.True(IHypervisorApplication.IsCloseing);
+            Assert.True(IHypervisorApplication.IsClosing);
         }
         finally
         {
-            IHypervisorApplication.IsCloseing = false;
+            IHypervisorApplication.IsClosing = false;
         }
     }
 

@@ -44,7 +44,7 @@ public class MesHandlerTests
     [Fact]
     public async Task PushConfigUpdateChangesOnlyTheDifferingOnes()
     {
-        var changed = await Mes(h => h.UpdateMesPushCinfigAsync([
+        var changed = await Mes(h => h.UpdateMesPushConfigAsync([
             new UpdateMesPushConfig { Id = 3, IsInStation = true, IsEmail = true, Cycle = MesPushCycle.H8 },
             new UpdateMesPushConfig { Id = 2, IsInStation = true, IsEmail = false, Cycle = MesPushCycle.All },
             new UpdateMesPushConfig { Id = 99, IsEmail = true, Cycle = MesPushCycle.H1 }]));
@@ -57,7 +57,7 @@ public class MesHandlerTests
         }
         finally
         {
-            await Mes(h => h.UpdateMesPushCinfigAsync([new UpdateMesPushConfig { Id = 3, IsInStation = true, Cycle = MesPushCycle.All }]));
+            await Mes(h => h.UpdateMesPushConfigAsync([new UpdateMesPushConfig { Id = 3, IsInStation = true, Cycle = MesPushCycle.All }]));
         }
     }
 

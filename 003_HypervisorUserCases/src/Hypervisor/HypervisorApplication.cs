@@ -15,7 +15,7 @@ namespace Hypervisor.UserCases.Hypervisor
         public static bool IsHasADIAcpConnection { get; set; } = false;
         public static bool IsHasAOIAcpConnection { get; set; } = false;
 
-        public static bool IsCloseing { get; set; } = false;
+        public static bool IsClosing { get; set; } = false;
     }
 
     public class HypervisorApplication : IHypervisorApplication

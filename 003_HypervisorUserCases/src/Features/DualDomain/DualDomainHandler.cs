@@ -39,23 +39,20 @@ public class DualDomainHandler : IDualDomainHandler
     {
         var info = await _systemInfoService.GetSystemInfoAsync();
         var desktopStatus = await _desktopService.GetSystemDesktopStatus();
-        // This local copy is the value the deferred log message reads when it runs.
-        var status=desktopStatus;
-        _logger.LazyLoggerDebug(nameof(GetSystemInfo),()=>"info:"+status.DesktopCtrl.ToString()+"  "+status.Enable.ToString());
-        var response = new ResponseBase<DualDomainInfoResponseDto>()
+        _logger.LazyLoggerDebug(nameof(GetSystemInfo),()=>"info:"+desktopStatus.DesktopCtrl.ToString()+"  "+desktopStatus.Enable.ToString());
+        return new ResponseBase<DualDomainInfoResponseDto>()
         {
             Code = 0,
             Message = "",
             Data = new DualDomainInfoResponseDto()
             {
-                DesktopStatus = status.DesktopCtrl == DesktopCtrl.DesktopStart,
-                DesktopEnable =status.Enable,
+                DesktopStatus = desktopStatus.DesktopCtrl == DesktopCtrl.DesktopStart,
+                DesktopEnable =desktopStatus.Enable,
                 HostType = info.MachineType,
                 HostName = info.HostName,
                 SystemStartTime = info.StartTime?.ToString("yyyy-MM-dd HH:mm:ss")
             }
         };
-        return response;
     }
 
     public async Task<ResponseBase<BooleanResponseDto>> DesktopOperate(DesktopOperateRequest request)

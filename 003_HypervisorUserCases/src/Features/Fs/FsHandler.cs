@@ -46,7 +46,7 @@ public class FsHandler: IFsHandler
           var response= await _fsService.GetSystemLogs(type);
         // The display name is shortened to the bare file name only when the path exists as a file
         // on this host; otherwise the full path is shown as the name.
-        var logType = response.Select(x =>
+        var logs = response.Select(x =>
         {
             var name = x.Path;
             if (File.Exists(x.Path))
@@ -68,7 +68,7 @@ public class FsHandler: IFsHandler
         {
             Data = new LogInfosDto()
             {
-                Logs = logType
+                Logs = logs
             }
         };
     }
@@ -115,8 +115,7 @@ public class FsHandler: IFsHandler
 
     public async Task<FileChunk> DownloadFile(string path, int chunkId)
     {
-        var chunks= await _fsService.DownLoadFile(path, chunkId);
-        return chunks;
+        return await _fsService.DownLoadFile(path, chunkId);
     }
     
     /// <summary>
@@ -250,7 +249,7 @@ public class FsHandler: IFsHandler
     /// </summary>
     public async Task<ResponseBase<BoolValueObject>> Operate(FileOperateRequest request)
     {
-        var (succeed, codes) = await _fsService.Operate(new FileOperate()
+        var (succeed, code) = await _fsService.Operate(new FileOperate()
         {
             FileOperateType = request.Operate,
             FileType = request.FileType,
@@ -261,7 +260,7 @@ public class FsHandler: IFsHandler
             UserName = request.UserName,
             Owner = request.Owner
         });
-        switch (codes)
+        switch (code)
         {
             case AoiErrorCode.RequestSuccess:
                 return new ResponseBase<BoolValueObject>()
@@ -275,7 +274,7 @@ public class FsHandler: IFsHandler
                 return new ResponseBase<BoolValueObject>()
                 {
                     Code = -1,
-                    Message = AoiErrorCodeConvert.Convert(codes)
+                    Message = AoiErrorCodeConvert.Convert(code)
                 };
         }
         
@@ -316,17 +315,17 @@ public class FsHandler: IFsHandler
         var index = 0;
         // codes is indexed in parallel with status, so it must hold at least as many entries as
         // status.
-        foreach (var sta in status)
+        foreach (var chunk in status)
         {
             // The file name is taken from the first chunk record that sets one.
-            if(response.Data.FileName==null) response.Data.FileName = sta.FileName;
+            if(response.Data.FileName==null) response.Data.FileName = chunk.FileName;
             response.Data.FileChunkUploadStatus.Add(new FileChunkUploadStatus
             {
-                ChunkId = sta.ChunkId,
-                ChunkSize = sta.ChunkSize,
-                Offset = sta.Offset,
+                ChunkId = chunk.ChunkId,
+                ChunkSize = chunk.ChunkSize,
+                Offset = chunk.Offset,
                 Success = codes[index] == AoiErrorCode.RequestSuccess,
-                Message = $"{sta.FileName} : {sta.ChunkId} {AoiErrorCodeConvert.Convert(codes[index])}"
+                Message = $"{chunk.FileName} : {chunk.ChunkId} {AoiErrorCodeConvert.Convert(codes[index])}"
             });
             index++;
         }

@@ -6,7 +6,6 @@ using Hypervisor.UserCases.Infrastructure.Request;
 using Hypervisor.UserCases.Infrastructure.Results;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
-using Hypervisor.Core.Resources;
 
 namespace Hypervisor.UserCases.Features.IO;
 

@@ -56,7 +56,7 @@ public class MachineHandler : IMachineHandler {
 		try {
 			// The closing flag is raised before the request, so it stays set even if the reboot
 			// call throws.
-			IHypervisorApplication.IsCloseing = true;
+			IHypervisorApplication.IsClosing = true;
 			await this.operateService.RebootAsync();
 		} catch (AcpRequestFailedException) {
 		} catch (Exception) {
@@ -161,18 +161,18 @@ public class MachineHandler : IMachineHandler {
 			FunctionOptions mes = functionList.First(s => s.Id == "0-3");
 			FunctionOptions system = functionList.First(s => s.Id == "0-9");
 
-			List<SystemFunction> functoin = new List<SystemFunction>();
-			List<SystemFunction> aoiFunctoin = new List<SystemFunction>();
+			List<SystemFunction> functions = new List<SystemFunction>();
+			List<SystemFunction> aoiFunctions = new List<SystemFunction>();
 			int errorCode = 0;
 			// Each plugin's functions are queried only when that plugin is connected.
 			if (IHypervisorApplication.IsHasADIAcpConnection) {
-				(functoin, errorCode) = await this.systemInfoService.GetFunctionListAsync();
+				(functions, errorCode) = await this.systemInfoService.GetFunctionListAsync();
 				// A failed ADI function query marks every hardware and IO configuration child as
-				// not authenticated, and leaves functoin empty, so none of them is flagged as
+				// not authenticated, and leaves functions empty, so none of them is flagged as
 				// adapted.
 				if (errorCode != 0) {
-					foreach (var hd in hardware.children) {
-						hd.IsAuthenticated = false;
+					foreach (var child in hardware.children) {
+						child.IsAuthenticated = false;
 					}
 
                     foreach (var iocfg in ioCfg.children) {
@@ -183,7 +183,7 @@ public class MachineHandler : IMachineHandler {
 
 			if (IHypervisorApplication.IsHasAOIAcpConnection) {
 				// AOI插件对应的功能
-				aoiFunctoin = await this.systemInfoService.GetAOIFunctionListAsync();
+				aoiFunctions = await this.systemInfoService.GetAOIFunctionListAsync();
 			}
 
 			// With both plugins connected, the root entry "0-0" is always shown as adapted and
@@ -198,55 +198,55 @@ public class MachineHandler : IMachineHandler {
 			}
 
 			// Each reported function flags one child by id; a missing child id makes First throw.
-			if (functoin.Contains(SystemFunction.Cpu)) {
+			if (functions.Contains(SystemFunction.Cpu)) {
 				hardware.children.First(s => s.Id == "0-1-0").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.VirtualMachine)) {
+			if (functions.Contains(SystemFunction.VirtualMachine)) {
 				hardware.children.First(s => s.Id == "0-1-1").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.PCIE)) {
+			if (functions.Contains(SystemFunction.PCIE)) {
 				hardware.children.First(s => s.Id == "0-1-2").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.Network)) {
+			if (functions.Contains(SystemFunction.Network)) {
 				hardware.children.First(s => s.Id == "0-1-3").IsAdapter = true;
             }
-			if (functoin.Contains(SystemFunction.CAN)) {
+			if (functions.Contains(SystemFunction.CAN)) {
 				hardware.children.First(s => s.Id == "0-1-4").IsAdapter = true;
             }
 
-			if (functoin.Contains(SystemFunction.SerialPort)) {
+			if (functions.Contains(SystemFunction.SerialPort)) {
 				ioCfg.children.First(s => s.Id == "0-2-0").IsAdapter = true;
             }
 
 			// MES enables all of its children at once rather than matching individual ids.
-			if (functoin.Contains(SystemFunction.Alarm)) {
-				foreach (var sd in mes.children) {
-					sd.IsAdapter = true;
+			if (functions.Contains(SystemFunction.Alarm)) {
+				foreach (var child in mes.children) {
+					child.IsAdapter = true;
 				}
             }
 
 			// The system children are driven by the AOI list, not by the ADI one.
-			if (aoiFunctoin.Contains(SystemFunction.DualDomainManager)) {
+			if (aoiFunctions.Contains(SystemFunction.DualDomainManager)) {
 				system.children.First(s => s.Id == "0-9-0").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.TimeZoneManager)) {
+			if (aoiFunctions.Contains(SystemFunction.TimeZoneManager)) {
 				system.children.First(s => s.Id == "0-9-1").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.FileManager)) {
+			if (aoiFunctions.Contains(SystemFunction.FileManager)) {
 				system.children.First(s => s.Id == "0-9-2").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.LogManager)) {
+			if (aoiFunctions.Contains(SystemFunction.LogManager)) {
 				system.children.First(s => s.Id == "0-9-3").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.UfwManager)) {
+			if (aoiFunctions.Contains(SystemFunction.UfwManager)) {
 				system.children.First(s => s.Id == "0-9-4").IsAdapter = true;
             }
 
-			if (aoiFunctoin.Contains(SystemFunction.VNCManager)) {
+			if (aoiFunctions.Contains(SystemFunction.VNCManager)) {
 				system.children.First(s => s.Id == "0-9-5").IsAdapter = true;
             }
 
@@ -259,7 +259,7 @@ public class MachineHandler : IMachineHandler {
 	public async Task ShutdownAsync() {
 		try {
 			// Same handling as RebootAsync: the flag is set first, and ACP failures are swallowed.
-			IHypervisorApplication.IsCloseing = true;
+			IHypervisorApplication.IsClosing = true;
 			await this.operateService.ShutdownAsync();
 		} catch (AcpRequestFailedException) {
 		} catch (Exception) {

@@ -20,14 +20,14 @@ public interface IMesHandler
     /// </summary>
     /// <param name="configs"></param>
     /// <returns></returns>
-    Task<ResponseBase<BoolValueObject>> UpdateMesPushCinfigAsync(List<UpdateMesPushConfig> configs);
+    Task<ResponseBase<BoolValueObject>> UpdateMesPushConfigAsync(List<UpdateMesPushConfig> configs);
 
     /// <summary>
     /// 获取Mes列表
     /// </summary>
-    /// <param name="reqest"></param>
+    /// <param name="request"></param>
     /// <returns></returns>
-    Task<ResponseBase<MesPageDto>> GetMesListAsync(GetMesListReqest reqest);
+    Task<ResponseBase<MesPageDto>> GetMesListAsync(GetMesListReqest request);
 
     /// <summary>
     /// 删除Mes

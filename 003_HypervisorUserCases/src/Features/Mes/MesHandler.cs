@@ -16,13 +16,13 @@ namespace Hypervisor.UserCases.Features.Mes;
 
 public class MesHandler : IMesHandler
 {
-    private IHypervisorDbContext _warningConfigHandler;
+    private IHypervisorDbContext _dbContext;
     private IMesWarningService _mesWarningService;
 
     public MesHandler(IHypervisorDbContext context,
         IMesWarningService service)
     {
-        _warningConfigHandler = context;
+        _dbContext = context;
         _mesWarningService = service;
     }
 
@@ -39,7 +39,7 @@ public class MesHandler : IMesHandler
         if (request.IndexPage < 1) request.IndexPage = 1;
         if (request.PageSize < 1) request.PageSize = 10;
 
-        var mesQuery = _warningConfigHandler.MesPushData.AsNoTracking();
+        var mesQuery = _dbContext.MesPushData.AsNoTracking();
         if (!string.IsNullOrEmpty(request.Title))
         {
             mesQuery = mesQuery.Where(s => s.ChTitle.Contains(request.Title) || s.EnTitle.Contains(request.Title));
@@ -123,7 +123,7 @@ public class MesHandler : IMesHandler
         {
             Data = new List<MesPushConfigDto>()
         };
-        var configs = _warningConfigHandler.MesPushConfigs.AsNoTracking();
+        var configs = _dbContext.MesPushConfigs.AsNoTracking();
         // The query is enumerated synchronously even though the method returns a Task.
         foreach (var config in configs)
         {
@@ -149,7 +149,7 @@ public class MesHandler : IMesHandler
     /// <returns></returns>
     public async Task<ResponseBase<BoolValueObject>> PutReadTag(List<Guid> ids)
     {
-        var mesPushDatas = await _warningConfigHandler.MesPushData.Where(s => ids.Contains(s.Id))
+        var mesPushDatas = await _dbContext.MesPushData.Where(s => ids.Contains(s.Id))
             .ToListAsync();
         // SaveChanges is skipped when none of the ids match. The result is success whether or not
         // any messages were found.
@@ -161,7 +161,7 @@ public class MesHandler : IMesHandler
                 // The read time uses local server time, not UTC.
                 s.ReadTime = DateTime.Now;
             });
-            await _warningConfigHandler.SaveChangesAsync();
+            await _dbContext.SaveChangesAsync();
         }
 
         return new ResponseBase<BoolValueObject>
@@ -182,7 +182,7 @@ public class MesHandler : IMesHandler
     {
         // The delete runs as one set-based statement in the database without loading the entities.
         // Ids that are not found are ignored, and the call still reports success.
-        await _warningConfigHandler.MesPushData.Where(s => ids.Contains(s.Id)).ExecuteDeleteAsync();
+        await _dbContext.MesPushData.Where(s => ids.Contains(s.Id)).ExecuteDeleteAsync();
         return new ResponseBase<BoolValueObject>
         {
             Data = new BoolValueObject()
@@ -196,10 +196,10 @@ public class MesHandler : IMesHandler
     /// 更改消息推送配置
     /// </summary>
     /// <returns></returns>
-    public async Task<ResponseBase<BoolValueObject>> UpdateMesPushCinfigAsync(List<UpdateMesPushConfig> configs)
+    public async Task<ResponseBase<BoolValueObject>> UpdateMesPushConfigAsync(List<UpdateMesPushConfig> configs)
     {
         var count = 0;
-        foreach (var item in _warningConfigHandler.MesPushConfigs)
+        foreach (var item in _dbContext.MesPushConfigs)
         {
             var currentConfig = configs.FirstOrDefault(s => s.Id.Equals(item.Id));
             // Configs with no matching entry in the request yield null, and "?? true" skips them,
@@ -217,7 +217,7 @@ public class MesHandler : IMesHandler
 
         // The result only succeeds when the number of rows saved equals the number of configs
         // changed. When nothing changed, both are 0, which counts as success.
-        var saveCount = await _warningConfigHandler.SaveChangesAsync();
+        var saveCount = await _dbContext.SaveChangesAsync();
 
 
         return new ResponseBase<BoolValueObject>
@@ -253,7 +253,7 @@ public class MesHandler : IMesHandler
 
             result.Data.Add(new WarningConfigDto
             {
-                Cycle = (MonitorCycle)(int)x.Cycle,
+                Cycle = (MonitorCycle)x.Cycle,
                 Enable = x.Enable,
                 Target = x.MonitorTarget,
                 Threshold = threshold,

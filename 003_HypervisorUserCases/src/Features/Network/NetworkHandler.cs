@@ -94,13 +94,13 @@ public class NetworkHandler : INetworkHandler
                     result.Status = NetworkCardState.EtherCat;
                     var etherCatInfos = await _service.GetEtherCatInfoListAsync();
                     // EtherCAT
-                    var info = etherCatInfos.FirstOrDefault(s => s.Item1 == device.Key);
+                    var info = etherCatInfos.FirstOrDefault(s => s.Key == device.Key);
                     // The lookup yields a default tuple when no entry matches, so a null key with
                     // a zero core means this adapter has no EtherCAT assignment and none is
                     // recorded.
-                    if (info.Item1 != null || info.Item2 != 0)
+                    if (info.Key != null || info.BindCpuId != 0)
                     {
-                        result.SetEtherCAT(info.Item2);
+                        result.SetEtherCAT(info.BindCpuId);
                     }
 
                     break;
@@ -131,8 +131,8 @@ public class NetworkHandler : INetworkHandler
     {
         // Only the same adapter on the same core counts as a duplicate; the same adapter on a
         // different core, or another adapter on this core, passes this check.
-        var other = (await _service.GetEtherCatInfoListAsync()).Any(s => dto.Key == s.Item1 && dto.CpuNumber == s.Item2);
-        if (other == true)
+        var alreadyBound = (await _service.GetEtherCatInfoListAsync()).Any(s => dto.Key == s.Key && dto.CpuNumber == s.BindCpuId);
+        if (alreadyBound == true)
         {
             throw new BusinessExctption($"网卡设备{dto.DisplayName}已在cpu{dto.CpuNumber}上设置EtherCAT");
         }
@@ -199,8 +199,8 @@ public class NetworkHandler : INetworkHandler
             Message = string.Empty,
             Data = new IpCheckResponseDto
             {
-                IsExists = checkResult.Item1,
-                NetworkCardName = checkResult.Item1 ? checkResult.Item4 : string.Empty,
+                IsExists = checkResult.IsExists,
+                NetworkCardName = checkResult.IsExists ? checkResult.InterfaceName : string.Empty,
             }
         };
     }
@@ -273,10 +273,10 @@ public class NetworkHandler : INetworkHandler
 
         // The matching 200 address of the adapter is the one restored.
         var ipV4Config = ipConfig.IpAddressList.FirstOrDefault(d => d.Address.Contains("192.168.1.200"))!;
-        var ipCconflict = await _service.CheckIpExistsAsync(ipV4Config.Address);
+        var ipConflict = await _service.CheckIpExistsAsync(ipV4Config.Address);
         // The address counts as a conflict only when some other adapter holds it; the same adapter
         // already owning it is allowed.
-        if (ipCconflict.Item1 && ipCconflict.Item2 != ipConfig.Key)
+        if (ipConflict.IsExists && ipConflict.Key != ipConfig.Key)
         {
             return Core.Common.ConstantValue.ErrorCode.IPConflict();
         }

@@ -47,7 +47,7 @@ namespace Hypervisor.UserCases.Features.PcieDevice
         public async Task<ResponseBase<PcieStatusDto>> GetPciStatusAsync()
         {
             // Code 0 with state Normal is what gets returned when no wait status applies.
-            var resopnse = new ResponseBase<PcieStatusDto>
+            var response = new ResponseBase<PcieStatusDto>
             {
                 Code = 0,
                 Data = new PcieStatusDto() { State = PcieState.Normal }
@@ -59,20 +59,20 @@ namespace Hypervisor.UserCases.Features.PcieDevice
                 // present, the caller sees Abnormal, not WaitForReboot.
                 if (wait.Any(s => s == WaitRestartStatus.PCIEDeviceLose))
                 {
-                    resopnse.Message = _stringLocalizer["PCIE设备丢失"];
-                    resopnse.Data.State = PcieState.Abnormal;
-                    return resopnse;
+                    response.Message = _stringLocalizer["PCIE设备丢失"];
+                    response.Data.State = PcieState.Abnormal;
+                    return response;
                 }
             }
             if (wait.Count > 0)
             {
                 if (wait.Any(s => s == WaitRestartStatus.PCIEStatusUpdate))
                 {
-                    resopnse.Data.State = PcieState.WaitForReboot;
-                    return resopnse;
+                    response.Data.State = PcieState.WaitForReboot;
+                    return response;
                 }
             }
-            return resopnse;
+            return response;
         }
         /// <summary>
         /// 获取扩展PCIE设备列表
@@ -99,8 +99,8 @@ namespace Hypervisor.UserCases.Features.PcieDevice
                 var list = new List<PcieDeviceDto>();
                 foreach (var p in group)
                 {
-                    var pp = await ConverterToPcieDeviceDto(p);
-                    list.Add(pp);
+                    var deviceDto = await ConverterToPcieDeviceDto(p);
+                    list.Add(deviceDto);
                 }
                 pcie.Children.AddRange(list);
                 // A group counts as passed through if any one of its children is.
@@ -116,8 +116,8 @@ namespace Hypervisor.UserCases.Features.PcieDevice
             }
             // Lost devices skip ConverterToPcieDeviceDto. They always report CanPassthrough false
             // and carry no type, group number or name.
-            var temp = pciList.Where(s => s.IsLost == true).GroupBy(p => p.IommuGroupNum);
-            foreach (var group in temp)
+            var lostGroups = pciList.Where(s => s.IsLost == true).GroupBy(p => p.IommuGroupNum);
+            foreach (var group in lostGroups)
             {
                 var pcie = new PcieDeviceDto
                 {
@@ -174,9 +174,9 @@ namespace Hypervisor.UserCases.Features.PcieDevice
                 var list = new List<PcieDeviceDto>();
                 foreach (var p in group)
                 {
-                    var pp = await ConverterToPcieDeviceDto(p);
-                    pp.IsInternal = true;
-                    list.Add(pp);
+                    var deviceDto = await ConverterToPcieDeviceDto(p);
+                    deviceDto.IsInternal = true;
+                    list.Add(deviceDto);
                 }
                 pcie.Children.AddRange(list);
                 pcie.IsPassthrough = pcie.Children.Any(p => p.IsPassthrough);
@@ -205,19 +205,19 @@ namespace Hypervisor.UserCases.Features.PcieDevice
             var items = await _serviceManager.GetAllPcieDevice();
             //先找出所有的
             var existingKeys = new HashSet<string>(items.Select(device => device.Key));
-            foreach (var pdum in setPcieDeviceDtos)
+            foreach (var requested in setPcieDeviceDtos)
             {
                 // Any unknown key throws before anything is sent. Devices flagged by earlier
                 // entries in the loop are not applied either.
-                if (!(existingKeys.Contains(pdum.Key)))
+                if (!(existingKeys.Contains(requested.Key)))
                 {
-                    throw new BusinessExctption(string.Format("PCIE设备:'{0}'不存在", pdum.Key));
+                    throw new BusinessExctption(string.Format("PCIE设备:'{0}'不存在", requested.Key));
                 }
                 // If a key appears twice in the request, the later entry wins.
-                var dr = items.FirstOrDefault(d=>d.Key==pdum.Key);
-                if (dr != null)
+                var device = items.FirstOrDefault(d=>d.Key==requested.Key);
+                if (device != null)
                 {
-                    dr.IsPassthrough = pdum.IsPassthrough;
+                    device.IsPassthrough = requested.IsPassthrough;
                 }
             }
             // Each item is sent as a (Key, IsPassthrough) pair, one per known device.
@@ -260,15 +260,15 @@ namespace Hypervisor.UserCases.Features.PcieDevice
         {
             var result = new ResponseBase<List<int>> { Data = new() };
             var list = setPcieDeviceDtos.Select(s => (s.Key, s.IsPassthrough)).ToList();
-            var r = await _serviceManager.PassthroughWarningCheckAsync(list);
-            if (r.isWarning)
+            var checkResult = await _serviceManager.PassthroughWarningCheckAsync(list);
+            if (checkResult.isWarning)
             {
                 result.Code = -1;
                 result.Message = _stringLocalizer["PCIE设备透传存在风险"];
             }
             // Failed types are checked even when there is no warning, so Data can hold codes while
             // Code stays at its default.
-            if (r.failedTypes.Contains(PassthroughCheckType.EtherCatStatus))
+            if (checkResult.failedTypes.Contains(PassthroughCheckType.EtherCatStatus))
             {
                 result.Data.Add(10101);
             }

@@ -43,10 +43,10 @@ namespace Hypervisor.UserCases.Features.SerialPort
             {
                 throw new BusinessExctption("串口设备找不到");
             }
-            var flag = await _serialPortService.SetSerialPortInfo(serialPort.Key, serialTypeDto.SerialPortType);
+            var isSet = await _serialPortService.SetSerialPortInfo(serialPort.Key, serialTypeDto.SerialPortType);
             // When the service reports failure, the response still has Code 0; the failure appears
             // only in IsSucceed.
-            if (!flag)
+            if (!isSet)
             {
                 return new ResponseBase<BooleanResponseDto>
                 {

@@ -122,9 +122,9 @@ namespace Hypervisor.UserCases.Features.Time
                 var cultureInfo = CultureInfo.InvariantCulture;
                 // The date must match the format exactly, for example "2024-01-31 08:05:00";
                 // anything else makes ParseExact throw. The parsed value has an unspecified Kind.
-                var utcTime = DateTime.ParseExact(timeDto.Date, format, cultureInfo);
+                var dateTime = DateTime.ParseExact(timeDto.Date, format, cultureInfo);
                 
-                var result = await _operateService.SetSystemTime(timeDto.TimeZone, utcTime);
+                var result = await _operateService.SetSystemTime(timeDto.TimeZone, dateTime);
                 TimeZoneInfo.ClearCachedData();
                 return new ResponseBase<BoolResponseDto>
                 {

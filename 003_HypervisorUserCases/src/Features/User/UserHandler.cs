@@ -43,23 +43,23 @@ namespace Hypervisor.UserCases.Features.User
             // When the system call reports failure, the caller gets an empty list rather than
             // null, so callers can iterate the result without checking.
             var result= await _service.GetUserListAsync();
-            var resultDO = new ResponseBase<List<UserDto>> { Data=new List<UserDto>()};
+            var response = new ResponseBase<List<UserDto>> { Data=new List<UserDto>()};
             if (result.Success)
             {
-                foreach(var r in result.Item2)
+                foreach(var user in result.Item2)
                 {
-                    resultDO.Data.Add(new UserDto { Id=r.Uid, Name=r.UserName});
+                    response.Data.Add(new UserDto { Id=user.Uid, Name=user.UserName});
                 }
             }
-            return resultDO;
+            return response;
         }
         public async Task<ResponseBase<UserLoginResponseDto>> LoginAsync(string userName, string pwd)
         {
             var systemInfo = await _service.GetSystemInfoAsync();
             // The system info is read before the password check, so it is fetched even for a
             // rejected login.
-            bool flag = await _service.CheckUserPassword(userName, pwd);
-            if (!flag)
+            bool isPasswordValid = await _service.CheckUserPassword(userName, pwd);
+            if (!isPasswordValid)
             {
                 // A failed check returns Code -1 with LoginResult false and no token; the message
                 // does not say whether the name or the password was wrong.
