@@ -14,26 +14,26 @@ namespace MetaHypervisor.Controllers
     [Produces("application/json")]
     public class PingController : ControllerBase
     {
-        ISystemOperateService ix;
+        ISystemOperateService systemOperateService;
         public PingController(ISystemOperateService service)
         {
-            ix = service;
+            systemOperateService = service;
         }
         [HttpGet]
         public async Task<ActionResult<ResponseBase<bool>>> Status()
         {
             // An empty array asks PingOperate for the current state without a change; Item2
             // carries that state and Item1 is ignored here.
-            var m = await ix.PingOperate(new bool[] { });
-            return Ok(new ResponseBase<bool>() { Data = m.Item2 });
+            var result = await systemOperateService.PingOperate(new bool[] { });
+            return Ok(new ResponseBase<bool>() { Data = result.Item2 });
         }
         [HttpPost]
         public async Task<ActionResult<ResponseBase<PingDto>>> Enable([FromBody] PingEnable enable)
         {
             // A one-element array carries the requested state; Item1 reports whether the change
             // succeeded and Item2 the resulting state.
-            var m = await ix.PingOperate(new bool[] { enable.Status });
-            return Ok(new ResponseBase<PingDto>() { Data = new PingDto() { Status = m.Item2, Success = m.Item1 } });
+            var result = await systemOperateService.PingOperate(new bool[] { enable.Status });
+            return Ok(new ResponseBase<PingDto>() { Data = new PingDto() { Status = result.Item2, Success = result.Item1 } });
         }
     }
 }

@@ -205,8 +205,7 @@ namespace MetaHypervisor.Controllers
 
             try
             {
-                var user = await systemInfoService.CheckUserPassword("melmenex", "1");
-                check = user;
+                check = await systemInfoService.CheckUserPassword("melmenex", "1");
             }
             catch (AcpFuncNotImplementedException) // 直接捕获具体异常类型
             {

@@ -10,13 +10,13 @@ public static class ApplicationBuilderExtensions
     public static async Task UseSystemInitialize(this IApplicationBuilder app)
     {
         using var scope = app.ApplicationServices.CreateScope();
-        var appliction = scope.ServiceProvider.GetRequiredService<IHypervisorApplication>();
+        var application = scope.ServiceProvider.GetRequiredService<IHypervisorApplication>();
         var dbContext =  scope.ServiceProvider.GetRequiredService<IHypervisorDbContext>();
         var log = scope.ServiceProvider.GetRequiredService<ILogger<IHypervisorApplication>>();
         try
         {
-            await appliction.MigrateAsync();
-            await appliction.MesPushConfigDataInitAsync();
+            await application.MigrateAsync();
+            await application.MesPushConfigDataInitAsync();
         }
         catch (Exception ex)
         {

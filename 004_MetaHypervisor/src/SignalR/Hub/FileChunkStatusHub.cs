@@ -26,7 +26,7 @@ namespace MetaHypervisor.SignalR.Hub
 
             // Registers the chunk-status handler on every connect; nothing in this hub removes it
             // on disconnect.
-            callProvider.AddMessageHandler((AoiIdGroups.FunctionCollention)AoiIdGroups.FunctionCollention.SystemFile, AoiOffset.SystemFileOffset.UpdateFileUploadChunkStatus, hubContextProvider.FileChunkUploadStatusHandler);
+            callProvider.AddMessageHandler(AoiIdGroups.FunctionCollention.SystemFile, AoiOffset.SystemFileOffset.UpdateFileUploadChunkStatus, hubContextProvider.FileChunkUploadStatusHandler);
             return base.OnConnectedAsync();
         }
 

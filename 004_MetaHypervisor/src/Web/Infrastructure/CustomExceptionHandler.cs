@@ -31,7 +31,7 @@ namespace Web.Infrastructure
             {
                 { typeof(AcpRequestFailedException), HandleAcpRequestFailedException },
                 { typeof(AcpFuncNotImplementedException), HandleAcpFuncNotImplementedException },//Acp相关
-                { typeof(BusinessExctption), HandlerBusinessExceptoin }
+                { typeof(BusinessExctption), HandleBusinessException }
             };
             _stringLocalizer = stringLocalizer;
         }
@@ -86,7 +86,7 @@ namespace Web.Infrastructure
             await httpContext.Response.WriteAsJsonAsync(new ResponseBase<object>(result));
         }
 
-        private async Task HandlerBusinessExceptoin(HttpContext httpContext, Exception ex)
+        private async Task HandleBusinessException(HttpContext httpContext, Exception ex)
         {
             httpContext.Response.StatusCode = 200;
 
