@@ -20,9 +20,9 @@ public class SerialPortService:ISerialPortService
 
      public async Task<List<Core.SerialPort.SerialPortInfo>> GetSerialPortList()
      {
-          var sp=await callProvider.Request< Protos.Devices.SerialPort.SerialPortInfos>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.GetSerialPortList, 2000);
+          var response=await callProvider.Request< Protos.Devices.SerialPort.SerialPortInfos>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.GetSerialPortList, 2000);
           // An empty SerialPorts field yields an empty list, not null.
-          return new List<Protos.Devices.SerialPort.SerialPortInfo>(sp.SerialPorts).Select(x =>
+          return new List<Protos.Devices.SerialPort.SerialPortInfo>(response.SerialPorts).Select(x =>
           {
                return new Core.SerialPort.SerialPortInfo()
                {
@@ -35,12 +35,12 @@ public class SerialPortService:ISerialPortService
 
      public async Task<SerialPortType> GetSerialPortInfo(string key)
      {
-          var i = await callProvider.Request<Protos.Devices.SerialPort.SerialPortInfo, Protos.Devices.SerialPort.SerialPortInfo>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.GetSerialPortInfo, new Protos.Devices.SerialPort.SerialPortInfo()
+          var response = await callProvider.Request<Protos.Devices.SerialPort.SerialPortInfo, Protos.Devices.SerialPort.SerialPortInfo>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.GetSerialPortInfo, new Protos.Devices.SerialPort.SerialPortInfo()
           {
                Key = key
           }, 2000);
           // Only the interface type comes back; the key and device type in the reply are dropped.
-          return SerialPortTypeConverter(i.SerialPortType);
+          return SerialPortTypeConverter(response.SerialPortType);
      }
 
      public async Task<bool> SetSerialPortInfo(string key, SerialPortType type)
@@ -56,12 +56,12 @@ public class SerialPortService:ISerialPortService
 
      public async Task<bool> SetSerialPortDisplayScreen(List<string> messages)
      {
-          var i=new SerialPortDisplayScreen();
+          var screen=new SerialPortDisplayScreen();
           // Protobuf repeated fields reject null entries, so a null string in messages throws here
           // before any call is made; a null list throws too. An empty list sends a message with no
           // lines.
-          i.Messages.AddRange(messages);
-          return await callProvider.Request<SerialPortDisplayScreen>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.SetSerialPortDisplayScreen,i, 2000);
+          screen.Messages.AddRange(messages);
+          return await callProvider.Request<SerialPortDisplayScreen>(AdiIdGroups.FunctionCollention.SerialPort, AdiOffset.SerialPortOffset.SetSerialPortDisplayScreen,screen, 2000);
      }
 
      private DeviceType DeviceTypeConverter(Protos.Devices.Common.DeviceType type)

@@ -54,7 +54,7 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<TimeInfo> GetSystemTime()
     {
-        var i =
+        var response =
             await callProvider.Request<SystemTimeInfo>(AoiIdGroups.FunctionCollention.SystemInfo,
                 AoiOffset.AoiSystemInfoOffset.GetSystemTime);
         // DateTime.Parse uses the current culture and throws FormatException if the date text
@@ -62,8 +62,8 @@ internal class SystemInfoService : ISystemInfoService
         // GetTimeZoneList.
         return new TimeInfo
         {
-            TimeZone = i.Timezone.Timezone.ToString(), Date = DateTime.Parse(i.Date), Ntp = i.Ntp,
-            Server = i.Server
+            TimeZone = response.Timezone.Timezone.ToString(), Date = DateTime.Parse(response.Date), Ntp = response.Ntp,
+            Server = response.Server
         };
     }
 
@@ -78,14 +78,14 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<(List<SystemFunction>, int)> GetFunctionListAsync()
     {
-        var i =
+        var response =
             await adiCallProvider.Request<GetAdiFunctionList>(AdiIdGroups.FunctionCollention.SystemInfo,
                 AdiOffset.AdiSystemInfoOffset.GetFunctoinList);
 
         // A function value with no case throws ArgumentOutOfRangeException, so one unrecognised
         // entry fails the whole list rather than being skipped. The remote error code is returned
         // beside the list, cast to int.
-        return (i.SystemFunctionList.ToList().Select(n => n switch
+        return (response.SystemFunctionList.ToList().Select(n => n switch
         {
             AdiSystemFunction.Network => SystemFunction.Network,
             AdiSystemFunction.Can => SystemFunction.CAN,
@@ -97,20 +97,20 @@ internal class SystemInfoService : ISystemInfoService
             AdiSystemFunction.Hidden => SystemFunction.LoaclIO,
             AdiSystemFunction.Alarm => SystemFunction.Alarm,
             _ => throw new ArgumentOutOfRangeException()
-        }).ToList(), (int)i.ErrorCode);
+        }).ToList(), (int)response.ErrorCode);
     }
 
     public async Task<SystemInfo> GetSystemInfoAsync()
     {
-        var i =
+        var response =
             await callProvider.Request<GetSystemInfoOutput>(AoiIdGroups.FunctionCollention.SystemInfo,
                 AoiOffset.AoiSystemInfoOffset.GetSystemInfo, 3000);
         // StartTime may be absent from the reply, which gives null. Protobuf Timestamp.ToDateTime
         // yields UTC, and this converts it to the local zone of the machine running this code.
         return new SystemInfo
         {
-            HostName = i.HostName, MachineType = i.MachineType, SerialNumber = i.SerialNumber,
-            StartTime = i.StartTime?.ToDateTime().ToLocalTime()
+            HostName = response.HostName, MachineType = response.MachineType, SerialNumber = response.SerialNumber,
+            StartTime = response.StartTime?.ToDateTime().ToLocalTime()
         };
     }
 
@@ -123,15 +123,15 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<SystemVirtualType> GetSystemVirtualType()
     {
-        var i = await adiCallProvider.Request<GetVirtualizationTypeOutput>(AdiIdGroups.FunctionCollention.SystemInfo,
+        var response = await adiCallProvider.Request<GetVirtualizationTypeOutput>(AdiIdGroups.FunctionCollention.SystemInfo,
             AdiOffset.AdiSystemInfoOffset.GetVirtualizationType);
 
         // Only OneVirtual and TwoVirtual are accepted. Any other reply, including an unset one,
         // ends in AcpRequestFailedException.
-        if (i.VirtualizationType == VirtualizationType.OneVirtual)
+        if (response.VirtualizationType == VirtualizationType.OneVirtual)
             return SystemVirtualType.OneVirtual;
 
-        if (i.VirtualizationType == VirtualizationType.TwoVirtual)
+        if (response.VirtualizationType == VirtualizationType.TwoVirtual)
             return SystemVirtualType.TwoVirtual;
 
         throw new AcpRequestFailedException();
@@ -139,10 +139,10 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<List<SystemFunction>> GetAOIFunctionListAsync()
     {
-        var i =
+        var response =
             await callProvider.Request<GetAoiFunctionList>(AoiIdGroups.FunctionCollention.SystemInfo,
                 AoiOffset.AoiSystemInfoOffset.GetAoifunctoinList);
-        return i.SystemFunctionList.ToList().Select(function => function switch
+        return response.SystemFunctionList.ToList().Select(function => function switch
         {
             AoiSystemFunction.DualDomainManager => SystemFunction.DualDomainManager,
             AoiSystemFunction.TimeZoneManager => SystemFunction.TimeZoneManager,
@@ -155,10 +155,10 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<List<WaitRestartStatus>> WaitRestartStatusesAsync()
     {
-        var i =
+        var response =
             await adiCallProvider.Request<GetWaitRestartOutput>(AdiIdGroups.FunctionCollention.SystemInfo,
                 AdiOffset.AdiSystemInfoOffset.GetWaitRestart);
-        var list = i.RestartTypeList.ToList();
+        var list = response.RestartTypeList.ToList();
         return list.Select(s => ToStatus(s)).ToList();
     }
 
@@ -173,15 +173,15 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<(bool Success, List<(int Uid, string UserName)>)> GetUserListAsync()
     {
-        var i =
+        var response =
             await callProvider.Request<SystemUserRsp>(AoiIdGroups.FunctionCollention.SystemInfo,
                 AoiOffset.AoiSystemInfoOffset.GetSystemUsers);
         var list = new List<(int Uid, string UserName)>();
         // On failure the empty list is returned with false, never null, so callers can iterate
         // without a null check.
-        if (i.AoiErrorCode == AoiErrorCode.Success)
+        if (response.AoiErrorCode == AoiErrorCode.Success)
         {
-            foreach (var user in i.Users)
+            foreach (var user in response.Users)
             {
                 list.Add((user.Uid, user.Username));
             }
@@ -194,14 +194,14 @@ internal class SystemInfoService : ISystemInfoService
 
     public async Task<bool> SosReportAsync()
     {
-        var i = await adiCallProvider.Request<SosreportRequest, SosreportResponse>(
+        var response = await adiCallProvider.Request<SosreportRequest, SosreportResponse>(
             AdiIdGroups.FunctionCollention.SystemInfo,
             AdiOffset.AdiSystemInfoOffset.SystemSosReport, new SosreportRequest
             {
                 Action = ActionType.TypeQuery
             });
         // Only ErrOk counts as success, and any other error code gives false.
-        return i.ErrorCode == Errors.ErrOk;
+        return response.ErrorCode == Errors.ErrOk;
     }
 
     /// <summary>
@@ -210,14 +210,14 @@ internal class SystemInfoService : ISystemInfoService
     /// </summary>
     public async Task<(SoftVersion, bool success)> SoftVersion()
     {
-        var i = await callProvider.Request<SoftVersionOutput>(AoiIdGroups.FunctionCollention.SystemInfo,
+        var response = await callProvider.Request<SoftVersionOutput>(AoiIdGroups.FunctionCollention.SystemInfo,
             AoiOffset.AoiSystemInfoOffset.GetSoftVersion);
-        if (i.AoiErrorCode != AoiErrorCode.Success)
+        if (response.AoiErrorCode != AoiErrorCode.Success)
             return (new SoftVersion(), false);
 
         return (new SoftVersion
         {
-            OS = i.OS, HostName = i.HostName, RTE = i.RTE, ACP = i.ACP, ADI = i.ADI, AOI = i.AOI, SF8010 = i.SF8010
+            OS = response.OS, HostName = response.HostName, RTE = response.RTE, ACP = response.ACP, ADI = response.ADI, AOI = response.AOI, SF8010 = response.SF8010
         }, true);
     }
 
