@@ -239,7 +239,7 @@ namespace MetaHypervisor.Controllers
             return Ok(result);
         }
         [HttpGet("AOIGetAOIFunctoinList")]
-        public async Task<ActionResult<ResponseBase<object>>> AOIGetAOIFunctoinList()
+        public async Task<ActionResult<ResponseBase<object>>> AOIGetAOIFunctionList()
         {
             var result = await systemInfoService.GetAOIFunctionListAsync();
             return Ok(result);

@@ -32,10 +32,9 @@ public class MemoryHandler : IMemoryHandler {
 		var memoryUsage = await this.memoryService.GetDomainMemoryAsync();
 		var info = await this.memoryService.GetInfoAsync();
 
-		// ConfigType is InitConfig only when initMemory is exactly true, so a null initMemory reports
-		// CustomConfig.
+		// ConfigType is InitConfig only when initMemory is true, and CustomConfig otherwise.
 		return new ResponseBase<MemoryInfoDto> {
-			Data = new MemoryInfoDto { Name = string.Empty, Type = info.Type, NonRealTimeMinSize = memoryUsage.notRelaMemoryMin, TotalSize = info.TotalSize, RealTimeSize = memoryUsage.relaMemory, RealTimeMinSize = memoryUsage.relaMemoryMin, NonRealTimeSize = memoryUsage.notRelaMemory, ConfigType = memoryUsage.initMemory == true ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig 
+			Data = new MemoryInfoDto { Name = string.Empty, Type = info.Type, NonRealTimeMinSize = memoryUsage.notRealMemoryMin, TotalSize = info.TotalSize, RealTimeSize = memoryUsage.realMemory, RealTimeMinSize = memoryUsage.realMemoryMin, NonRealTimeSize = memoryUsage.notRealMemory, ConfigType = memoryUsage.initMemory == true ? MemoryConfigType.InitConfig : MemoryConfigType.CustomConfig 
 			 },
 		};
 	}

@@ -14,7 +14,7 @@ namespace Hypervisor.Core.LowServices
         /// <summary>
         /// Tuple names are part of the contract; callers read the values by these names.
         /// </summary>
-        Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemory)> GetDomainMemoryAsync();
+        Task<(int realMemory, int notRealMemory, int realMemoryMin, int notRealMemoryMin, bool initMemory)> GetDomainMemoryAsync();
         Task<bool> InitMemoryConfig();
     }
 }

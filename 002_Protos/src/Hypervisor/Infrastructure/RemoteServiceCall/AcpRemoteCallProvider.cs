@@ -371,10 +371,10 @@ public abstract class AcpRemoteCallProvider : IRemoteCallProvider, IDisposable
         var stopwatch = Stopwatch.StartNew();
         // The stopwatch times only the blocking ReadWrite call, not request building or response
         // parsing. The timeout is passed through in milliseconds.
-        var res = _acpClient.ReadWrite(readRequest, out readResponse, timeout, 0);
+        var status = _acpClient.ReadWrite(readRequest, out readResponse, timeout, 0);
         stopwatch.Stop();
         _logger.LazyLoggerDebug(nameof(AcpClientReadWrite), () => $"AcpClientReadWriteTime {idgroup}:{offset} {stopwatch.ElapsedMilliseconds} ms");
-        return res;
+        return status;
     }
 
 

@@ -106,7 +106,7 @@ public class FsService : IFsService
             AoiOffset.SystemFileOffset.SystemFileTransfer,
             request);
 
-        // A non-zero Status returns an empty list instead of throwing, so callers have to treat an
+        // A Status other than Success returns an empty list instead of throwing, so callers have to treat an
         // empty list as failure.
         if (file.Status != FiletransferStatus.Success)
         {

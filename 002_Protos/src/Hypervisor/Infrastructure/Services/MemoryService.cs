@@ -34,7 +34,7 @@ public class MemoryService : IMemoryService
         return (response.RelaMemoryMin, info.TotalSize - response.NotRelaMemoryMin, response.RelaMemoryDefault);
     }
 
-    public async Task<(int relaMemory, int notRelaMemory, int relaMemoryMin, int notRelaMemoryMin, bool initMemory)> GetDomainMemoryAsync()
+    public async Task<(int realMemory, int notRealMemory, int realMemoryMin, int notRealMemoryMin, bool initMemory)> GetDomainMemoryAsync()
     {
         var response = await callProvider.Request<GetDomainMenoryOutput>(
             AdiIdGroups.FunctionCollention.Memory,
